@@ -1,0 +1,8 @@
+namespace CashbookUtilities2.Model.Mapping
+{
+    public enum MapLoop
+    {
+        Continue,
+        Break
+    }
+}

@@ -1,0 +1,362 @@
+using System;
+using System.Windows.Forms;
+
+using DevExpress.XtraEditors.Controls;
+using DevExpress.XtraEditors.Repository;
+
+using landanix.Database;
+using sr.Utility2.Forms;
+
+
+namespace EvbeVia
+{
+	public class PastelEvolutionLookups
+	{
+		#region Public Properties
+
+		public TPastelEvolutionApplication PastelEvolutionApplication { get; }
+
+		#endregion
+
+		#region Private Fields
+
+		private int _cashbookBatchLastBranchId;
+
+		private TSQLQuery _cashbookQuery;
+
+		private int _customerLastBranchId;
+
+		private TSQLQuery _customerQuery;
+		
+		private TSQLQuery _generalLedgerAccountQuery;
+
+		private int _generalLedgerLastBranchId;
+
+		private int _supplierLastBranchId;
+
+		private TSQLQuery _supplierQuery;
+
+		#endregion
+
+		#region Public Methods
+
+		public PastelEvolutionLookups(TPastelEvolutionApplication pastelEvolutionApplication)
+		{
+			PastelEvolutionApplication = pastelEvolutionApplication;
+		}
+
+		#region General Ledger
+		
+		public void ResetGLQuery()
+		{
+			_generalLedgerAccountQuery = null;
+		}
+
+		public string LookupGLAccountCode(string defaultValue, ref string accDescription, string pastelEvolutionAccountType, string layoutFileName, int branchId)
+		{
+			ConfigureGlLookupQuery(pastelEvolutionAccountType, branchId);
+
+			var shooser = new frmSearchDialog("GL Account Code", _generalLedgerAccountQuery, GetLookupGLAccountCodeSQL(pastelEvolutionAccountType, branchId))
+			{
+				LayoutFileName = layoutFileName,
+				Columns = new frmSearchDialog.ColumnInfo[3]
+			};
+
+			shooser.Columns[0].ColumnName = "Code";
+			shooser.Columns[0].IsKeyField = true;
+			shooser.Columns[0].IsVisible = true;
+
+			shooser.Columns[1].ColumnName = "Description";
+			shooser.Columns[1].IsKeyField = false;
+			shooser.Columns[1].IsVisible = true;
+
+			shooser.Columns[2].ColumnName = "Account Type";
+			shooser.Columns[2].IsKeyField = false;
+			shooser.Columns[2].IsVisible = true;
+
+			if (shooser.ShowDialog() == DialogResult.Cancel) return defaultValue;
+
+			var accCode = shooser.ResultAsString;
+			accDescription = shooser.GetResultRowValue("Description");
+			return accCode;
+		}
+
+		private void ConfigureGlLookupQuery(string pastelEvolutionAccountType, int branchId)
+		{
+			if (_generalLedgerAccountQuery == null)
+				_generalLedgerAccountQuery = new TSQLQuery("GLLookup", PastelEvolutionApplication.EvolutionDatabaseConnection);
+			
+			var sql = GetLookupGLAccountCodeSQL(pastelEvolutionAccountType, branchId);
+
+			if (branchId == _generalLedgerLastBranchId && _generalLedgerAccountQuery.Query.Rows.Count > 0)
+				return;
+			
+			_generalLedgerAccountQuery.OpenQuery(sql);
+			_generalLedgerLastBranchId = branchId;
+		}
+
+		#endregion
+
+		#region Cashbook
+		
+		public string LookupCashbookCode(string defaultValue, string layoutFileName, int branchId)
+		{
+			if (_cashbookQuery == null)
+				_cashbookQuery = new TSQLQuery("Table", PastelEvolutionApplication.EvolutionDatabaseConnection);
+
+			var sql = $"select cBatchNo Code, cBatchDesc Description from _btblCbBatches where IsNull(_btblCbBatches_iBranchID, 0) = 0 or _btblCbBatches_iBranchID = {branchId} order by cBatchDesc";
+
+			if (branchId != _cashbookBatchLastBranchId || _cashbookQuery.Query.Rows.Count == 0)
+			{
+				_cashbookQuery.OpenQuery(sql);
+				_cashbookBatchLastBranchId = branchId;
+			}
+
+			var shooser = new frmSearchDialog("Cashbook", _cashbookQuery, sql)
+			{
+				LayoutFileName = layoutFileName,
+				Columns = new frmSearchDialog.ColumnInfo[2]
+			};
+
+			shooser.Columns[0].ColumnName = "Code";
+			shooser.Columns[0].IsKeyField = true;
+			shooser.Columns[0].IsVisible = true;
+
+			shooser.Columns[1].ColumnName = "Description";
+			shooser.Columns[1].IsKeyField = false;
+			shooser.Columns[1].IsVisible = true;
+
+			if (shooser.ShowDialog() == DialogResult.Cancel) return defaultValue;
+
+			return shooser.ResultAsString;
+		}
+
+		#endregion
+
+		#region Utility
+
+		private string GetLookupGLAccountCodeSQL(string pastelEvolutionAccountType, int branchId)
+		{
+			var escapedAccountType = pastelEvolutionAccountType?.Replace("'", "''");
+
+			if (PastelEvolutionApplication.EvolutionVersion().Major < 7)
+				return $"select Master_Sub_Account, Description, Account_Type from Accounts " +
+				       $"where " +
+				       $" (AccountLevel = 0 or AccountLevel = 2) and " +
+				       $"ActiveAccount = 1 " +
+				       $"{(pastelEvolutionAccountType == TPastelEvolutionAccountTypes.None ? "" : $" and Account_Type = '{escapedAccountType}'")}";
+			else
+				return $"select Master_Sub_Account, Description, AccountTypes.cAccountTypeDescription Account_Type \r\n" +
+				       $"  from Accounts \r\n" +
+				       $"\t\tleft join _etblGLAccountTypes AccountTypes\r\n" +
+				       $"\t\t\ton AccountTypes.idGLAccountType = Accounts.iAccountType\r\n" +
+				       $"  where  " +
+				       $"(AccountLevel = 0 or AccountLevel = 2) " +
+				       $"and ActiveAccount = 1 " +
+				       $"{(pastelEvolutionAccountType == TPastelEvolutionAccountTypes.None ? "" : $" and AccountTypes.cAccountTypeDescription = '{escapedAccountType}'")} " +
+				       $"{$" and (IsNull(Accounts_iBranchID, 0) = 0 or Accounts_iBranchID = {branchId}) "}";
+		}
+
+		public string LookupBankAccountCode(string ADefaultValue, ref string AAccDescription, string ALayoutFileName)
+		{
+			if (_generalLedgerAccountQuery == null)
+				_generalLedgerAccountQuery = new TSQLQuery("GLLookup", PastelEvolutionApplication.EvolutionDatabaseConnection);
+
+			var sql = GetLookupBankAccountCodeSQL();
+			if (_generalLedgerAccountQuery.Query.Rows.Count == 0)
+				_generalLedgerAccountQuery.OpenQuery(sql);
+
+			var shooser = new frmSearchDialog("GL Account Code", _generalLedgerAccountQuery, sql)
+			{
+				LayoutFileName = ALayoutFileName,
+				Columns = new frmSearchDialog.ColumnInfo[3]
+			};
+
+			shooser.Columns[0].ColumnName = "Code";
+			shooser.Columns[0].IsKeyField = true;
+			shooser.Columns[0].IsVisible = true;
+
+			shooser.Columns[1].ColumnName = "Description";
+			shooser.Columns[1].IsKeyField = false;
+			shooser.Columns[1].IsVisible = true;
+
+			shooser.Columns[2].ColumnName = "Account Type";
+			shooser.Columns[2].IsKeyField = false;
+			shooser.Columns[2].IsVisible = true;
+
+			if (shooser.ShowDialog() == DialogResult.Cancel) return ADefaultValue;
+
+			var accCode = shooser.ResultAsString;
+			AAccDescription = shooser.GetResultRowValue("Description");
+			return accCode;
+		}
+
+		private string GetLookupBankAccountCodeSQL()
+		{
+			if (PastelEvolutionApplication.EvolutionVersion().Major < 7)
+				return "select Master_Sub_Account, Description, Account_Type from Accounts where Account_Type = 'Bank' and (AccountLevel = 0 or AccountLevel = 2) and ActiveAccount = 1";
+			else
+				return "select Master_Sub_Account, Description, AccountTypes.cAccountTypeDescription Account_Type \r\n" +
+				       "\tfrom Accounts \r\n" +
+				       "\t\tleft join _etblGLAccountTypes AccountTypes\r\n" +
+				       "\t\t\ton AccountTypes.idGLAccountType = Accounts.iAccountType\r\n" +
+				       "\twhere AccountTypes.cAccountTypeDescription = 'Cash and Cash Equivalents' and (AccountLevel = 0 or AccountLevel = 2) and ActiveAccount = 1";
+		}
+
+		public string LookupGLAccountCode(string defaultValue, ref string accDescription, string layoutFileName, int branchId)
+		{
+			return LookupGLAccountCode(defaultValue, ref accDescription, TPastelEvolutionAccountTypes.None, layoutFileName, branchId);
+		}
+
+		public string LookupCustomerAccountCode(string defaultValue, string layoutFileName, int branchId)
+		{
+			ConfigureCustomerLookupQuery(branchId);
+			var shooser = new frmSearchDialog("Customer Account Code", _customerQuery, GetCustomerLookupSql(branchId))
+			{
+				LayoutFileName = layoutFileName,
+				Columns = new frmSearchDialog.ColumnInfo[2]
+			};
+
+			shooser.Columns[0].ColumnName = "Account";
+			shooser.Columns[0].IsKeyField = true;
+			shooser.Columns[0].IsVisible = true;
+
+			shooser.Columns[1].ColumnName = "AccName";
+			shooser.Columns[1].IsKeyField = false;
+			shooser.Columns[1].IsVisible = true;
+
+			if (shooser.ShowDialog() == DialogResult.Cancel) return defaultValue;
+
+			return shooser.ResultAsString;
+		}
+
+		public TSQLQuery GetCustomerLookupQuery(int branchId)
+		{
+			ConfigureCustomerLookupQuery(branchId);
+			return _customerQuery;
+		}
+
+		public TSQLQuery GetSupplierLookupQuery(int branchId)
+		{
+			ConfigureSupplierLookupQuery(branchId);
+			return _supplierQuery;
+		}
+
+		public TSQLQuery GetGeneralLedgerLookupQuery(string pastelEvolutionAccountType, int branchId)
+		{
+			ConfigureGlLookupQuery(pastelEvolutionAccountType, branchId);
+			return _generalLedgerAccountQuery;
+		}
+
+		private void ConfigureCustomerLookupQuery(int branchId)
+		{
+			if (_customerQuery == null)
+				_customerQuery = new TSQLQuery("Table", PastelEvolutionApplication.EvolutionDatabaseConnection);
+
+			var sql = GetCustomerLookupSql(branchId);
+
+			if (branchId == _customerLastBranchId && _customerQuery.Query.Rows.Count > 0) 
+				return;
+
+			_customerQuery.OpenQuery(sql);
+			_customerLastBranchId = branchId;
+		}
+
+		private static string GetCustomerLookupSql(int branchId)
+		{
+			return $"select Account, Name AS AccName from Client where (IsNull(Client_iBranchID, 0) = 0 or Client_iBranchID = {branchId}) and On_hold = 0";
+		}
+
+		public int LookupUserID(int ADefaultValue, ref string AUserName, string ALayoutFileName)
+		{
+			_customerQuery = new TSQLQuery("Table", PastelEvolutionApplication.EvolutionDatabaseConnection);
+			if (_customerQuery.Query.Rows.Count == 0)
+				
+				_customerQuery.OpenQuery("select idAgents, cDisplayName from _rtblAgents where bAgentActive = 1");
+			
+			var shooser = new frmSearchDialog("Agents", _customerQuery, "select idAgents, cDisplayName from _rtblAgents where bAgentActive = 1")
+			{
+				LayoutFileName = ALayoutFileName,
+				Columns = new frmSearchDialog.ColumnInfo[2]
+			};
+
+			shooser.Columns[0].ColumnName = "Agent";
+			shooser.Columns[0].IsKeyField = true;
+			shooser.Columns[0].IsVisible = false;
+
+			shooser.Columns[1].ColumnName = "Agent Name";
+			shooser.Columns[1].IsKeyField = false;
+			shooser.Columns[1].IsVisible = true;
+
+			try
+			{
+				if (shooser.ShowDialog() == DialogResult.Cancel) return ADefaultValue;
+				AUserName = shooser.GetResultRowValue("cDisplayName");
+				return shooser.ResultAsInteger;
+			}
+			finally
+			{
+				_customerQuery = null;
+			}
+		}
+
+		public string LookupSupplierAccountCode(string ADefaultValue, string ALayoutFileName, int branchId )
+		{
+			ConfigureSupplierLookupQuery(branchId);
+			var shooser = new frmSearchDialog("Supplier Account Code", _supplierQuery, GetSupplierLookupSql(branchId))
+			{
+				LayoutFileName = ALayoutFileName,
+				Columns = new frmSearchDialog.ColumnInfo[2]
+			};
+
+			shooser.Columns[0].ColumnName = "Account";
+			shooser.Columns[0].IsKeyField = true;
+			shooser.Columns[0].IsVisible = true;
+
+			shooser.Columns[1].ColumnName = "AccName";
+			shooser.Columns[1].IsKeyField = false;
+			shooser.Columns[1].IsVisible = true;
+
+			if (shooser.ShowDialog() == DialogResult.Cancel) return ADefaultValue;
+
+			return shooser.ResultAsString;
+		}
+
+		private void ConfigureSupplierLookupQuery(int branchId)
+		{
+			if (_supplierQuery == null)
+				_supplierQuery = new TSQLQuery("Table", PastelEvolutionApplication.EvolutionDatabaseConnection);
+
+			var sql = GetSupplierLookupSql(branchId);
+
+			if (branchId == _supplierLastBranchId && _supplierQuery.Query.Rows.Count > 0) return;
+
+			_supplierQuery.OpenQuery(sql);
+			_supplierLastBranchId = branchId;
+		}
+
+		private static string GetSupplierLookupSql(int branchId)
+		{
+			return $"select Account, Name AS AccName from Vendor where (IsNull(Vendor_iBranchID, 0) = 0 or Vendor_iBranchID = {branchId}) and On_hold = 0";
+		}
+		#endregion
+
+		#region Cost Codes
+		
+		public void LoadComboCostCodes(RepositoryItemLookUpEdit AItemLookUpEdit, int branchId)
+		{
+			var query = new TSQLQuery("Project", PastelEvolutionApplication.EvolutionDatabaseConnection);
+			query.OpenQuery($"select * from Project where ActiveProject = 1 and (IsNull(Project_iBranchID, 0) = 0 or Project_iBranchID = {branchId})");
+
+			AItemLookUpEdit.DataSource = query.Query;
+			AItemLookUpEdit.ValueMember = "ProjectCode";
+			AItemLookUpEdit.DisplayMember = "ProjectName";
+
+			AItemLookUpEdit.Columns.Clear();
+			AItemLookUpEdit.Columns.Add(new LookUpColumnInfo("ProjectCode", 30, "Project Code"));
+			AItemLookUpEdit.Columns.Add(new LookUpColumnInfo("ProjectName", 100, "Project Name"));
+		}
+		#endregion
+		#endregion
+	}
+}

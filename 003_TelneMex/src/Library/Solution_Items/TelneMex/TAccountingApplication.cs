@@ -1,0 +1,9 @@
+namespace TelneMex
+{
+    public abstract class TAccountingApplication
+    {
+        protected TAccountingApplication()
+        {
+        }
+    }
+}

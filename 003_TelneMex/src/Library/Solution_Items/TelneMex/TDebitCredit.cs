@@ -1,0 +1,8 @@
+namespace TelneMex
+{
+    public enum TDebitCredit
+    {
+        Debit = 0,
+        Credit = 1
+    }
+}

@@ -1,0 +1,4 @@
+namespace landanix.Common
+{
+	public delegate void TWriteMessage(string message);
+}
