@@ -21,16 +21,16 @@ namespace CashbookUtilities2
             if (EOF)
                 return;
 
-            TBank.TFNBLayoutType layoutType = (TBank.TFNBLayoutType)BankAccount.BankStatementLayout;
+            Bank.TFNBLayoutType layoutType = (Bank.TFNBLayoutType)BankAccount.BankStatementLayout;
             switch (layoutType)
             {
-                case TBank.TFNBLayoutType.ltNormal:
+                case Bank.TFNBLayoutType.ltNormal:
                     Extract_ltNormal();
                     break;
-                case TBank.TFNBLayoutType.ltCreditCard:
+                case Bank.TFNBLayoutType.ltCreditCard:
                     Extract_ltCreditCard();
                 break;
-                case TBank.TFNBLayoutType.ltEMailed:
+                case Bank.TFNBLayoutType.ltEMailed:
                     Extract_ltEMailed();
                 break;
             }

@@ -39,22 +39,22 @@ namespace CashbookUtilities2
                 return;
             }
 
-            TBank.TInvestecLayoutType LBankStatementLayout = (TBank.TInvestecLayoutType)BankAccount.BankStatementLayout;
+            Bank.TInvestecLayoutType LBankStatementLayout = (Bank.TInvestecLayoutType)BankAccount.BankStatementLayout;
 
             switch (LBankStatementLayout)
             {
-                case TBank.TInvestecLayoutType.ltBusiness:
+                case Bank.TInvestecLayoutType.ltBusiness:
                     {
                         Extract_ltBusiness();
                         break;
                     }
-                case TBank.TInvestecLayoutType.ltLoan:
+                case Bank.TInvestecLayoutType.ltLoan:
                     {   //ExtractLoan....
                         NumberOfColumns = 6;
                         Extract_ltLoan();
                         break;
                     }
-                case TBank.TInvestecLayoutType.ltCreditCard:
+                case Bank.TInvestecLayoutType.ltCreditCard:
                     {
                         Extract_ltBusiness();
                         break;

@@ -40,9 +40,9 @@ namespace CashbookUtilities2
                 return;
             }
 
-            TBank.TNetcashLayoutType LBankStatementLayout = (TBank.TNetcashLayoutType)BankAccount.BankStatementLayout;
+            Bank.TNetcashLayoutType LBankStatementLayout = (Bank.TNetcashLayoutType)BankAccount.BankStatementLayout;
 
-            if (LBankStatementLayout == TBank.TNetcashLayoutType.ltNormal)
+            if (LBankStatementLayout == Bank.TNetcashLayoutType.ltNormal)
             {
                 Extract_ltNormal();
             }

@@ -1,4 +1,3 @@
-using landanix.Database.DRAVOTROTable;
 using landanix.Tools.StringConverter;
 using landanix.Common;
 using System;

@@ -28,8 +28,8 @@ public static class DatabaseUtilityFunctions
         try
         {
             if (File.Exists(newFullDatabaseFileName)) return true;
-            string databaseSourceFolder = Path.Combine(DataFolderHelperFunctions.ApplicationBaseFolder, @"Database\CashbookUtilities.mdb");
-            if (!File.Exists(databaseSourceFolder)) databaseSourceFolder = Path.Combine(DataFolderHelperFunctions.ApplicationBaseFolder, @"Data\CashbookUtilities.mdb");
+            string databaseSourceFolder = Path.Combine(DataFolderHelperFunctions.ApplicationBaseFolder, "Database", DataFolderHelperFunctions.DatabaseFileName);
+            if (!File.Exists(databaseSourceFolder)) databaseSourceFolder = Path.Combine(DataFolderHelperFunctions.ApplicationBaseFolder, "Data", DataFolderHelperFunctions.DatabaseFileName);
             File.Copy(databaseSourceFolder, newFullDatabaseFileName);
             return true;
         }

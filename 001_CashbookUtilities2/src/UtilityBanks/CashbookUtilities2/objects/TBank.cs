@@ -3,14 +3,14 @@ using System.Collections.Generic;
 using landanix.Database;
 
 namespace CashbookUtilities2 {
-    public class TBank {
+    public class Bank {
         private TOLEDBDatabaseConnection _AccessDatabaseConnection;
         
         public TOLEDBDatabaseConnection AccessDatabaseConnection {
             get { return _AccessDatabaseConnection; }
         }
 
-        public TBank(TOLEDBDatabaseConnection AAccessDatabaseConnection) {
+        public Bank(TOLEDBDatabaseConnection AAccessDatabaseConnection) {
             _AccessDatabaseConnection = AAccessDatabaseConnection; 
         }
         
@@ -35,7 +35,7 @@ namespace CashbookUtilities2 {
             get { return _ChequePaymentSearchString; }
         }
         
-        public enum TBankType {btFNB=1,btABSA=2,btNedbank=3, btStandardBank=4, btInvestect=5, btMercantile=6, btNetcash=7};
+        public enum BankType {btFNB=1,btABSA=2,btNedbank=3, btStandardBank=4, btInvestect=5, btMercantile=6, btNetcash=7};
         public const byte cOFXLayout = 1;
         public enum TFNBLayoutType { ltOFX=1, ltNormal=2, ltCreditCard=3, ltEMailed=4 };
         public enum TABSALayoutType { ltOFX=1, ltNormalStarSeparated=2, ltNormalCommaSeparated=3, ltDebitOrderCtlFile=4};
@@ -45,28 +45,28 @@ namespace CashbookUtilities2 {
         public enum TMercantileLayoutType { ltOFX=1, ltNormal=2 };
         public enum TNetcashLayoutType { ltOFX=1, ltNormal=2 };
         
-        public static TBankStatementImport GetBankStatementImport(TBank.TBankType ABankType, String AFileName) {
-            TBankStatementImport r;
+        public static BankStatementImport GetBankStatementImport(Bank.BankType ABankType, String AFileName) {
+            BankStatementImport r;
             switch(ABankType) {
-                case TBank.TBankType.btFNB:
+                case Bank.BankType.btFNB:
                     r=new TFNBBankStatementImport(AFileName);
                     break;
-                case TBank.TBankType.btABSA:
+                case Bank.BankType.btABSA:
                     r=new TABSABankStatementImport(AFileName);
                     break;
-                case TBank.TBankType.btNedbank:
+                case Bank.BankType.btNedbank:
                     r=new TNedbankBankStatementImport(AFileName);
                     break;
-                case TBank.TBankType.btStandardBank:
+                case Bank.BankType.btStandardBank:
                     r=new TStandardBankBankStatementImport(AFileName);
                     break;
-                case TBank.TBankType.btInvestect:
+                case Bank.BankType.btInvestect:
                     r=new TInvestectBankStatementImport(AFileName);
                     break;
-                case TBank.TBankType.btMercantile:
+                case Bank.BankType.btMercantile:
                     r=new TMercantileBankStatementImport(AFileName);
                     break;
-                case TBank.TBankType.btNetcash:
+                case Bank.BankType.btNetcash:
                     r=new TNetcashStatementImport(AFileName);
                     break;
                 default:
@@ -78,20 +78,20 @@ namespace CashbookUtilities2 {
         }
         
         public string[] GetLayoutTypes(int ABankSeq) {
-            switch((TBankType)ABankSeq) {
-                case TBankType.btFNB:
+            switch((BankType)ABankSeq) {
+                case BankType.btFNB:
                     return new string[] {"Microsoft Money (OFX)", "Normal Statement (CSV)", "Credit Card Statement (CSV)", "E-Mailed Statement"};
-                case TBankType.btABSA:
+                case BankType.btABSA:
                     return new string[] { "Microsoft Money (OFX)", "Normal Statement (ASCII*)", "Normal Statement (CSV)", "Debit Orders (CTL)" };
-                case TBankType.btNedbank:
+                case BankType.btNedbank:
                     return new string[] { "Microsoft Money (OFX)", "Normal Statement (CSV)", "NedInform (ASCII)" };
-                case TBankType.btStandardBank:
+                case BankType.btStandardBank:
                     return new string[] { "Microsoft Money (OFX)", "Normal Statement (CSV)", "Business (CSV)", "CSV (SAP)" };
-                case TBankType.btInvestect:
+                case BankType.btInvestect:
                     return new string[] { "Microsoft Money (OFX)", "Business Statement (CSV)", "Loan Account (CSV)", "Credit Card Statement (CSV)" };
-                case TBankType.btMercantile:
+                case BankType.btMercantile:
                     return new string[] { "Microsoft Money (OFX)", "Normal Statement (CSV)" };
-                case TBankType.btNetcash:
+                case BankType.btNetcash:
                     return new string[] { "Microsoft Money (OFX)", "Transaction Download (TAB)" };
                 default:
                     return new string[] { "No layout defined." };

@@ -2,8 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 
-namespace CashbookUtilities2 {
-    public class TStatementTransactions {
+namespace CashbookUtilities2.Model {
+    public class StatementTransactions {
         public const byte ctt_none = 0;
         public const byte ctt_cheque = 1;
         public const byte ctt_transfer = 2;
@@ -45,7 +45,7 @@ namespace CashbookUtilities2 {
         public bool Hold;
         public bool IsAllocated;
         public bool NoAllocationIfAllocated;
-        public TBankAccount BankAccount;
+        public BankAccount BankAccount;
         
         public string GDC="";
         public string AccountNumber="";

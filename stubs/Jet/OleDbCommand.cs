@@ -1,0 +1,109 @@
+// Stand-in for the Microsoft Jet OLE DB engine (Access) over SQLite: the command. It turns the Access SQL the program
+// sends into SQLite SQL ("strings", {guid {..}}, #dates#, @@IDENTITY, Access DDL types, ALTER COLUMN, DROP COLUMN,
+// SELECT * INTO) and binds the ? parameters by position. Yes/No (Logical) columns are never Null, as in Jet.
+using System.Data.Common;
+using System.Globalization;
+using System.Text.RegularExpressions;
+using Mono.Data.Sqlite;
+
+namespace System.Data.OleDb
+{
+    public sealed class OleDbCommand : DbCommand
+    {
+        private const RegexOptions Options = RegexOptions.IgnoreCase | RegexOptions.Singleline;
+        private static readonly Regex Literal = new Regex(@"""((?:[^""]|"""")*)""|'(?:[^']|'')*'|\{guid\s*\{([0-9a-f-]+)\}\}|#([^#\r\n]+)#|@@IDENTITY", Options);
+        private static readonly string[][] AccessTypes =
+        {
+            new[] { @"\bAutoIncrement(\s+PRIMARY\s+KEY)?", "INTEGER PRIMARY KEY AUTOINCREMENT" },
+            new[] { @"\bROWGUIDCOL\b", "GUID" },
+            new[] { @"\bLogical\b", "Logical NOT NULL ON CONFLICT REPLACE DEFAULT 0" }
+        };
+        private static readonly Regex AlterColumn = new Regex(@"^alter\s+table\s+(\S+)\s+alter\s+column\s+(\S+)", Options);
+        private static readonly Regex DropColumn = new Regex(@"^alter\s+table\s+(\S+)\s+drop\s+column\s+(\S+)$", Options);
+        private static readonly Regex SelectInto = new Regex(@"^select\s+\*\s+into\s+(\S+)\s+from\s+(\S+)(.*)$", Options);
+
+        public OleDbCommand() { }
+        public OleDbCommand(string cmdText) { CommandText = cmdText; }
+        public OleDbCommand(string cmdText, OleDbConnection connection) { CommandText = cmdText; Connection = connection; }
+
+        public override string CommandText { get; set; } = "";
+        public override int CommandTimeout { get; set; } = 30;
+        public override CommandType CommandType { get; set; } = CommandType.Text;
+        public override bool DesignTimeVisible { get; set; }
+        public override UpdateRowSource UpdatedRowSource { get; set; } = UpdateRowSource.Both;
+        public new OleDbConnection Connection { get; set; }
+        public new OleDbParameterCollection Parameters { get; } = new OleDbParameterCollection();
+        protected override DbConnection DbConnection { get => Connection; set => Connection = (OleDbConnection)value; }
+        protected override DbParameterCollection DbParameterCollection => Parameters;
+        protected override DbTransaction DbTransaction { get; set; }
+
+        public override void Cancel() { }
+        public override void Prepare() { }
+        protected override DbParameter CreateDbParameter() => new OleDbParameter();
+
+        public override int ExecuteNonQuery()
+        {
+            using (DbDataReader reader = ExecuteDbDataReader(CommandBehavior.Default))
+            {
+                while (reader.NextResult()) { }
+                return reader.RecordsAffected;
+            }
+        }
+
+        public override object ExecuteScalar()
+        {
+            using (DbDataReader reader = ExecuteDbDataReader(CommandBehavior.Default))
+                return reader.Read() ? reader.GetValue(0) : null;
+        }
+
+        protected override DbDataReader ExecuteDbDataReader(CommandBehavior behavior)
+        {
+            SqliteConnection engine = (Connection ?? throw new InvalidOperationException("Connection property has not been initialized.")).Engine;
+            var command = new SqliteCommand(ToSqlite(CommandText, engine), engine);
+            foreach (OleDbParameter parameter in Parameters)
+                command.Parameters.Add(new SqliteParameter { Value = parameter.Value is bool yes ? (yes ? -1 : 0) : parameter.Value ?? DBNull.Value });
+            try
+            {
+                return new OleDbDataReader(command.ExecuteReader(behavior), command);
+            }
+            catch
+            {
+                command.Dispose();
+                throw;
+            }
+        }
+
+        private static string ToSqlite(string accessSql, SqliteConnection engine)
+        {
+            string sql = Literal.Replace(accessSql, m =>
+                m.Groups[1].Success ? "'" + m.Groups[1].Value.Replace("\"\"", "\"").Replace("'", "''") + "'"
+                : m.Groups[2].Success ? "'" + m.Groups[2].Value.ToLowerInvariant() + "'"
+                : m.Groups[3].Success ? "'" + DateTime.Parse(m.Groups[3].Value, CultureInfo.InvariantCulture).ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture) + "'"
+                : m.Value.StartsWith("@") ? "last_insert_rowid()" : m.Value).Trim().TrimEnd(';').Trim();
+            if (Regex.IsMatch(sql, @"^(create|alter)\s+table", Options))
+                foreach (string[] type in AccessTypes) sql = Regex.Replace(sql, type[0], type[1], Options);
+
+            Match match = AlterColumn.Match(sql);
+            if (match.Success) return $"update {match.Groups[1].Value} set {match.Groups[2].Value}={match.Groups[2].Value} where 0";
+            match = DropColumn.Match(sql);
+            if (match.Success)
+                return Query(engine, "select group_concat('drop index ' || il.name || ';', '') from pragma_index_list(@p0) il, pragma_index_info(il.name) ii where il.origin='c' and ii.name=@p1 collate nocase",
+                    match.Groups[1].Value, match.Groups[2].Value) + sql;
+            match = SelectInto.Match(sql);
+            if (match.Success)
+                return Regex.Replace(Query(engine, "select sql from sqlite_master where type='table' and name=@p0 collate nocase", match.Groups[2].Value),
+                           @"^create\s+table\s+(""[^""]*""|\[[^\]]*\]|[^\s(]+)", "CREATE TABLE " + match.Groups[1].Value, Options)
+                       + $";insert into {match.Groups[1].Value} select * from {match.Groups[2].Value}{match.Groups[3].Value}";
+            return sql;
+        }
+
+        private static string Query(SqliteConnection engine, string sql, params string[] values)
+        {
+            using (var command = new SqliteCommand(sql, engine))
+            {
+                for (int i = 0; i < values.Length; i++) command.Parameters.Add(new SqliteParameter("@p" + i, values[i]));
+                return command.ExecuteScalar() as string ?? "";
+            }
+        }
+    }
+}
