@@ -1,6 +1,7 @@
 // Stand-in for the Microsoft Jet OLE DB engine (Access) over SQLite: the command. It turns the Access SQL the program
 // sends into SQLite SQL ("strings", {guid {..}}, #dates#, @@IDENTITY, Access DDL types, ALTER COLUMN, DROP COLUMN,
-// SELECT * INTO) and binds the ? parameters by position. Yes/No (Logical) columns are never Null, as in Jet.
+// SELECT * INTO) and binds the ? parameters by position. Yes/No (Logical) columns are never Null, as in Jet. ALTER COLUMN
+// rewrites the declared type in SQLite's schema (the stored values need no change: SQLite keeps any value in any column).
 using System.Data.Common;
 using System.Globalization;
 using System.Text.RegularExpressions;
@@ -18,12 +19,11 @@ namespace System.Data.OleDb
             new[] { @"\bROWGUIDCOL\b", "GUID" },
             new[] { @"\bLogical\b", "Logical NOT NULL ON CONFLICT REPLACE DEFAULT 0" }
         };
-        private static readonly Regex AlterColumn = new Regex(@"^alter\s+table\s+(\S+)\s+alter\s+column\s+(\S+)", Options);
+        private const string TableSql = "select sql from sqlite_master where type='table' and name=@p0 collate nocase";
+        private static readonly Regex AlterColumn = new Regex(@"^alter\s+table\s+(\S+)\s+alter\s+column\s+(\S+)\s+(.+)$", Options);
         private static readonly Regex DropColumn = new Regex(@"^alter\s+table\s+(\S+)\s+drop\s+column\s+(\S+)$", Options);
         private static readonly Regex SelectInto = new Regex(@"^select\s+\*\s+into\s+(\S+)\s+from\s+(\S+)(.*)$", Options);
 
-        public OleDbCommand() { }
-        public OleDbCommand(string cmdText) { CommandText = cmdText; }
         public OleDbCommand(string cmdText, OleDbConnection connection) { CommandText = cmdText; Connection = connection; }
 
         public override string CommandText { get; set; } = "";
@@ -59,12 +59,13 @@ namespace System.Data.OleDb
         protected override DbDataReader ExecuteDbDataReader(CommandBehavior behavior)
         {
             SqliteConnection engine = (Connection ?? throw new InvalidOperationException("Connection property has not been initialized.")).Engine;
-            var command = new SqliteCommand(ToSqlite(CommandText, engine), engine);
+            string sql = ToSqlite(CommandText, engine);
+            var command = new SqliteCommand(sql, engine);
             foreach (OleDbParameter parameter in Parameters)
                 command.Parameters.Add(new SqliteParameter { Value = parameter.Value is bool yes ? (yes ? -1 : 0) : parameter.Value ?? DBNull.Value });
             try
             {
-                return new OleDbDataReader(command.ExecuteReader(behavior), command);
+                return new OleDbDataReader(command.ExecuteReader(behavior), command, Regex.IsMatch(sql, @"^(create|alter|drop)\s", Options));
             }
             catch
             {
@@ -80,30 +81,49 @@ namespace System.Data.OleDb
                 : m.Groups[2].Success ? "'" + m.Groups[2].Value.ToLowerInvariant() + "'"
                 : m.Groups[3].Success ? "'" + DateTime.Parse(m.Groups[3].Value, CultureInfo.InvariantCulture).ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture) + "'"
                 : m.Value.StartsWith("@") ? "last_insert_rowid()" : m.Value).Trim().TrimEnd(';').Trim();
-            if (Regex.IsMatch(sql, @"^(create|alter)\s+table", Options))
+            if (Regex.IsMatch(sql, @"^(create\s+table|alter\s+table\s+\S+\s+add)\s", Options))
                 foreach (string[] type in AccessTypes) sql = Regex.Replace(sql, type[0], type[1], Options);
 
             Match match = AlterColumn.Match(sql);
-            if (match.Success) return $"update {match.Groups[1].Value} set {match.Groups[2].Value}={match.Groups[2].Value} where 0";
+            if (match.Success)
+            {
+                string table = match.Groups[1].Value, column = match.Groups[2].Value, create = Query(engine, TableSql, table);
+                string altered = Regex.Replace(create, $@"([(,]\s*{Regex.Escape(column)}\s+)(Long\s+Integer|\w+(\s*\(\s*\d+\s*\))?)", "${1}" + match.Groups[3].Value, Options);
+                if (altered != create)
+                {
+                    long version = long.Parse(Query(engine, "PRAGMA schema_version"));
+                    Run(engine, "PRAGMA writable_schema=ON");
+                    Run(engine, "update sqlite_master set sql=@p0 where type='table' and name=@p1 collate nocase", altered, table);
+                    Run(engine, $"PRAGMA schema_version={version + 1}; PRAGMA writable_schema=OFF");
+                }
+                return $"update {table} set {column}={column} where 0";
+            }
             match = DropColumn.Match(sql);
             if (match.Success)
-                return Query(engine, "select group_concat('drop index ' || il.name || ';', '') from pragma_index_list(@p0) il, pragma_index_info(il.name) ii where il.origin='c' and ii.name=@p1 collate nocase",
-                    match.Groups[1].Value, match.Groups[2].Value) + sql;
+                Run(engine, Query(engine, "select group_concat('drop index ' || il.name, ';') from pragma_index_list(@p0) il, pragma_index_info(il.name) ii where il.origin='c' and ii.name=@p1 collate nocase",
+                    match.Groups[1].Value, match.Groups[2].Value));
             match = SelectInto.Match(sql);
-            if (match.Success)
-                return Regex.Replace(Query(engine, "select sql from sqlite_master where type='table' and name=@p0 collate nocase", match.Groups[2].Value),
-                           @"^create\s+table\s+(""[^""]*""|\[[^\]]*\]|[^\s(]+)", "CREATE TABLE " + match.Groups[1].Value, Options)
-                       + $";insert into {match.Groups[1].Value} select * from {match.Groups[2].Value}{match.Groups[3].Value}";
-            return sql;
+            if (!match.Success) return sql;
+            Run(engine, Regex.Replace(Query(engine, TableSql, match.Groups[2].Value), @"^create\s+table\s+(""[^""]*""|\[[^\]]*\]|[^\s(]+)", "CREATE TABLE " + match.Groups[1].Value, Options));
+            return $"insert into {match.Groups[1].Value} select * from {match.Groups[2].Value}{match.Groups[3].Value}";
         }
 
-        private static string Query(SqliteConnection engine, string sql, params string[] values)
+        private static string Query(SqliteConnection engine, string sql, params object[] values)
         {
-            using (var command = new SqliteCommand(sql, engine))
-            {
-                for (int i = 0; i < values.Length; i++) command.Parameters.Add(new SqliteParameter("@p" + i, values[i]));
-                return command.ExecuteScalar() as string ?? "";
-            }
+            using (SqliteCommand command = Command(engine, sql, values)) return Convert.ToString(command.ExecuteScalar());
+        }
+
+        private static void Run(SqliteConnection engine, string sql, params object[] values)
+        {
+            if (sql.Length > 0)
+                using (SqliteCommand command = Command(engine, sql, values)) command.ExecuteNonQuery();
+        }
+
+        private static SqliteCommand Command(SqliteConnection engine, string sql, object[] values)
+        {
+            var command = new SqliteCommand(sql, engine);
+            for (int i = 0; i < values.Length; i++) command.Parameters.Add(new SqliteParameter("@p" + i, values[i]));
+            return command;
         }
     }
 }

@@ -11,9 +11,6 @@ namespace System.Data.OleDb
         internal SqliteConnection Sqlite;
         internal SqliteConnection Engine => Sqlite ?? throw new InvalidOperationException("The connection is not open.");
 
-        public OleDbConnection() { }
-        public OleDbConnection(string connectionString) { ConnectionString = connectionString; }
-
         public override string ConnectionString { get => _connectionString; set => _connectionString = value ?? ""; }
         public override string DataSource => new DbConnectionStringBuilder { ConnectionString = _connectionString }.TryGetValue("Data Source", out object path) ? (string)path : "";
         public override string Database => "";

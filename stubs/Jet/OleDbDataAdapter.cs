@@ -14,9 +14,6 @@ namespace System.Data.OleDb
 
     public sealed class OleDbDataAdapter : DbDataAdapter
     {
-        public OleDbDataAdapter() { }
-        public OleDbDataAdapter(OleDbCommand selectCommand) { SelectCommand = selectCommand; }
-
         public event OleDbRowUpdatedEventHandler RowUpdated;
 
         protected override RowUpdatedEventArgs CreateRowUpdatedEvent(DataRow dataRow, IDbCommand command, StatementType statementType, DataTableMapping tableMapping)

@@ -1,5 +1,6 @@
 // Stand-in for the Microsoft Jet OLE DB engine (Access) over SQLite: the data reader. It passes SQLite's rows on with
 // Jet's .NET types; Jet has no 64-bit integers, so SQLite's Int64 (AutoIncrement keys, @@IDENTITY, count(*)) comes back as Int32.
+// DDL affects no rows (SQLite would repeat the count of the last INSERT/UPDATE/DELETE).
 using System.Collections;
 using System.Data.Common;
 using Mono.Data.Sqlite;
@@ -10,11 +11,13 @@ namespace System.Data.OleDb
     {
         private readonly DbDataReader _reader;
         private readonly SqliteCommand _command;
+        private readonly bool _ddl;
 
-        internal OleDbDataReader(DbDataReader reader, SqliteCommand command)
+        internal OleDbDataReader(DbDataReader reader, SqliteCommand command, bool ddl)
         {
             _reader = reader;
             _command = command;
+            _ddl = ddl;
         }
 
         private static object Jet(object value) => value is long number ? (int)number : value;
@@ -49,7 +52,7 @@ namespace System.Data.OleDb
         public override int FieldCount => _reader.FieldCount;
         public override bool HasRows => _reader.HasRows;
         public override bool IsClosed => _reader.IsClosed;
-        public override int RecordsAffected => _reader.RecordsAffected;
+        public override int RecordsAffected => _ddl ? 0 : _reader.RecordsAffected;
         public override bool NextResult() => _reader.NextResult();
         public override bool Read() => _reader.Read();
         public override string GetName(int ordinal) => _reader.GetName(ordinal);

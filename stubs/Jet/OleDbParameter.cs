@@ -8,7 +8,7 @@ namespace System.Data.OleDb
 {
     public enum OleDbType
     {
-        Double = 5, Date = 7, Boolean = 11, UnsignedTinyInt = 17, Integer = 3, Guid = 72, VarChar = 129, VarWChar = 202, LongVarWChar = 203
+        Integer = 3, Double = 5, Date = 7, Boolean = 11, UnsignedTinyInt = 17, Guid = 72, VarChar = 129, VarWChar = 202
     }
 
     public sealed class OleDbParameter : DbParameter

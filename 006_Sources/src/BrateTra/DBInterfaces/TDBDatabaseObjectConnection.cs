@@ -142,7 +142,7 @@ namespace landanix.Database
          return ExecuteQuery(string.Format(sql,values));
       }
 
-      public int ExecuteScalarQuery(string sql,object[] parameters)
+      public int ExecuteScalarQuery(string sql,params object[] parameters)
       {
          LastExceptionMessage = "";
          bool lOldOpen = IsOpen;
@@ -272,7 +272,7 @@ namespace landanix.Database
          return SCOPE_IDENTITY;
       }
 
-      public int ExecuteQueryIdentity(string sql,object[] parameters)
+      public int ExecuteQueryIdentity(string sql,params object[] parameters)
       {
          System.Diagnostics.Debug.WriteLine(sql);
          FRetrieveSCOPE_IDENTITY = true;

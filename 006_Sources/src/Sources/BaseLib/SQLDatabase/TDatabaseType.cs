@@ -14,7 +14,8 @@ namespace landanix.Database {
             dbt_Access,
             dbt_MSSQL,
             dbt_Pervasive,
-            dbt_Query };
+            dbt_Query,
+            Access = dbt_Access };
         /// <summary>
         /// Converts a string to the correct Database Type
         /// </summary>
