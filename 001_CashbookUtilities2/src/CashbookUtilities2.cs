@@ -6,12 +6,10 @@ using landanix.Common;
 using landanix.Database;
 using System;
 using System.Data;
-using sr;
 using TelneMex;
 using BellaZo;
 using CashbookUtilities2.Model;
 using CashbookUtilities2.DataAccess.Evolution;
-using CashbookUtilities2.Model.ModelChecker;
 using EvbeVia;
 
 namespace CashbookUtilities2.AccountingSystem

@@ -5,7 +5,7 @@ using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
 
 using landanix.Database;
-using sr.Utility2.Forms;
+using landanix.Utility2.Forms;
 
 
 namespace EvbeVia

@@ -3,15 +3,15 @@
 // SELECT * INTO) and binds the ? parameters by position. Yes/No (Logical) columns are never Null, as in Jet. ALTER COLUMN
 // rewrites the declared type in SQLite's schema (the stored values need no change: SQLite keeps any value in any column).
 using System.Data.Common;
+using System.Data.SqliteStandIn;
 using System.Globalization;
 using System.Text.RegularExpressions;
 using Mono.Data.Sqlite;
 
 namespace System.Data.OleDb
 {
-    public sealed class OleDbCommand : DbCommand
+    public sealed class OleDbCommand : StandInCommand<OleDbConnection, OleDbParameterCollection>
     {
-        private const RegexOptions Options = RegexOptions.IgnoreCase | RegexOptions.Singleline;
         private static readonly Regex Literal = new Regex(@"""((?:[^""]|"""")*)""|'(?:[^']|'')*'|\{guid\s*\{([0-9a-f-]+)\}\}|#([^#\r\n]+)#|@@IDENTITY", Options);
         private static readonly string[][] AccessTypes =
         {
@@ -26,55 +26,15 @@ namespace System.Data.OleDb
 
         public OleDbCommand(string cmdText, OleDbConnection connection) { CommandText = cmdText; Connection = connection; }
 
-        public override string CommandText { get; set; } = "";
-        public override int CommandTimeout { get; set; } = 30;
-        public override CommandType CommandType { get; set; } = CommandType.Text;
-        public override bool DesignTimeVisible { get; set; }
-        public override UpdateRowSource UpdatedRowSource { get; set; } = UpdateRowSource.Both;
-        public new OleDbConnection Connection { get; set; }
-        public new OleDbParameterCollection Parameters { get; } = new OleDbParameterCollection();
-        protected override DbConnection DbConnection { get => Connection; set => Connection = (OleDbConnection)value; }
-        protected override DbParameterCollection DbParameterCollection => Parameters;
-        protected override DbTransaction DbTransaction { get; set; }
-
-        public override void Cancel() { }
-        public override void Prepare() { }
         protected override DbParameter CreateDbParameter() => new OleDbParameter();
 
-        public override int ExecuteNonQuery()
+        protected override void Bind(SqliteParameterCollection parameters)
         {
-            using (DbDataReader reader = ExecuteDbDataReader(CommandBehavior.Default))
-            {
-                while (reader.NextResult()) { }
-                return reader.RecordsAffected;
-            }
-        }
-
-        public override object ExecuteScalar()
-        {
-            using (DbDataReader reader = ExecuteDbDataReader(CommandBehavior.Default))
-                return reader.Read() ? reader.GetValue(0) : null;
-        }
-
-        protected override DbDataReader ExecuteDbDataReader(CommandBehavior behavior)
-        {
-            SqliteConnection engine = (Connection ?? throw new InvalidOperationException("Connection property has not been initialized.")).Engine;
-            string sql = ToSqlite(CommandText, engine);
-            var command = new SqliteCommand(sql, engine);
             foreach (OleDbParameter parameter in Parameters)
-                command.Parameters.Add(new SqliteParameter { Value = parameter.Value is bool yes ? (yes ? -1 : 0) : parameter.Value ?? DBNull.Value });
-            try
-            {
-                return new OleDbDataReader(command.ExecuteReader(behavior), command, Regex.IsMatch(sql, @"^(create|alter|drop)\s", Options));
-            }
-            catch
-            {
-                command.Dispose();
-                throw;
-            }
+                parameters.Add(new SqliteParameter { Value = parameter.Value is bool yes ? (yes ? -1 : 0) : parameter.Value ?? DBNull.Value });
         }
 
-        private static string ToSqlite(string accessSql, SqliteConnection engine)
+        protected override string ToSqlite(string accessSql, SqliteConnection engine)
         {
             string sql = Literal.Replace(accessSql, m =>
                 m.Groups[1].Success ? "'" + m.Groups[1].Value.Replace("\"\"", "\"").Replace("'", "''") + "'"

@@ -456,9 +456,9 @@ namespace CashbookUtilities2
         private void mniDeleteCompany_Click(object sender, EventArgs e)
         {
             if (!ConfirmationFunctions.ConfirmAction("Delete Company. Are you sure?")) return;
-            mniDeleteCompany1_Out_1();
-            mniDeleteCompany1_Out_2();
-            mniDeleteCompany1_Out_3();
+            DeleteSelectedCompanies();
+            SaveCompanies();
+            RefreshData();
         }
         
         private void cvCompany_FocusedRowChanged(object sender, FocusedRowChangedEventArgs e)
@@ -468,7 +468,7 @@ namespace CashbookUtilities2
             _isFilling = true;
             try
             {
-                cvCompany_FocusedRowChanged_Out_1();
+                LoadBankingAccounts();
                 if (AutoAllocationsTabSelected()) RefreshAutoAllocationData();
                 colLinkedCashbook.Visible = CurrentCompany().IsPastelEvolutionCompany();
             }

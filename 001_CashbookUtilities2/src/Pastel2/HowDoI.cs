@@ -71,7 +71,7 @@ namespace CashbookUtilities2
 
         private void OpenHowDoI()
         {
-            wbHowDoI.Navigate(TGlobal.CombineApplicationPath("Help\\HowDoIIndex.htm"));
+            wbHowDoI.Navigate(Tools.DataFolderHelperFunctions.CombineWithApplicationRootPath(System.IO.Path.Combine("Help", "HowDoIIndex.htm")));
         }
     }
 

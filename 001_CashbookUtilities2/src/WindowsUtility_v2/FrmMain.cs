@@ -68,5 +68,21 @@ namespace CashbookUtilities2
         {
             return cvCompany.RowCount > 0;
         }
+
+        private bool IsSelectedCompanyCompatible()
+        {
+            return Extensions.CompanyCardViewFunctions.IsCompanySelected(cvCompany) && CurrentCompany()?.AccountingSystem != null;
+        }
+
+        private void EnableAutoFiltersForAllBands()
+        {
+            gvStatement.OptionsView.ShowAutoFilterRow = true;
+        }
+
+        private void ResetAutoFiltersForAllBands()
+        {
+            gvStatement.ActiveFilterEnabled = true;
+            gvStatement.RefreshData();
+        }
     }
 }

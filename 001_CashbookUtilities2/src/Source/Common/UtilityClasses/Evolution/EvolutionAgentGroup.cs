@@ -1,4 +1,3 @@
-using CashbookUtilities2.Tools.Extensions;
 using DapperExtensions.Mapper;
 using System.Data.Common;
 

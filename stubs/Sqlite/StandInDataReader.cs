@@ -1,30 +1,31 @@
-// Stand-in for the Microsoft Jet OLE DB engine (Access) over SQLite: the data reader. It passes SQLite's rows on with
-// Jet's .NET types; Jet has no 64-bit integers, so SQLite's Int64 (AutoIncrement keys, @@IDENTITY, count(*)) comes back as Int32.
-// DDL affects no rows (SQLite would repeat the count of the last INSERT/UPDATE/DELETE).
+// Shared by the stand-ins for Microsoft Jet OLE DB (stubs/Jet) and Microsoft SQL Server (stubs/SqlServer) over SQLite:
+// the data reader. It passes SQLite's rows on with the engines' .NET types: neither Jet nor the SQL Server tables the program
+// reads have 64-bit integers, so SQLite's Int64 (keys, last insert id, count(*)) comes back as Int32. DDL affects no rows
+// (SQLite would repeat the count of the last INSERT/UPDATE/DELETE).
 using System.Collections;
 using System.Data.Common;
 using Mono.Data.Sqlite;
 
-namespace System.Data.OleDb
+namespace System.Data.SqliteStandIn
 {
-    public sealed class OleDbDataReader : DbDataReader
+    public sealed class StandInDataReader : DbDataReader
     {
         private readonly DbDataReader _reader;
         private readonly SqliteCommand _command;
         private readonly bool _ddl;
 
-        internal OleDbDataReader(DbDataReader reader, SqliteCommand command, bool ddl)
+        internal StandInDataReader(DbDataReader reader, SqliteCommand command, bool ddl)
         {
             _reader = reader;
             _command = command;
             _ddl = ddl;
         }
 
-        private static object Jet(object value) => value is long number ? (int)number : value;
-        private static Type Jet(Type type) => type == typeof(long) ? typeof(int) : type;
+        private static object Narrow(object value) => value is long number ? (int)number : value;
+        private static Type Narrow(Type type) => type == typeof(long) ? typeof(int) : type;
 
-        public override object GetValue(int ordinal) => Jet(_reader.GetValue(ordinal));
-        public override Type GetFieldType(int ordinal) => Jet(_reader.GetFieldType(ordinal));
+        public override object GetValue(int ordinal) => Narrow(_reader.GetValue(ordinal));
+        public override Type GetFieldType(int ordinal) => Narrow(_reader.GetFieldType(ordinal));
 
         public override int GetValues(object[] values)
         {
@@ -36,7 +37,7 @@ namespace System.Data.OleDb
         public override DataTable GetSchemaTable()
         {
             DataTable schema = _reader.GetSchemaTable();
-            foreach (DataRow column in schema.Rows) column["DataType"] = Jet((Type)column["DataType"]);
+            foreach (DataRow column in schema.Rows) column["DataType"] = Narrow((Type)column["DataType"]);
             return schema;
         }
 
