@@ -159,14 +159,12 @@ namespace EvbeVia
 
 		public string LookupBankAccountCode(string ADefaultValue, ref string AAccDescription, string ALayoutFileName)
 		{
-			if (_generalLedgerAccountQuery == null)
-				_generalLedgerAccountQuery = new TSQLQuery("GLLookup", PastelEvolutionApplication.EvolutionDatabaseConnection);
+			var bankAccountQuery = new TSQLQuery("BankLookup", PastelEvolutionApplication.EvolutionDatabaseConnection);
 
 			var sql = GetLookupBankAccountCodeSQL();
-			if (_generalLedgerAccountQuery.Query.Rows.Count == 0)
-				_generalLedgerAccountQuery.OpenQuery(sql);
+			bankAccountQuery.OpenQuery(sql);
 
-			var shooser = new frmSearchDialog("GL Account Code", _generalLedgerAccountQuery, sql)
+			var shooser = new frmSearchDialog("GL Account Code", bankAccountQuery, sql)
 			{
 				LayoutFileName = ALayoutFileName,
 				Columns = new frmSearchDialog.ColumnInfo[3]

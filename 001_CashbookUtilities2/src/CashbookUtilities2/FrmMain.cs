@@ -25,10 +25,8 @@ using CashbookUtilities2.Forms;
 using CashbookUtilities2.Interfaces;
 using CashbookUtilities2.Model;
 using CashbookUtilities2.Tools;
-using DRAVOTRODatabase;
 using landanix.Common;
 using landanix.Tools;
-using DRAVOTRODatabaseCommon;
 using ZalviNix;
 using StringConverter = landanix.Tools.StringConverter.TStringConverter;
 

@@ -1,8 +1,10 @@
 using System;
+using CashbookUtilities2.ImportLogic;
+using CashbookUtilities2.Model;
 
 namespace CashbookUtilities2
 {
-    public class TFNBBankStatementImport : TBankStatementImport
+    public class TFNBBankStatementImport : BankStatementImport
     {
         public TFNBBankStatementImport() { }
         public TFNBBankStatementImport(string AFileName)

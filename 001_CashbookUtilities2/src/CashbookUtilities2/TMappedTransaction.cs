@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using CashbookUtilities2.Model;
 
 namespace CashbookUtilities2
 {
@@ -28,8 +29,8 @@ namespace CashbookUtilities2
         public int CutStart { get { return _CutStart; } set { _CutStart = value; } }
         public int CutLength { get { return _CutLength; } set { _CutLength = value; } }
 
-        private TCompany _Company; 
-        public TCompany Company{get {return _Company; }
+        private Company _Company; 
+        public Company Company{get {return _Company; }
             set { _Company = value; 
             if (_DatabaseConnection == null)
             {
@@ -76,7 +77,7 @@ namespace CashbookUtilities2
             _CutLength = query.FieldAsInt(0, "CutLength");
         }
 
-        private bool CheckCanMap(TStatementTransaction AStatementTransaction, TCompany ACompany)
+        private bool CheckCanMap(TStatementTransaction AStatementTransaction, Company ACompany)
         {
             if (_DescriptionText.Length == 0) return false;
 
@@ -85,7 +86,7 @@ namespace CashbookUtilities2
 
             return true;
         }
-        public bool Map(TStatementTransaction AStatementTransaction, TCompany ACompany)
+        public bool Map(TStatementTransaction AStatementTransaction, Company ACompany)
         {
             if (!CheckCanMap(AStatementTransaction, ACompany))
                 return false;
@@ -98,10 +99,10 @@ namespace CashbookUtilities2
                 return false;
             }
 
-            AStatementTransaction.GDC = TMappedTransactionType.MapTypeGDCToGDCString(_MapTypeGDC);
+            AStatementTransaction.GDC = Model.Mapping.MappedTransactionType.MapTypeGDCToGDCString(_MapTypeGDC);
             if (_MapTypeGDC == "T")
             {
-                AStatementTransaction.AccountNumber = ACompany.TransferGLAccountNumber;
+                AStatementTransaction.AccountNumber = ACompany.TransferGlAccountNumber;
             }
             else
             {
@@ -109,12 +110,12 @@ namespace CashbookUtilities2
             }
 
             AStatementTransaction.TaxType = _TaxType;
-            AStatementTransaction.TaxAmount = ACompany.AccountingSystem.TAXTable.CalcTAXPortion((float)AStatementTransaction.Amount, _TaxType, true);
+            AStatementTransaction.TaxAmount = ACompany.AccountingSystem.TaxTable.CalcTaxPortion((float)AStatementTransaction.Amount, _TaxType, true);
 
             return true;
         }
 
-        public bool Truncate(TStatementTransaction AStatementTransaction, TCompany ACompany)
+        public bool Truncate(TStatementTransaction AStatementTransaction, Company ACompany)
         {
             if (_MapTypeGDC != "2")
                 return false;
@@ -136,7 +137,7 @@ namespace CashbookUtilities2
             return true;
         }
         
-        public bool Keep(TStatementTransaction AStatementTransaction, TCompany ACompany)
+        public bool Keep(TStatementTransaction AStatementTransaction, Company ACompany)
         {
             if (_MapTypeGDC != "3")
                 return false;
@@ -158,7 +159,7 @@ namespace CashbookUtilities2
             return true;
         }
 
-        public bool ReplaceWith(TStatementTransaction AStatementTransaction, TCompany ACompany)
+        public bool ReplaceWith(TStatementTransaction AStatementTransaction, Company ACompany)
         {
             if (_MapTypeGDC != "4")
                 return false;
@@ -169,7 +170,7 @@ namespace CashbookUtilities2
             return true;
         }
 
-        public bool AutoHold(TStatementTransaction AStatementTransaction, TCompany ACompany)
+        public bool AutoHold(TStatementTransaction AStatementTransaction, Company ACompany)
         {
             if (_MapTypeGDC != "1")
                 return false;

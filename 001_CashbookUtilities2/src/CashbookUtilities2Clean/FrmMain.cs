@@ -25,12 +25,9 @@ using DevExpress.XtraReports.UI;
 
 using NSCLActivation;
 using TelneMex;
-using NSCLDatabaseCommon;
 
 using landanix.Common;
 using landanix.Database;
-using landanix.Tools.ApplicationIDHelper;
-using landanix.Tools.CrossAssemblyHelpers;
 using landanix.Tools.StringConverter;
 
 using CashbookUtilities2.AccountingSystem;

@@ -8,7 +8,6 @@ using CashbookUtilities2.Tools;
 using DevExpress.XtraEditors;
 using DevExpress.XtraTab;
 using Ionic.Zip;
-using sr;
 using landanix.Common;
 using landanix.ImportExport;
 using landanix.PrintDocument;
@@ -229,7 +228,7 @@ namespace CashbookUtilities2.Forms
                 {
                     var targetPath = Path.GetFullPath(Path.Combine(extractDir, fileInZip.FileName));
                     if (!targetPath.StartsWith(extractRoot, StringComparison.OrdinalIgnoreCase)) continue;
-                    fileInZip.Extract(extractDir, true);
+                    fileInZip.Extract(extractDir, ExtractExistingFileAction.OverwriteSilently);
                     importFileName = Path.Combine(extractDir, fileInZip.FileName);
                     break;
                 }

@@ -1,5 +1,9 @@
 using System;
+using System.Data;
+using System.Data.SqlClient;
+using CashbookUtilities2.AccountingSystem;
 using landanix.Database;
+using landanix.Tools.FunctionObjects;
 
 namespace CashbookUtilities2.Model;
 
@@ -77,6 +81,53 @@ public class BankAccount
                         $"ImportResetNextReferenceNumberDaily={(ImportResetNextReferenceNumberDaily ? -1 : 0)}, " +
                         $"ImportLastResetDate={FormatDate(ImportLastResetDate)}, ImportAmountFilter={ImportAmountFilter} " +
                         $"where BankAccountSeq={BankAccountSeq}");
+    }
+
+    public TResult<DataTable> GetExportedBatches()
+    {
+        try
+        {
+            DataTable batches = AccessDatabaseConnection.GetDataTable($"select BatchSeq, DateCreated from tblBatch where BankAccountSeq={BankAccountSeq} order by BatchSeq");
+            var result = new DataTable("Batches");
+            result.Columns.Add("Batch Id", typeof(string));
+            result.Columns.Add("Batch Date", typeof(string));
+            foreach (DataRow row in batches.Rows)
+                result.Rows.Add(row["BatchSeq"].ToString(), row["DateCreated"] is DateTime date ? date.ToString("dd/MM/yyyy HH:mm") : "");
+            return TResult<DataTable>.Success(result);
+        }
+        catch (Exception exception)
+        {
+            return TResult<DataTable>.Failure(exception);
+        }
+    }
+
+    public TResult<DataTable> GetTransactionsToBeReExported(int batchSeq)
+    {
+        try
+        {
+            return TResult<DataTable>.Success(AccessDatabaseConnection.GetDataTable(
+                $"select TrnDate, Reference, Description, GDC, AccountNumber, TaxType, TaxAmount, Amount from tblTransaction where BatchSeq={batchSeq}"));
+        }
+        catch (Exception exception)
+        {
+            return TResult<DataTable>.Failure(exception);
+        }
+    }
+
+    public int ReExportTransactions(AccountingSystemBase accountingSystem, int batchSeq) => accountingSystem.ExportTransactions(this, batchSeq);
+
+    public TResult<IDbTransaction> CreateOpenSeperateTransaction()
+    {
+        try
+        {
+            var connection = new SqlConnection(((TDBDatabaseConnection)Company.AccountingSystem.GetDatabaseConnection()).ConnectionString);
+            connection.Open();
+            return TResult<IDbTransaction>.Success(connection.BeginTransaction());
+        }
+        catch (Exception exception)
+        {
+            return TResult<IDbTransaction>.Failure(exception);
+        }
     }
 
     private string FormatDate(DateTime date) => date == DateTime.MinValue ? "null" : AccessDatabaseConnection.FmtSQLServerDateDMY(date);

@@ -1,4 +1,6 @@
 using System;
+using CashbookUtilities2.ImportLogic;
+using CashbookUtilities2.Model;
 using System.Windows.Forms;
 using TelneMex;
 
@@ -7,7 +9,7 @@ using landanix.Tools.StringConverter;
 
 namespace CashbookUtilities2
 {
-    public class TInvestectBankStatementImport : TBankStatementImport
+    public class TInvestectBankStatementImport : BankStatementImport
     {
         public TInvestectBankStatementImport()
             : base()

@@ -1,4 +1,6 @@
 using System;
+using CashbookUtilities2.ImportLogic;
+using CashbookUtilities2.Model;
 using System.Windows.Forms;
 using TelneMex;
 using landanix.Tools.StringHandling;
@@ -6,7 +8,7 @@ using landanix.Tools.StringConverter;
 
 namespace CashbookUtilities2
 {
-    public class TNetcashStatementImport : TBankStatementImport
+    public class TNetcashStatementImport : BankStatementImport
     {
         public TNetcashStatementImport() : base()
         {

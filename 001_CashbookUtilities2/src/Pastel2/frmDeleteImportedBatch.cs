@@ -6,7 +6,7 @@ using landanix.Database;
 using landanix.Tools.DateTimeTools;
 using landanix.Tools.StringHandling;
 
-namespace CashbookUtilities
+namespace CashbookUtilities2
 {
     public class frmDeleteImportedBatch : DevExpress.XtraEditors.XtraForm
     {
@@ -19,7 +19,7 @@ namespace CashbookUtilities
         private landanix.Database.TOLEDBQuery _QryBatchList;
 
         public TOLEDBDatabaseConnection DatabaseConnection;
-        public CashbookUtilities2.TBankAccount BankAccount;
+        public CashbookUtilities2.Model.BankAccount BankAccount;
 
 
         protected override void Dispose(bool disposing)

@@ -123,6 +123,7 @@ namespace landanix.BtLibA.Pastel
                 _GLQuery = new landanix.Database.TBtQuery(PastelDatabaseConnection.PastelDatabaseConnection.DatabaseConnection);
 
             _GLQuery.QueryName = "LedgerMaster";
+            string LLastSearchCondition = _GLQuery.SearchCondition;
             _GLQuery.SearchCondition = string.Format("@{0} = 0 {1}", 
                                                             PastelDatabaseConnection.PastelDatabaseConnection.PastelFieldNames.GL_NumberSubAccs(),
                                                             (int) financialCategory == 0 ? "" : " & @" + PastelDatabaseConnection.PastelDatabaseConnection.PastelFieldNames.GL_FinancialCategory() + " = " + ((int)financialCategory).ToString());
@@ -131,7 +132,7 @@ namespace landanix.BtLibA.Pastel
             _GLQuery.FieldNames.Add(PastelDatabaseConnection.PastelDatabaseConnection.PastelFieldNames.GL_AccountNumber());
             _GLQuery.FieldNames.Add( PastelDatabaseConnection.PastelDatabaseConnection.PastelFieldNames.GL_AccDesc());
 
-            if (0 == _GLQuery.Query.Rows.Count)
+            if (0 == _GLQuery.Query.Rows.Count || LLastSearchCondition != _GLQuery.SearchCondition)
                 _GLQuery.Open();
         }
 

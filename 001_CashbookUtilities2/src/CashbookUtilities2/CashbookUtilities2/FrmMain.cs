@@ -26,20 +26,13 @@ using DevExpress.Utils;
 using CashbookUtilities2.Tools;
 using CashbookUtilities2.Model;
 using CashbookUtilities2.Model.Mapping;
-using CashbookUtilities2.Model.Utilities;
-using CashbookUtilities2.Model.Mapping.Importers;
 using CashbookUtilities2.Forms;
-using CashbookUtilities2.EditGrids;
 
-using DRAVOTROActivation;
 using CashbookUtilities2.ExportLogic;
 using CashbookUtilities2.Extensions;
 using CashbookUtilities2.Helpers;
 using CashbookUtilities2.Interfaces;
 
-using DRAVOTRODatabaseInformationCommon;
-using DRAVOTROAccountingSystem;
-using DRAVOTROActivationCommon;
 
 namespace CashbookUtilities2
 {

@@ -148,11 +148,11 @@ namespace CashbookUtilities2.Forms
                 ErrorHandling.HandleErrorDefault(transaction.Error);
                 return false;
             }
-            var database = new EvolutionDatabase((TOLEDBDatabaseConnection)transaction.Value.Connection);
+            var database = new EvolutionDatabase((System.Data.Common.DbConnection)transaction.Value.Connection);
 
             try
             {
-                var databaseTransaction = new EvolutionDatabaseTransaction(database, transaction.Value);
+                var databaseTransaction = new EvolutionDatabaseTransaction(database.Connection, (System.Data.Common.DbTransaction)transaction.Value);
                 AgentBatchPermissionsFunctions.CreateBatchPermissions(databaseTransaction, Company
                     .EvolutionAgentId.GetValueOrDefault(), batchId);
 

@@ -8,8 +8,11 @@ using landanix.Common;
 using landanix.Tools.StringConverter;
 using landanix.Database;
 using landanix.Activation;
+using CashbookUtilities2.AccountingSystem;
+using CashbookUtilities2.Model;
+using CashbookUtilities2.Tools;
 
-namespace CashbookUtilities2
+namespace CashbookUtilities2.Forms
 {
   /// <summary>
   /// Summary description for frmCompanySetup.
@@ -69,7 +72,7 @@ namespace CashbookUtilities2
     private DevExpress.XtraEditors.LabelControl lblTransferGLAccountNumber;
 
     private TOLEDBDatabaseConnection _AccessDatabaseConnection;
-    private TCompany _Company;
+    private Company _Company;
     private bool _ReLoadCashbooks;
     private byte _AccountingSystemID;
     private bool _LookingupTransferGLAccountNumber = false;
@@ -704,7 +707,9 @@ namespace CashbookUtilities2
       set { _AccessDatabaseConnection = value; }
     }
 
-    public TCompany Company
+    public bool IsActivated { get; set; }
+
+    public Company Company
     {
       get { return _Company; }
     }
@@ -729,6 +734,8 @@ namespace CashbookUtilities2
 
     private void frmCompanySetup_Load(object sender, System.EventArgs e)
     {
+      tblBankTableAdapter.Connection.ConnectionString = _AccessDatabaseConnection.ConnectionString;
+      tblAccountingSystemTableAdapter.Connection.ConnectionString = _AccessDatabaseConnection.ConnectionString;
       // First fill the Bank Table since we may need this for the Grid
       tblBankTableAdapter.Fill(dsCompanySetup.tblBank);
       LoadAccountingSystems();
@@ -744,11 +751,11 @@ namespace CashbookUtilities2
 
       // First ensure we have the correct Serial Number
       TActivation evrezaActivation = new TActivation();
-      evrezaActivation.SerialNumber = TGlobal.GetRegistryStringValue("actSerialNumber", "");
+      evrezaActivation.SerialNumber = RegistryHelperFunctions.GetRegistryStringValue("actSerialNumber", "");
 
       // Check if we have access to BTWrapper
       DataRow accountingSystemRow;
-      if (!evrezaActivation.ModuleActivated((byte)1, evrezaActivation.SerialNumber))
+      if (IsActivated && !evrezaActivation.ModuleActivated((byte)1, evrezaActivation.SerialNumber))
       {
         accountingSystemRow = dsCompanySetup.tblAccountingSystem.FindByAccountingSystemID(3);
         accountingSystemRow.Delete();
@@ -757,7 +764,7 @@ namespace CashbookUtilities2
       }
 
       // Check if we have access to BtLib2
-      if (!evrezaActivation.ModuleActivated((byte)4, evrezaActivation.SerialNumber) || !evrezaActivation.ModuleActivated((byte)2, evrezaActivation.SerialNumber))
+      if (IsActivated && (!evrezaActivation.ModuleActivated((byte)4, evrezaActivation.SerialNumber) || !evrezaActivation.ModuleActivated((byte)2, evrezaActivation.SerialNumber)))
       {
         accountingSystemRow = dsCompanySetup.tblAccountingSystem.FindByAccountingSystemID(4);
         accountingSystemRow.Delete();
@@ -766,7 +773,7 @@ namespace CashbookUtilities2
       }
 
       // Check if we have access to Evolution BtLib
-      if (!evrezaActivation.ModuleActivated((byte)8, evrezaActivation.SerialNumber))
+      if (IsActivated && !evrezaActivation.ModuleActivated((byte)8, evrezaActivation.SerialNumber))
       {
         accountingSystemRow = dsCompanySetup.tblAccountingSystem.FindByAccountingSystemID(30);
         accountingSystemRow.Delete();
@@ -850,18 +857,18 @@ namespace CashbookUtilities2
 
     private bool LinkNewCompany()
     {
-      TBankAccount bankAccount;
+      BankAccount bankAccount;
 
       _Company.Save();
 
       // Now save the cashbooks
       DataTable selectedCashbooks = GetSelectedCashbooks();
-      bankAccount = new TBankAccount(_Company);
+      bankAccount = new BankAccount(_Company);
       foreach (DataRow dr in selectedCashbooks.Rows) 
       {
         bankAccount.BankAccountSeq = 0;
         bankAccount.GLAccountNumber = dr["GLAccountCode"].ToString();
-        bankAccount.AccountName = _Company.AccountingSystem.MaskGLAccountNumber(bankAccount.GLAccountNumber) + " " + dr["Description"].ToString();
+        bankAccount.AccountName = _Company.AccountingSystem.MaskGlAccountNumber(bankAccount.GLAccountNumber) + " " + dr["Description"].ToString();
         bankAccount.FileNameSegment = bankAccount.GLAccountNumber;
         bankAccount.BankSeq = TStringConverter.StringToInt(dr["BankSeq"].ToString());
         bankAccount.Save();
@@ -934,10 +941,10 @@ namespace CashbookUtilities2
       // Load Company Details
       if ((!_ReLoadCashbooks) && (edtCompanyName.Text.Length > 0)) return;
 
-      _Company.LoadCompanyDetailsFromAccountingSystem();
+      _Company.AccountingSystem.LoadCompanyDetailsFromAccountingSystem();
       edtCompanyName.Text = _Company.CompanyName;
-      edtTransferGLAccountNumber.Text = _Company.TransferGLAccountNumber;
-      lblTransferGLAccountNumber.Text = _Company.AccountingSystem.GetGLAccountDescription(edtTransferGLAccountNumber.Text);
+      edtTransferGLAccountNumber.Text = _Company.TransferGlAccountNumber;
+      lblTransferGLAccountNumber.Text = _Company.AccountingSystem.GetGlAccountDescription(edtTransferGLAccountNumber.Text);
     }
 
     private void LoadCashbooks()
@@ -957,7 +964,7 @@ namespace CashbookUtilities2
 
     private void CreateCompany()
     {
-      if (_Company == null) _Company = new TCompany(_AccountingSystemID, _AccessDatabaseConnection);
+      if (_Company == null) _Company = new Company(_AccountingSystemID, _AccessDatabaseConnection);
       _Company.DatabasePath = edtPervasiveSQLDataFolder.Text;
       _Company.ServerName   = edtServerName.Text;
       _Company.DatabaseName = edtDatabaseName.Text;
@@ -994,11 +1001,11 @@ namespace CashbookUtilities2
     private void edtPervasiveSQLDataFolder_ButtonClick(object sender, DevExpress.XtraEditors.Controls.ButtonPressedEventArgs e)
     {
       // Locate PervasiveSQL Database Folder
-      fbdLocateDatabaseFolder.SelectedPath = TGlobal.GetRegistryStringValue("fbdLocateDatabaseFolder", "");
+      fbdLocateDatabaseFolder.SelectedPath = RegistryHelperFunctions.GetRegistryStringValue("fbdLocateDatabaseFolder", "");
 
       if (fbdLocateDatabaseFolder.ShowDialog() == DialogResult.Cancel) return;
       edtPervasiveSQLDataFolder.Text = fbdLocateDatabaseFolder.SelectedPath;
-      TGlobal.SetRegistryStringValue("fbdLocateDatabaseFolder", fbdLocateDatabaseFolder.SelectedPath);
+      RegistryHelperFunctions.SetRegistryStringValue("fbdLocateDatabaseFolder", fbdLocateDatabaseFolder.SelectedPath);
     }
 
     private void edtPervasiveSQLDataFolder_EnabledChanged(object sender, System.EventArgs e)
@@ -1023,34 +1030,34 @@ namespace CashbookUtilities2
     {
       _LookingupTransferGLAccountNumber = true;
       string descr = lblTransferGLAccountNumber.Text;
-      _Company.TransferGLAccountNumber = _Company.AccountingSystem.LookupGLAccountCode(edtTransferGLAccountNumber.Text, ref descr, TGlobal.FormatGridLayoutFileName("GLLookup"));
+      _Company.TransferGlAccountNumber = _Company.AccountingSystem.LookupGlAccountCode(edtTransferGLAccountNumber.Text, ref descr, GridLayoutHelperFunctions.FormatGridLayoutFileName("GLLookup"), 0);
       btnNext.Focus();
       lblTransferGLAccountNumber.Text = descr;
-      edtTransferGLAccountNumber.Text = _Company.TransferGLAccountNumber;
+      edtTransferGLAccountNumber.Text = _Company.TransferGlAccountNumber;
       _LookingupTransferGLAccountNumber = false;
     }
 
     private void edtTransferGLAccountNumber_EditValueChanged(object sender, System.EventArgs e)
     {
       if (_LookingupTransferGLAccountNumber) return;
-      _Company.TransferGLAccountNumber = edtTransferGLAccountNumber.Text;
+      _Company.TransferGlAccountNumber = edtTransferGLAccountNumber.Text;
     }
 
     private void edtTransferGLAccountNumber_Leave(object sender, System.EventArgs e)
     {
-      _Company.TransferGLAccountNumber = _Company.AccountingSystem.AutoCompleteGLAccountNumber(_Company.TransferGLAccountNumber);
-      if (_Company.TransferGLAccountNumber.CompareTo(edtTransferGLAccountNumber.Text) != 0)
+      _Company.TransferGlAccountNumber = _Company.AccountingSystem.AutoCompleteGlAccountNumber(_Company.TransferGlAccountNumber);
+      if (_Company.TransferGlAccountNumber.CompareTo(edtTransferGLAccountNumber.Text) != 0)
       {
         _LookingupTransferGLAccountNumber = true;
-        edtTransferGLAccountNumber.Text = _Company.TransferGLAccountNumber;
+        edtTransferGLAccountNumber.Text = _Company.TransferGlAccountNumber;
         _LookingupTransferGLAccountNumber = false;
       }
-      lblTransferGLAccountNumber.Text = _Company.AccountingSystem.GetGLAccountDescription(_Company.TransferGLAccountNumber);
+      lblTransferGLAccountNumber.Text = _Company.AccountingSystem.GetGlAccountDescription(_Company.TransferGlAccountNumber);
 
       if (lblTransferGLAccountNumber.Text.Length == 0)
       {
-        lblTransferGLAccountNumber.Text = "Invalid GL Account Code: " + _Company.TransferGLAccountNumber;
-        _Company.TransferGLAccountNumber = "";
+        lblTransferGLAccountNumber.Text = "Invalid GL Account Code: " + _Company.TransferGlAccountNumber;
+        _Company.TransferGlAccountNumber = "";
       }
     }
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using CashbookUtilities2.ImportLogic;
 using landanix.Database;
 
 namespace CashbookUtilities2 {

@@ -15,7 +15,11 @@ public static class TGDC
 			gdcGL = 1,
 			gdcAR = 2,
 			gdcAP = 3,
-			gdcTransfer = 4
+			gdcTransfer = 4,
+			gdcG = gdcGL,
+			gdcD = gdcAR,
+			gdcT = gdcTransfer,
+			Customer = gdcAR
 		}
 
 		public enum GDCA

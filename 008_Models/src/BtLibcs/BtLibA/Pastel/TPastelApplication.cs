@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using DRAVOTROBtLib;
 using landanix.Database;
 using TelneMex;
 using landanix.BtLibA.Pastel;

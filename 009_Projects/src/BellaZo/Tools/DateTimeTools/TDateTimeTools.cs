@@ -22,7 +22,7 @@ namespace landanix.Tools.DateTimeTools
             return ADateTime.Subtract(ADateTime.TimeOfDay);
         }
 
-        public static string DateTimeAsStringDMY(DateTime ADateTime, bool AIncludeTime)
+        public static string DateTimeAsStringDMY(this DateTime ADateTime, bool AIncludeTime)
         {
             if (AIncludeTime){
                 return ADateTime.ToString("dd/MM/yyyy HH:mm:ss");

@@ -6,9 +6,9 @@ using landanix.Tools.StringHandling;
 
 namespace landanix.Tools.StringConverter
 {
-	public class TStringConverter
+	public static class TStringConverter
 	{
-		public static float StringToFloat(string AValue)
+		public static float StringToFloat(this string AValue)
 		{
 			if (AValue.Length == 0)
 				return 0;
@@ -32,7 +32,7 @@ namespace landanix.Tools.StringConverter
 			}
 		}
 
-		public static double StringToDouble(string AValue)
+		public static double StringToDouble(this string AValue)
 		{
 			if (AValue.Length == 0)
 				return 0;

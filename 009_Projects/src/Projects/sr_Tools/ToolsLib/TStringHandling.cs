@@ -6,6 +6,8 @@ namespace landanix.Tools.StringHandling
 {
 	public class TStringHandling
 	{
+      public static string Format(string AFormat, params object[] AValues) => string.Format(AFormat, AValues);
+
       public static string ReplaceChar(string AValue, char ANewChar, int AIndex)
       {
          AValue = AValue.Remove(AIndex, 1);

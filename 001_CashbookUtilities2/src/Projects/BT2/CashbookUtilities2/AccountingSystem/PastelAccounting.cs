@@ -33,12 +33,12 @@ namespace CashbookUtilities2.AccountingSystem
       {
         case 1:
         case 2:
-          return TPastelVersion.pvBrasil;
+          return TPastelVersion.v9;
         case 3:
         case 4:
-          return TPastelVersion.pvLatinAmerica;
+          return TPastelVersion.v8;
         default:
-          return TPastelVersion.pvPrePlatinum;
+          return TPastelVersion.vNone;
       }
     }
 
@@ -64,7 +64,7 @@ namespace CashbookUtilities2.AccountingSystem
       sqlQuery.Open("LedgerMaster", string.Format("@{0} = 0 & @{1} = {2}",
         _accountingApplication.PastelDatabaseConnection.PastelFieldNames.GL_NumberSubAccs(),
         _accountingApplication.PastelDatabaseConnection.PastelFieldNames.GL_FinancialCategory(),
-        (int)TPastelFinancialCategory.fcCash),
+        (int)TPastelFinancialCategory.Bank),
         _accountingApplication.PastelDatabaseConnection.PastelFieldNames.GL_AccountNumber(),
         _accountingApplication.PastelDatabaseConnection.PastelFieldNames.GL_AccDesc());
 
@@ -154,7 +154,7 @@ namespace CashbookUtilities2.AccountingSystem
       CreateAccountingApplication();
 
       var result = _accountingApplication.PastelLookups.LookupGLAccountCode(
-        defaultValue, ref accDescription, TPastelFinancialCategory.fcCash, "pas" + layoutFileName);
+        defaultValue, ref accDescription, TPastelFinancialCategory.Bank, "pas" + layoutFileName);
 
       return result;
     }

@@ -10,7 +10,6 @@ using EvbeVia;
 using TelneMex;
 using ZalviNix;
 using landanix.BtLibA.Pastel;
-using sr.ADOTools;
 using landanix.Common;
 using landanix.Database;
 using landanix.ImportExport;

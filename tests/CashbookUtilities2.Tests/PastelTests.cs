@@ -1,0 +1,207 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using CashbookUtilities2.dsCompanyTableAdapters;
+using CashbookUtilities2.Forms;
+using CashbookUtilities2.Model;
+using CashbookUtilities2.Tools;
+using DevExpress.XtraEditors;
+using DevExpress.XtraGrid;
+using landanix.Database;
+using Xunit;
+
+namespace CashbookUtilities2.Tests
+{
+    /// <summary>Pastel Partner/Xpress companies over a data folder in the BtLib stand-in's format.</summary>
+    public class PastelTests
+    {
+        /// <summary>Writes a Pastel company data folder: tables as tab-separated text, "Name:int" for numbers.</summary>
+        internal static string MakePastelDataFolder()
+        {
+            string folder = TestDatabase.NewFolder();
+            void Table(string name, params string[] lines) => File.WriteAllLines(Path.Combine(folder, name + ".txt"), lines);
+            string Months(Func<int, string> cell) => string.Join("\t", Enumerable.Range(1, 13).Select(cell));
+            File.WriteAllLines(Path.Combine(folder, "File.ddf"), new[] { "LedgerMaster", "LedgerParameters", "CustomerMaster", "SupplierMaster", "CostCodes", "TaxParameters", "TaxDescription" });
+            File.WriteAllLines(Path.Combine(folder, "Index.ddf"), new[] { "LedgerMaster\t0\tAccNumber", "CustomerMaster\t0\tCustomerCode", "SupplierMaster\t0\tSupplCode", "CostCodes\t0\tJobCode" });
+            File.WriteAllText(Path.Combine(folder, "Field.ddf"), "");
+            File.WriteAllText(Path.Combine(folder, "Attrib.ddf"), "");
+            Table("LedgerMaster", "AccNumber\tAccDesc\tNumberSubAccs:int\tFinancialCategory:int\tTaxType:int\tDefaultTax:int",
+                "1000000\tSales\t0\t0\t1\t1", "3050000\tBank Charges\t0\t0\t0\t0", "8410000\tBank Account FNB\t0\t60\t0\t0", "8420000\tBank Account ABSA\t0\t60\t0\t0", "9990000\tBank Transfers\t0\t0\t0\t0");
+            Table("LedgerParameters", "CoName\tTransferAcc\tCurrentPeriod:int\tNumberPeriodsThis:int\tNumberPeriodsLast:int\tPer13Processing:int\t" +
+                Months(p => $"PerStartThis{p:00}\tPerEndThis{p:00}\tPerDescThis{p:00}\tPerStartLast{p:00}\tPerEndLast{p:00}\tPerDescLast{p:00}"),
+                "Demo Company (Pty) Ltd\t9990000\t3\t12\t12\t0\t" + Months(p => p == 13 ? "\t\t\t\t\t" : string.Join("\t",
+                    $"{new DateTime(2025, 3, 1).AddMonths(p - 1):yyyy-MM-dd}", $"{new DateTime(2025, 3, 1).AddMonths(p).AddDays(-1):yyyy-MM-dd}", $"Period {p}",
+                    $"{new DateTime(2024, 3, 1).AddMonths(p - 1):yyyy-MM-dd}", $"{new DateTime(2024, 3, 1).AddMonths(p).AddDays(-1):yyyy-MM-dd}", $"Last {p}")));
+            Table("CustomerMaster", "CustomerCode\tCustomerDesc\tBlocked:int", "ABC001\tABC Traders\t0", "XYZ001\tXYZ Holdings\t1");
+            Table("SupplierMaster", "SupplCode\tSupplDesc", "SUP001\tTelkom", "SUP002\tOffice Supplies");
+            Table("CostCodes", "JobCode\tJCDesc", "JOB1\tFirst Job");
+            Table("TaxParameters", Months(n => $"TaxPercent{n:00}:int") + "\t" + string.Join("\t", Enumerable.Range(14, 86).Select(n => $"TaxPercent{n:00}:int")),
+                "150000\t0" + string.Concat(Enumerable.Repeat("\t0", 97)));
+            Table("TaxDescription", Months(n => $"TaxDesc{n:00}") + "\t" + string.Join("\t", Enumerable.Range(14, 86).Select(n => $"TaxDesc{n:00}")),
+                "Standard rate\tZero rated" + string.Concat(Enumerable.Repeat("\t", 97)));
+            return folder;
+        }
+
+        /// <summary>Runs the Link Company wizard as the user does: system, location, the first cashbook on bank 1, company details, link.</summary>
+        internal static Company LinkCompany(TOLEDBDatabaseConnection db, byte accountingSystemId, Action<Func<string, Control>> enterLocation)
+        {
+            using (var form = new frmCompanySetup { IsActivated = false, AccessDatabaseConnection = db })
+            {
+                form.Show();
+                Control Find(string name) => form.Controls.Find(name, true).Single();
+                ((LookUpEdit)Find("edtAccountingSystemID")).EditValue = accountingSystemId;
+                var next = (Button)Find("btnNext");
+                next.PerformClick();
+                enterLocation(Find);
+                next.PerformClick();
+                DataRow cashbook = ((DataTable)((GridControl)Find("grdCashbooks")).DataSource).Rows[0];
+                cashbook["BankSeq"] = 1;
+                cashbook["AddCashbook"] = true;
+                next.PerformClick();
+                next.PerformClick();
+                Assert.Equal("Finished", Find("lblPageHeading").Text);
+                return form.Company;
+            }
+        }
+
+        private static Company NewCompany(TOLEDBDatabaseConnection db, string dataFolder) =>
+            new Company(1, db) { CompanyGuid = Guid.NewGuid(), CompanyName = "Test", DatabasePath = dataFolder };
+
+        [Fact]
+        public void LinkCompanySavesTheCompanyAndItsChosenCashbook()
+        {
+            var db = TestDatabase.Create();
+            string dataFolder = MakePastelDataFolder();
+
+            Company company = LinkCompany(db, 1, find => find("edtPervasiveSQLDataFolder").Text = dataFolder);
+
+            DataTable saved = db.GetDataTable($"select * from tblCompany where CompanyGuid={db.SQLFormatGUID(company.CompanyGuid)}");
+            Assert.Equal("Demo Company (Pty) Ltd", saved.Rows[0]["CompanyName"]);
+            Assert.Equal(dataFolder, saved.Rows[0]["DatabasePath"]);
+            Assert.Equal("9990000", saved.Rows[0]["TransferGLAccountNumber"]);
+            DataTable bankAccounts = db.GetDataTable($"select * from tblBankAccount where CompanyGuid={db.SQLFormatGUID(company.CompanyGuid)}");
+            Assert.Equal(1, bankAccounts.Rows.Count);
+            Assert.Equal("8410000", bankAccounts.Rows[0]["GLAccountNumber"]);
+            Assert.Equal("8410/000 Bank Account FNB", bankAccounts.Rows[0]["AccountName"]);
+            Assert.Equal(1, Convert.ToInt32(bankAccounts.Rows[0]["BankSeq"]));
+        }
+
+        [Fact]
+        public void DemoModeOffersEveryAccountingSystemAndActivationOnlyItsModules()
+        {
+            var db = TestDatabase.Create();
+            RegistryHelperFunctions.SetRegistryStringValue("actSerialNumber", "1-ABCDEFGHIJ");
+            try
+            {
+                foreach (bool activated in new[] { false, true })
+                    using (var form = new frmCompanySetup { IsActivated = activated, AccessDatabaseConnection = db })
+                    {
+                        form.Show();
+                        var systems = (BindingSource)((LookUpEdit)form.Controls.Find("edtAccountingSystemID", true)[0]).Properties.DataSource;
+                        var ids = systems.Cast<DataRowView>().Select(r => Convert.ToInt32(r["AccountingSystemID"])).OrderBy(i => i);
+                        Assert.Equal(activated ? new[] { 1, 3 } : new[] { 1, 2, 3, 4, 30 }, ids);
+                    }
+            }
+            finally
+            {
+                RegistryHelperFunctions.SetRegistryStringValue("actSerialNumber", "");
+            }
+        }
+
+        [Fact]
+        public void DeleteCompanyRemovesItAndItsBankAccounts()
+        {
+            var db = TestDatabase.Create();
+            Company company = NewCompany(db, MakePastelDataFolder());
+            company.Save();
+            new BankAccount(company) { AccountName = "Cheque" }.Save();
+            var companies = new dsCompany.tblCompanyDataTable();
+            var adapter = new tblCompanyTableAdapter();
+            adapter.Connection.ConnectionString = db.ConnectionString;
+            adapter.Fill(companies);
+
+            db.ExecuteQueryFmt("delete from tblBankAccount where CompanyGuid={0}", db.SQLFormatGUID(company.CompanyGuid.ToString()));
+            companies.Rows.Cast<DataRow>().Single(r => (Guid)r["CompanyGuid"] == company.CompanyGuid).Delete();
+            adapter.Update(companies);
+
+            Assert.False(db.RecordExists("tblCompany", $"CompanyGuid={db.SQLFormatGUID(company.CompanyGuid)}"));
+            Assert.False(db.RecordExists("tblBankAccount", $"CompanyGuid={db.SQLFormatGUID(company.CompanyGuid)}"));
+        }
+
+        [Fact]
+        public void BankAccountAddedInTheCardIsSavedAndDeletedAgain()
+        {
+            var db = TestDatabase.Create();
+            Company company = NewCompany(db, MakePastelDataFolder());
+            company.Save();
+            var bankAccounts = new dsCompany.tblBankAccountDataTable();
+            var adapter = new tblBankAccountTableAdapter();
+            adapter.Connection.ConnectionString = db.ConnectionString;
+            adapter.Fill(bankAccounts, company.CompanyGuid);
+
+            DataRow row = bankAccounts.NewRow();
+            row["CompanyGuid"] = company.CompanyGuid;
+            row["AccountName"] = "New Bank Account";
+            row["GLAccountNumber"] = "8420000";
+            bankAccounts.Rows.Add(row);
+            adapter.Update(bankAccounts);
+            var saved = new BankAccount(company) { BankAccountSeq = (int)row["BankAccountSeq"] };
+            saved.Load();
+            Assert.Equal("New Bank Account", saved.AccountName);
+            Assert.Equal("Bank Account ABSA", company.AccountingSystem.GetGlAccountDescription(saved.GLAccountNumber));
+
+            row.Delete();
+            adapter.Update(bankAccounts);
+            Assert.False(db.RecordExists("tblBankAccount", $"BankAccountSeq={saved.BankAccountSeq}"));
+        }
+
+        [Fact]
+        public void AccountsAreLookedUpAndValidatedInTheDataFolder()
+        {
+            var accounting = NewCompany(TestDatabase.Create(), MakePastelDataFolder()).AccountingSystem;
+            Assert.True(accounting.TestDatabaseConnection());
+
+            Assert.True(accounting.IsValidGlAccountNumber("3050000", 0));
+            Assert.False(accounting.IsValidGlAccountNumber("3059999", 0));
+            Assert.True(accounting.IsValidArAccountNumber("ABC001", 0));
+            Assert.False(accounting.IsValidArAccountNumber("NOBODY", 0));
+            Assert.True(accounting.IsValidApAccountNumber("SUP002", 0));
+            Assert.False(accounting.IsValidApAccountNumber("NOBODY", 0));
+            Assert.Equal("Bank Charges", accounting.GetGlAccountDescription("3050000"));
+            Assert.Equal("ABC Traders", accounting.GetArAccountDescription("ABC001"));
+            Assert.Equal("Office Supplies", accounting.GetApAccountDescription("SUP002"));
+            Assert.Equal("", accounting.GetApAccountDescription("NOBODY"));
+            Assert.Equal("3050/000", accounting.MaskGlAccountNumber("3050000"));
+            Assert.Equal("3050000", accounting.AutoCompleteGlAccountNumber("305"));
+
+            Assert.Equal(new[] { "8410000", "8420000" }, accounting.GetCashbooks().Rows.Cast<DataRow>().Select(r => r["GLAccountCode"].ToString()));
+            Assert.Equal(5, accounting.GetGeneralLedgerLookupQuery(0).Query.Query.Rows.Count);
+            Assert.Equal(new[] { "ABC001", "XYZ001" }, accounting.GetCustomerLookupQuery(0).Query.Query.Rows.Cast<DataRow>().Select(r => r["CustomerCode"].ToString()));
+            Assert.Equal(2, accounting.GetSupplierLookupQuery(0).Query.Query.Rows.Count);
+            var customers = new Dictionary<string, string>();
+            accounting.LoadCustomers(customers);
+            Assert.Equal(new[] { "ABC001", "XYZ001" }, customers.Keys);
+        }
+
+        [Fact]
+        public void TaxAndPeriodsComeFromTheLedgerParameters()
+        {
+            var accounting = NewCompany(TestDatabase.Create(), MakePastelDataFolder()).AccountingSystem;
+            Assert.True(accounting.TestDatabaseConnection());
+
+            Assert.Equal(0.15f, accounting.TaxTable.TaxTypeToRate(1), 4);
+            Assert.Equal(15f, accounting.TaxTable.CalcTaxPortion(115f, 1, true), 3);
+            Assert.Equal(0f, accounting.TaxTable.CalcTaxPortion(115f, 0, true));
+            Assert.Equal(1, accounting.GetGlAccountNumberTaxDefaultRate("1000000").TaxType);
+            Assert.Equal(-1, accounting.GetGlAccountNumberTaxDefaultRate("7777777").TaxType);
+
+            Assert.Equal(3, accounting.FiscalCalendar.GetPeriodForDate(new DateTime(2025, 5, 15)));
+            Assert.Equal(12, accounting.FiscalCalendar.GetPeriodForDate(new DateTime(2026, 2, 28)));
+            Assert.Equal(-2, accounting.FiscalCalendar.GetPeriodForDate(new DateTime(2024, 4, 10)));
+            Assert.Equal(0, accounting.FiscalCalendar.GetPeriodForDate(new DateTime(2030, 1, 1)));
+        }
+    }
+}
