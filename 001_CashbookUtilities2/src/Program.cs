@@ -8,6 +8,7 @@ namespace CashbookUtilities2
         [STAThread]
         private static void Main()
         {
+            BellaZo.VersionFunctions.ApplicationVersion = RadiusCSharp.Core.AssemblyTools.AssemblyVersionFunctions.MajorMinorPatch();
             Application.Run(new FrmMain());
         }
     }

@@ -35,7 +35,7 @@ public static class LoggingFunctions
 
     public static void OpenLogFile()
     {
-        Process.Start(GetLogFileName());
+        GetLogFileName().OpenWithShell();
     }
 
     public static void WriteAbnormalEndLog(string text)
