@@ -39,7 +39,7 @@ namespace CashbookUtilities2.Tests
             Table("SupplierMaster", "SupplCode\tSupplDesc", "SUP001\tTelkom", "SUP002\tOffice Supplies");
             Table("CostCodes", "JobCode\tJCDesc", "JOB1\tFirst Job");
             Table("TaxParameters", Months(n => $"TaxPercent{n:00}:int") + "\t" + string.Join("\t", Enumerable.Range(14, 86).Select(n => $"TaxPercent{n:00}:int")),
-                "150000\t0" + string.Concat(Enumerable.Repeat("\t0", 97)));
+                "1500\t0" + string.Concat(Enumerable.Repeat("\t0", 97)));
             Table("TaxDescription", Months(n => $"TaxDesc{n:00}") + "\t" + string.Join("\t", Enumerable.Range(14, 86).Select(n => $"TaxDesc{n:00}")),
                 "Standard rate\tZero rated" + string.Concat(Enumerable.Repeat("\t", 97)));
             return folder;

@@ -1,0 +1,135 @@
+using System;
+using System.ComponentModel;
+using System.Data;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using CashbookUtilities2.Forms;
+using DevExpress.XtraEditors;
+using DevExpress.XtraGrid;
+using DevExpress.XtraGrid.Views.Grid;
+using landanix.Database;
+using Xunit;
+using static CashbookUtilities2.Tests.MainWindowTests;
+
+namespace CashbookUtilities2.Tests
+{
+    /// <summary>Allocating the statement's transactions in the main window.</summary>
+    public class StatementTests
+    {
+        private readonly TOLEDBDatabaseConnection _db = TestDatabase.Create();
+
+        private static System.Collections.Generic.IEnumerable<Control> Descendants(Control control) =>
+            control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c)));
+
+        private static T Find<T>(Control form, string name) where T : Control => (T)form.Controls.Find(name, true).Single();
+
+        private void AddRule(string mapTypeGDC, string descriptionText, string mapAccountCode = "", int cutStart = 0, int cutLength = 0) =>
+            _db.ExecuteQuery("insert into tblAutoAllocation (CompanyGuid, MapTypeGDC, DescriptionText, MapAccountCode, TaxType, BankAccountSeq, CutStart, CutLength, ReplaceWithText) " +
+                             $"select CompanyGuid, \"{mapTypeGDC}\", \"{descriptionText}\", \"{mapAccountCode}\", 0, 0, {cutStart}, {cutLength}, \"\" from tblCompany");
+
+        [Fact]
+        public void AutoAllocationRulesAllocateMatchingTransactionsAndCleanDescriptions()
+        {
+            PastelBankAccount(_db, ("FNB  BANK CHARGES  0042", -12.5), ("DEPOSIT ABC TRADERS", 100), ("ALLOCATED ALREADY", -5), ("TELKOM DEBIT", -40));
+            _db.ExecuteQuery("update tblTransaction set GDC=\"G\", AccountNumber=\"1000000\" where Description=\"ALLOCATED ALREADY\"");
+            AddRule("5", "<Remove extra spaces>");
+            AddRule("G", "bank charges", "3050000");
+            AddRule("D", "DEPOSIT ABC", "ABC001");
+            AddRule("G", "ALLOCATED", "3050000");
+            AddRule("2", "DEBIT", cutStart: 8, cutLength: 5);
+            AddRule("1", "TELKOM");
+
+            using (MainWindow window = OpenStatement(_db))
+                Assert.Contains(window.Click("mniApplyAutoAllocations"), m => m.Contains("apply the Auto Allocations"));
+
+            DataRow[] rows = Transactions(_db).AsEnumerable().ToArray();
+            Assert.Equal(("FNB BANK CHARGES 0042", "G", "3050000"), ((string)rows[0]["Description"], (string)rows[0]["GDC"], (string)rows[0]["AccountNumber"]));
+            Assert.Equal(("D", "ABC001"), ((string)rows[1]["GDC"], (string)rows[1]["AccountNumber"]));
+            Assert.Equal("1000000", rows[2]["AccountNumber"]);
+            Assert.Equal(("TELKOM", "", true), ((string)rows[3]["Description"], (string)rows[3]["AccountNumber"], (bool)rows[3]["Hold"]));
+        }
+
+        [Fact]
+        public void AnAutoAllocationAddedFromATransactionIsSavedAndCanBeDeleted()
+        {
+            PastelBankAccount(_db, ("TELKOM MOBILE", -300));
+            using (MainWindow window = OpenStatement(_db))
+            {
+                window.Field<GridView>("gvStatement").SetFocusedRowCellValue("GDC", "C");
+                window.Click("mniAddAutoAllocation", form =>
+                {
+                    Find<TextEdit>(form, "edtDescription").EditValue = "TELKOM";
+                    Find<ButtonEdit>(form, "edtMapAccountCode").EditValue = "SUP001";
+                    Find<SimpleButton>(form, "btnSave").PerformClick();
+                });
+                DataRow rule = Assert.Single(_db.GetDataTable("select * from tblAutoAllocation").AsEnumerable());
+                Assert.Equal(("C", "TELKOM", "SUP001"), ((string)rule["MapTypeGDC"], (string)rule["DescriptionText"], (string)rule["MapAccountCode"]));
+
+                ModalForms.Answer(() => window.Field<DevExpress.XtraTab.XtraTabControl>("tcMain").SelectedTabPageIndex = 0);
+                window.Field<DevExpress.XtraTab.XtraTabControl>("tcCompanyObjects").SelectedTabPage = window.Field<DevExpress.XtraTab.XtraTabPage>("tabAutoAllocations");
+                window.Field<RadioGroup>("rgAutoAllocations").EditValue = "C";
+                Assert.Equal(1, window.Field<GridView>("gvAutoAllocations").RowCount);
+                ModalForms.Answer(window.Field<SimpleButton>("btnDeleteSelectedAutoAllocation").PerformClick);
+                Assert.Empty(_db.GetDataTable("select * from tblAutoAllocation").Rows);
+            }
+        }
+
+        [Fact]
+        public void ASplitIsSavedOnlyWhenItsPartsAddUpToTheOriginal()
+        {
+            PastelBankAccount(_db, ("PAYMENT ACME", -100));
+            using (MainWindow window = OpenStatement(_db))
+            {
+                bool[] saveEnabled = new bool[2];
+                window.Click("mniSplitTransaction", form =>
+                {
+                    Find<SpinEdit>(form, "edtAddRowCount").Value = 2;
+                    Find<SimpleButton>(form, "btnAddRows").PerformClick();
+                    var parts = ((dsCompany)form.GetType().GetField("dsCompany", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form)).tblTransaction;
+                    var grid = (GridView)Find<GridControl>(form, "grdSplitTransaction").MainView;
+                    parts.Rows[0]["Amount"] = -60.0;
+                    parts.Rows[1]["Amount"] = -30.0;
+                    grid.RefreshData();
+                    Application.DoEvents();
+                    saveEnabled[0] = Find<SimpleButton>(form, "btnSave").Enabled;
+                    parts.Rows[1]["Amount"] = -40.0;
+                    grid.RefreshData();
+                    Application.DoEvents();
+                    saveEnabled[1] = Find<SimpleButton>(form, "btnSave").Enabled;
+                    Find<SimpleButton>(form, "btnSave").PerformClick();
+                });
+
+                Assert.Equal(new[] { false, true }, saveEnabled);
+            }
+            DataRow[] rows = Transactions(_db).AsEnumerable().ToArray();
+            Assert.Equal(3, rows.Length);
+            Assert.True((bool)rows[0]["IsSplit"]);
+            Assert.Equal(new[] { -60.0, -40.0 }, rows.Skip(1).Select(r => (double)r["Amount"]));
+            Assert.All(rows.Skip(1), r => Assert.Equal(rows[0]["TransactionSeq"], r["ParentAsTransactionSeq"]));
+        }
+
+        [Fact]
+        public void AllocateSelectedRowsGivesEverySelectedRowTheAccount()
+        {
+            PastelBankAccount(_db, ("CHARGE 1", -10), ("DEPOSIT", 500), ("CHARGE 2", -20));
+            using (MainWindow window = OpenStatement(_db))
+            {
+                var rows = Descendants(Find<GridControl>(window.Form, "grdStatement")).OfType<DataGridView>().Single().Rows;
+                rows[0].Selected = true;
+                rows[2].Selected = true;
+                window.Click("mniAllocateSelectedRows", form =>
+                {
+                    var allocate = (frmAllocateSelectedRows)form;
+                    allocate.GDC = "G";
+                    allocate.AccountNumber = "3050000";
+                    allocate.TaxType = 1;
+                    allocate.DialogResult = DialogResult.OK;
+                });
+            }
+            DataRow[] saved = Transactions(_db).AsEnumerable().ToArray();
+            Assert.Equal(new[] { "3050000", "", "3050000" }, saved.Select(r => (string)r["AccountNumber"]));
+            Assert.Equal(-1.3, (double)saved[0]["TaxAmount"], 2);
+        }
+    }
+}
