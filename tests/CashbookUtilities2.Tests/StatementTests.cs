@@ -24,6 +24,23 @@ namespace CashbookUtilities2.Tests
 
         private static T Find<T>(Control form, string name) where T : Control => (T)form.Controls.Find(name, true).Single();
 
+        /// <summary>Opens the in-cell editor of the focused row's column, as a click on the cell does.</summary>
+        private static BaseEdit OpenEditor(GridView view, string fieldName)
+        {
+            Application.DoEvents();
+            view.FocusedColumn = view.Columns[fieldName];
+            view.ShowEditor();
+            return Descendants(view.GridControl).OfType<BaseEdit>().Last();
+        }
+
+        /// <summary>Leaves the editor: its Validating runs; returns whether it let the user go.</summary>
+        private static bool Leave(BaseEdit editor, out System.Collections.Generic.List<string> messages)
+        {
+            var e = new CancelEventArgs();
+            messages = ModalForms.Answer(() => typeof(BaseEdit).GetMethod("OnValidating", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(editor, new object[] { e }));
+            return !e.Cancel;
+        }
+
         private void AddRule(string mapTypeGDC, string descriptionText, string mapAccountCode = "", int cutStart = 0, int cutLength = 0) =>
             _db.ExecuteQuery("insert into tblAutoAllocation (CompanyGuid, MapTypeGDC, DescriptionText, MapAccountCode, TaxType, BankAccountSeq, CutStart, CutLength, ReplaceWithText) " +
                              $"select CompanyGuid, \"{mapTypeGDC}\", \"{descriptionText}\", \"{mapAccountCode}\", 0, 0, {cutStart}, {cutLength}, \"\" from tblCompany");
@@ -130,6 +147,65 @@ namespace CashbookUtilities2.Tests
             DataRow[] saved = Transactions(_db).AsEnumerable().ToArray();
             Assert.Equal(new[] { "3050000", "", "3050000" }, saved.Select(r => (string)r["AccountNumber"]));
             Assert.Equal(-1.3, (double)saved[0]["TaxAmount"], 2);
+        }
+    
+
+        [Fact]
+        public void TheStatementGridOffersTheAccountsAndAppliesTheTransferRule()
+        {
+            PastelBankAccount(_db, ("TRANSFER TO SAVINGS", -1000), ("BANK CHARGES", -12.5));
+            using (MainWindow window = OpenStatement(_db))
+            {
+                var grid = window.Field<GridView>("gvStatement");
+                grid.FocusedRowHandle = 1;
+                grid.SetFocusedRowCellValue("GDC", "G");
+                var accountList = (GridLookUpEdit)OpenEditor(grid, "AccountNumber");
+                Assert.Contains("3050000", ((DataTable)accountList.Properties.DataSource).AsEnumerable().Select(r => r[0].ToString().Trim()));
+                accountList.EditValue = "3050000";
+                grid.FocusedRowHandle = 0;
+
+                BaseEdit gdc = OpenEditor(grid, "GDC");
+                gdc.EditValue = "T";
+                Assert.True(Leave(gdc, out _));
+                grid.UpdateCurrentRow();
+                grid.FocusedRowHandle = 1;
+                grid.FocusedRowHandle = 0;
+
+                Assert.Equal("Bank Transfers", window.Field<ToolStripStatusLabel>("tsslAccountDescription").Text);
+            }
+            DataRow[] rows = Transactions(_db).AsEnumerable().ToArray();
+            Assert.Equal(("T", "9990000"), ((string)rows[0]["GDC"], (string)rows[0]["AccountNumber"]));
+            Assert.Equal(("G", "3050000"), ((string)rows[1]["GDC"], (string)rows[1]["AccountNumber"]));
+        }
+
+        [Fact]
+        public void ASplitRefusesUnknownAccountsAndKeepsTransfersOnTheTransferAccount()
+        {
+            PastelBankAccount(_db, ("PAYMENT ACME", -100));
+            using (MainWindow window = OpenStatement(_db))
+                window.Click("mniSplitTransaction", form =>
+                {
+                    Find<SimpleButton>(form, "btnAddRows").PerformClick();
+                    var grid = (GridView)Find<GridControl>(form, "grdSplitTransaction").MainView;
+                    grid.FocusedRowHandle = 0;
+
+                    grid.SetFocusedRowCellValue("GDC", "G");
+                    BaseEdit account = OpenEditor(grid, "AccountNumber");
+                    account.EditValue = "7777777";
+                    Assert.False(Leave(account, out var messages));
+                    Assert.Contains("The specified Account Number is not valid.", messages);
+                    account.EditValue = "3050000";
+                    Assert.True(Leave(account, out _));
+                    grid.UpdateCurrentRow();
+
+                    grid.SetFocusedRowCellValue("GDC", "T");
+                    account = OpenEditor(grid, "AccountNumber");
+                    account.EditValue = "3050000";
+                    Assert.False(Leave(account, out messages));
+                    Assert.Contains(messages, m => m.StartsWith("This is a Transfer transaction."));
+                    Assert.Equal("9990000", grid.GetFocusedRowCellValue("AccountNumber"));
+                    form.DialogResult = DialogResult.Cancel;
+                });
         }
     }
 }

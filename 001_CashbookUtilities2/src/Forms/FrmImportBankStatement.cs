@@ -298,6 +298,7 @@ namespace CashbookUtilities2.Forms
         {
             if (_selectedPrefixAssignmentOption == TPrefixType.None) return;
             LastResetDate = bankStatementImport.LastResetDate;
+            lblLastResetDate.DataBindings[0].ReadValue();
             edtNextAutoReferenceNumber.Value = bankStatementImport.NextAutoReferenceNumber;
         }
 
