@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
@@ -61,7 +62,7 @@ namespace CashbookUtilities2.Tests
             return database;
         }
 
-        private Company NewCompany(TOLEDBDatabaseConnection db) => new Company(AccountingSystemType.astPastelEvolution, db)
+        internal Company NewCompany(TOLEDBDatabaseConnection db) => new Company(AccountingSystemType.astPastelEvolution, db)
             { CompanyGuid = Guid.NewGuid(), CompanyName = "Test", ServerName = Server, DatabaseName = MakeEvolutionDatabase(), UserName = UserName, UserPassword = Password };
 
         [Fact]
@@ -69,20 +70,21 @@ namespace CashbookUtilities2.Tests
         {
             var db = TestDatabase.Create();
             string database = MakeEvolutionDatabase();
+            DataRow card;
+            using (var window = new MainWindow(db.DBConnection.DataSource))
+                card = PastelTests.LinkCompany(window, AccountingSystemType.astPastelEvolution, find =>
+                {
+                    find("edtServerName").Text = Server;
+                    find("edtDatabaseName").Text = database;
+                    find("edtUserName").Text = UserName;
+                    find("edtPassword").Text = Password;
+                });
 
-            Company company = PastelTests.LinkCompany(db, AccountingSystemType.astPastelEvolution, find =>
-            {
-                find("edtServerName").Text = Server;
-                find("edtDatabaseName").Text = database;
-                find("edtUserName").Text = UserName;
-                find("edtPassword").Text = Password;
-            });
-
-            var saved = new Company(AccountingSystemType.astPastelEvolution, db) { CompanyGuid = company.CompanyGuid };
+            var saved = new Company(AccountingSystemType.astPastelEvolution, db) { CompanyGuid = (Guid)card["CompanyGuid"] };
             saved.Load();
             Assert.Equal("Evolution Test Company", saved.CompanyName);
             Assert.Equal(new[] { Server, database, UserName, Password }, new[] { saved.ServerName, saved.DatabaseName, saved.UserName, saved.UserPassword });
-            DataTable bankAccounts = db.GetDataTable($"select * from tblBankAccount where CompanyGuid={db.SQLFormatGUID(company.CompanyGuid)}");
+            DataTable bankAccounts = db.GetDataTable($"select * from tblBankAccount where CompanyGuid={db.SQLFormatGUID(saved.CompanyGuid)}");
             Assert.Equal("8400", bankAccounts.Rows.Cast<DataRow>().Single()["GLAccountNumber"]);
         }
 
@@ -93,20 +95,26 @@ namespace CashbookUtilities2.Tests
             Company company = NewCompany(db);
             company.UserId = 1;
             company.Save();
+            string agentShown = null;
 
-            using (var form = new frmCompany { Company = company })
-            {
-                form.Show();
-                Control Find(string name) => form.Controls.Find(name, true).Single();
-                Assert.Equal("Administrator", Find("edtUserId").Text);
-                Find("edtCompanyName").Text = "Renamed Company";
-                ((SpinEdit)Find("edtMaxLinesInBatch")).Value = 250;
-                ((LookUpEdit)Find("edtZeroRatedTaxType")).EditValue = 1;
-                ((CheckBox)Find("chkHideBlockedAccountsInLookup")).Checked = true;
-                ((Button)Find("btnOK")).PerformClick();
-                Assert.Equal(DialogResult.OK, form.DialogResult);
-            }
+            using (var window = new MainWindow(db.DBConnection.DataSource))
+                window.Click("mniEditCompany", form =>
+                {
+                    if (!(form is frmCompany edit))
+                    {
+                        ModalForms.Default(form);
+                        return;
+                    }
+                    Control Find(string name) => edit.Controls.Find(name, true).Single();
+                    agentShown = Find("edtUserId").Text;
+                    Find("edtCompanyName").Text = "Renamed Company";
+                    ((SpinEdit)Find("edtMaxLinesInBatch")).Value = 250;
+                    ((LookUpEdit)Find("edtZeroRatedTaxType")).EditValue = 1;
+                    ((CheckBox)Find("chkHideBlockedAccountsInLookup")).Checked = true;
+                    ((Button)Find("btnOK")).PerformClick();
+                });
 
+            Assert.Equal("Administrator", agentShown);
             var saved = new Company(AccountingSystemType.astPastelEvolution, db) { CompanyGuid = company.CompanyGuid };
             saved.Load();
             Assert.Equal("Renamed Company", saved.CompanyName);
@@ -138,6 +146,9 @@ namespace CashbookUtilities2.Tests
             string[] GlAccounts(int branchId) => accounting.GetGeneralLedgerLookupQuery(branchId).Query.Query.Rows.Cast<DataRow>().Select(r => r["Master_Sub_Account"].ToString()).ToArray();
             Assert.DoesNotContain("2000", GlAccounts(0));
             Assert.Contains("2000", GlAccounts(2));
+            var banksShown = new List<string>();
+            ModalForms.Answer(() => { string description = ""; accounting.LookupBankAccountCode("", ref description, ""); }, PastelTests.ChooseRow(0, banksShown));
+            Assert.Equal(new[] { "8400", "8500" }, banksShown);
             Assert.Equal(2, accounting.GetCustomerLookupQuery(0).Query.Query.Rows.Count);
             Assert.Equal("SUP01", accounting.GetSupplierLookupQuery(0).Query.Query.Rows[0]["Account"]);
         }
@@ -153,19 +164,20 @@ namespace CashbookUtilities2.Tests
         }
 
         [Fact]
-        public void CashbookIsLinkedToABankAccountOfItsBranch()
+        public void CashbookIsLinkedFromTheBatchesOfTheBankAccountsBranch()
         {
             var db = TestDatabase.Create();
             Company company = NewCompany(db);
             company.Save();
-            var bankAccount = new BankAccount(company) { AccountName = "Branch Bank", GLAccountNumber = "8500" };
-            bankAccount.Save();
+            BankAccount bankAccount = MainWindowTests.AddBankAccount(company, "8500");
+            var batchesShown = new List<string>();
 
-            Assert.Equal(2, company.AccountingSystem.GetGlAccountBranchId(bankAccount.GLAccountNumber));
-            db.ExecuteQuery($"update tblBankAccount set LinkedCashbook = 'BR2' where BankAccountSeq = {bankAccount.BankAccountSeq}");
-            var saved = new BankAccount(company) { BankAccountSeq = bankAccount.BankAccountSeq };
-            saved.Load();
-            Assert.Equal("BR2", saved.LinkedCashbook);
+            using (var window = new MainWindow(db.DBConnection.DataSource))
+                PastelTests.PressCardButton(window, "edtLinkedCashbook_ButtonClick", PastelTests.ChooseRow(0, batchesShown));
+
+            Assert.Equal(new[] { "BR2", "BANK01" }, batchesShown);
+            bankAccount.Load();
+            Assert.Equal("BR2", bankAccount.LinkedCashbook);
         }
     }
 }

@@ -3,13 +3,14 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
-using CashbookUtilities2.dsCompanyTableAdapters;
 using CashbookUtilities2.Forms;
 using CashbookUtilities2.Model;
 using CashbookUtilities2.Tools;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid;
+using DevExpress.XtraGrid.Views.Grid;
 using landanix.Database;
 using Xunit;
 
@@ -45,13 +46,17 @@ namespace CashbookUtilities2.Tests
             return folder;
         }
 
-        /// <summary>Runs the Link Company wizard as the user does: system, location, the first cashbook on bank 1, company details, link.</summary>
-        internal static Company LinkCompany(TOLEDBDatabaseConnection db, byte accountingSystemId, Action<Func<string, Control>> enterLocation)
+        /// <summary>File > Link Company, answering the wizard as the user does: system, location, the first cashbook on bank 1, link, close.</summary>
+        internal static DataRow LinkCompany(MainWindow window, byte accountingSystemId, Action<Func<string, Control>> enterLocation)
         {
-            using (var form = new frmCompanySetup { IsActivated = false, AccessDatabaseConnection = db })
+            window.Click("mniLinkCompany", form =>
             {
-                form.Show();
-                Control Find(string name) => form.Controls.Find(name, true).Single();
+                if (!(form is frmCompanySetup wizard))
+                {
+                    ModalForms.Default(form);
+                    return;
+                }
+                Control Find(string name) => wizard.Controls.Find(name, true).Single();
                 ((LookUpEdit)Find("edtAccountingSystemID")).EditValue = accountingSystemId;
                 var next = (Button)Find("btnNext");
                 next.PerformClick();
@@ -62,31 +67,49 @@ namespace CashbookUtilities2.Tests
                 cashbook["AddCashbook"] = true;
                 next.PerformClick();
                 next.PerformClick();
-                Assert.Equal("Finished", Find("lblPageHeading").Text);
-                return form.Company;
-            }
+                ((Button)Find("btnCancel")).PerformClick();
+            });
+            return window.Field<dsCompany>("dsMain").tblCompany.Rows.Cast<DataRow>().Last();
         }
 
-        private static Company NewCompany(TOLEDBDatabaseConnection db, string dataFolder) =>
-            new Company(1, db) { CompanyGuid = Guid.NewGuid(), CompanyName = "Test", DatabasePath = dataFolder };
+        /// <summary>Answers a lookup dialog by choosing the given row; other forms get the default answer.</summary>
+        internal static Action<Form> ChooseRow(int row, List<string> codesShown = null) => form =>
+        {
+            GridControl grid = form.Controls.OfType<GridControl>().SingleOrDefault();
+            if (grid == null)
+            {
+                ModalForms.Default(form);
+                return;
+            }
+            codesShown?.AddRange(((DataView)grid.DataSource).Cast<DataRowView>().Select(r => r[0].ToString()));
+            ((GridView)grid.MainView).FocusedRowHandle = row;
+            form.DialogResult = DialogResult.OK;
+        };
+
+        /// <summary>Presses the button of a bank account card cell (the handler FrmMain wires to it).</summary>
+        internal static void PressCardButton(MainWindow window, string handler, Action<Form> answer) => ModalForms.Answer(() =>
+            typeof(FrmMain).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(window.Form, new object[] { null, null }), answer);
+
+        private static Company NewCompany(TOLEDBDatabaseConnection db) =>
+            new Company(1, db) { CompanyGuid = Guid.NewGuid(), CompanyName = "Test", DatabasePath = MakePastelDataFolder() };
 
         [Fact]
         public void LinkCompanySavesTheCompanyAndItsChosenCashbook()
         {
             var db = TestDatabase.Create();
             string dataFolder = MakePastelDataFolder();
+            DataRow card;
+            using (var window = new MainWindow(db.DBConnection.DataSource))
+                card = LinkCompany(window, 1, find => find("edtPervasiveSQLDataFolder").Text = dataFolder);
 
-            Company company = LinkCompany(db, 1, find => find("edtPervasiveSQLDataFolder").Text = dataFolder);
-
-            DataTable saved = db.GetDataTable($"select * from tblCompany where CompanyGuid={db.SQLFormatGUID(company.CompanyGuid)}");
-            Assert.Equal("Demo Company (Pty) Ltd", saved.Rows[0]["CompanyName"]);
+            Assert.Equal("Demo Company (Pty) Ltd", card["CompanyName"]);
+            DataTable saved = db.GetDataTable($"select * from tblCompany where CompanyGuid={db.SQLFormatGUID((Guid)card["CompanyGuid"])}");
             Assert.Equal(dataFolder, saved.Rows[0]["DatabasePath"]);
             Assert.Equal("9990000", saved.Rows[0]["TransferGLAccountNumber"]);
-            DataTable bankAccounts = db.GetDataTable($"select * from tblBankAccount where CompanyGuid={db.SQLFormatGUID(company.CompanyGuid)}");
-            Assert.Equal(1, bankAccounts.Rows.Count);
-            Assert.Equal("8410000", bankAccounts.Rows[0]["GLAccountNumber"]);
-            Assert.Equal("8410/000 Bank Account FNB", bankAccounts.Rows[0]["AccountName"]);
-            Assert.Equal(1, Convert.ToInt32(bankAccounts.Rows[0]["BankSeq"]));
+            DataRow bankAccount = db.GetDataTable($"select * from tblBankAccount where CompanyGuid={db.SQLFormatGUID((Guid)card["CompanyGuid"])}").Rows.Cast<DataRow>().Single();
+            Assert.Equal("8410000", bankAccount["GLAccountNumber"]);
+            Assert.Equal("8410/000 Bank Account FNB", bankAccount["AccountName"]);
+            Assert.Equal(1, Convert.ToInt32(bankAccount["BankSeq"]));
         }
 
         [Fact]
@@ -115,53 +138,39 @@ namespace CashbookUtilities2.Tests
         public void DeleteCompanyRemovesItAndItsBankAccounts()
         {
             var db = TestDatabase.Create();
-            Company company = NewCompany(db, MakePastelDataFolder());
-            company.Save();
-            new BankAccount(company) { AccountName = "Cheque" }.Save();
-            var companies = new dsCompany.tblCompanyDataTable();
-            var adapter = new tblCompanyTableAdapter();
-            adapter.Connection.ConnectionString = db.ConnectionString;
-            adapter.Fill(companies);
+            MainWindowTests.PastelBankAccount(db);
+            using (var window = new MainWindow(db.DBConnection.DataSource))
+                Assert.Contains("Delete Company. Are you sure?", window.Click("mniDeleteCompany1"));
 
-            db.ExecuteQueryFmt("delete from tblBankAccount where CompanyGuid={0}", db.SQLFormatGUID(company.CompanyGuid.ToString()));
-            companies.Rows.Cast<DataRow>().Single(r => (Guid)r["CompanyGuid"] == company.CompanyGuid).Delete();
-            adapter.Update(companies);
-
-            Assert.False(db.RecordExists("tblCompany", $"CompanyGuid={db.SQLFormatGUID(company.CompanyGuid)}"));
-            Assert.False(db.RecordExists("tblBankAccount", $"CompanyGuid={db.SQLFormatGUID(company.CompanyGuid)}"));
+            Assert.Equal(0, db.GetDataTable("select * from tblCompany").Rows.Count);
+            Assert.Equal(0, db.GetDataTable("select * from tblBankAccount").Rows.Count);
         }
 
         [Fact]
-        public void BankAccountAddedInTheCardIsSavedAndDeletedAgain()
+        public void BankAccountIsAddedGivenItsGlAccountFromTheLookupAndDeleted()
         {
             var db = TestDatabase.Create();
-            Company company = NewCompany(db, MakePastelDataFolder());
-            company.Save();
-            var bankAccounts = new dsCompany.tblBankAccountDataTable();
-            var adapter = new tblBankAccountTableAdapter();
-            adapter.Connection.ConnectionString = db.ConnectionString;
-            adapter.Fill(bankAccounts, company.CompanyGuid);
+            BankAccount existing = MainWindowTests.PastelBankAccount(db);
+            using (var window = new MainWindow(db.DBConnection.DataSource))
+            {
+                var cashbooks = new List<string>();
+                window.Click("mniAddBankAccount");
+                PressCardButton(window, "edtGLAccountNumber_ButtonClick", ChooseRow(1, cashbooks));
 
-            DataRow row = bankAccounts.NewRow();
-            row["CompanyGuid"] = company.CompanyGuid;
-            row["AccountName"] = "New Bank Account";
-            row["GLAccountNumber"] = "8420000";
-            bankAccounts.Rows.Add(row);
-            adapter.Update(bankAccounts);
-            var saved = new BankAccount(company) { BankAccountSeq = (int)row["BankAccountSeq"] };
-            saved.Load();
-            Assert.Equal("New Bank Account", saved.AccountName);
-            Assert.Equal("Bank Account ABSA", company.AccountingSystem.GetGlAccountDescription(saved.GLAccountNumber));
+                Assert.Equal(new[] { "8410000", "8420000" }, cashbooks);
+                DataRow added = db.GetDataTable("select * from tblBankAccount order by BankAccountSeq").Rows.Cast<DataRow>().Last();
+                Assert.Equal("New Bank Account", added["AccountName"]);
+                Assert.Equal("8420000", added["GLAccountNumber"]);
 
-            row.Delete();
-            adapter.Update(bankAccounts);
-            Assert.False(db.RecordExists("tblBankAccount", $"BankAccountSeq={saved.BankAccountSeq}"));
+                window.Click("mniDeleteBankAccount");
+                Assert.Equal(new[] { existing.BankAccountSeq }, db.GetDataTable("select * from tblBankAccount").Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r["BankAccountSeq"])));
+            }
         }
 
         [Fact]
         public void AccountsAreLookedUpAndValidatedInTheDataFolder()
         {
-            var accounting = NewCompany(TestDatabase.Create(), MakePastelDataFolder()).AccountingSystem;
+            var accounting = NewCompany(TestDatabase.Create()).AccountingSystem;
             Assert.True(accounting.TestDatabaseConnection());
 
             Assert.True(accounting.IsValidGlAccountNumber("3050000", 0));
@@ -178,6 +187,11 @@ namespace CashbookUtilities2.Tests
             Assert.Equal("3050000", accounting.AutoCompleteGlAccountNumber("305"));
 
             Assert.Equal(new[] { "8410000", "8420000" }, accounting.GetCashbooks().Rows.Cast<DataRow>().Select(r => r["GLAccountCode"].ToString()));
+            var banksShown = new List<string>();
+            string chosen = null;
+            ModalForms.Answer(() => { string description = ""; chosen = accounting.LookupBankAccountCode("", ref description, ""); }, ChooseRow(1, banksShown));
+            Assert.Equal(new[] { "8410000", "8420000" }, banksShown);
+            Assert.Equal("8420000", chosen);
             Assert.Equal(5, accounting.GetGeneralLedgerLookupQuery(0).Query.Query.Rows.Count);
             Assert.Equal(new[] { "ABC001", "XYZ001" }, accounting.GetCustomerLookupQuery(0).Query.Query.Rows.Cast<DataRow>().Select(r => r["CustomerCode"].ToString()));
             Assert.Equal(2, accounting.GetSupplierLookupQuery(0).Query.Query.Rows.Count);
@@ -189,7 +203,7 @@ namespace CashbookUtilities2.Tests
         [Fact]
         public void TaxAndPeriodsComeFromTheLedgerParameters()
         {
-            var accounting = NewCompany(TestDatabase.Create(), MakePastelDataFolder()).AccountingSystem;
+            var accounting = NewCompany(TestDatabase.Create()).AccountingSystem;
             Assert.True(accounting.TestDatabaseConnection());
 
             Assert.Equal(0.15f, accounting.TaxTable.TaxTypeToRate(1), 4);

@@ -207,5 +207,31 @@ namespace CashbookUtilities2.Tests
                     form.DialogResult = DialogResult.Cancel;
                 });
         }
+    
+
+        [Fact]
+        public void AutoAllocationsExportedToAFileImportBackIntoTheCompany()
+        {
+            PastelBankAccount(_db, ("CHARGES", -1));
+            AddRule("G", "BANK CHARGES", "3050000");
+            AddRule("G", "INTEREST", "1000000");
+            string fileName = System.IO.Path.Combine(TestDatabase.NewFolder(), "rules.xml");
+            using (MainWindow window = new MainWindow(_db.DBConnection.DataSource))
+            {
+                window.Field<DevExpress.XtraTab.XtraTabControl>("tcCompanyObjects").SelectedTabPage = window.Field<DevExpress.XtraTab.XtraTabPage>("tabAutoAllocations");
+                window.Field<RadioGroup>("rgAutoAllocations").EditValue = "G";
+                ModalForms.Answer(window.Field<SimpleButton>("btnImportExport").PerformClick, form =>
+                {
+                    ((frmImportExportAutoAllocations)form).ExportToFile(fileName);
+                    _db.ExecuteQuery("delete from tblAutoAllocation");
+                    ((frmImportExportAutoAllocations)form).ImportFromFile(fileName);
+                    form.DialogResult = DialogResult.Cancel;
+                });
+            }
+            DataTable rules = _db.GetDataTable("select * from tblAutoAllocation order by DescriptionMapSeq");
+            Assert.Equal(new[] { "BANK CHARGES", "INTEREST" }, rules.AsEnumerable().Select(r => (string)r["DescriptionText"]));
+            Assert.Equal(new[] { "3050000", "1000000" }, rules.AsEnumerable().Select(r => (string)r["MapAccountCode"]));
+            Assert.All(rules.AsEnumerable(), r => Assert.NotEqual(Guid.Empty, (Guid)r["CompanyGuid"]));
+        }
     }
 }
