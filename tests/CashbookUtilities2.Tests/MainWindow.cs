@@ -15,6 +15,9 @@ namespace CashbookUtilities2.Tests
         public static string TextOf(Form form) =>
             form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(form) as string ?? form.Text;
 
+        /// <summary>The default answer: Yes to a message box, else OK.</summary>
+        public static void Default(Form form) => form.DialogResult = form.GetType().Name == "MessageBoxForm" ? DialogResult.Yes : DialogResult.OK;
+
         /// <summary>Runs the action; each modal form it opens goes to answer (default: OK/Yes). Returns the texts seen.</summary>
         public static List<string> Answer(Action action, Action<Form> answer = null)
         {
@@ -25,8 +28,7 @@ namespace CashbookUtilities2.Tests
                 Form form = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible && !seen.Contains(f));
                 if (form == null) return;
                 seen.Add(form);
-                if (answer != null) answer(form);
-                else form.DialogResult = form.GetType().Name == "MessageBoxForm" ? DialogResult.Yes : DialogResult.OK;
+                (answer ?? Default)(form);
             };
             timer.Start();
             try
@@ -47,7 +49,8 @@ namespace CashbookUtilities2.Tests
     {
         private const string ProgramKey = @"Software\Evreza\Cashbook Utility 2";
         private readonly RegistryKey _testKey = RegistryHelperFunctions.RegistryKey;
-        private readonly object _previousLocation;
+        private static readonly string[] KeptValues = { "CustomDatabaseLocation", "Database ID" };
+        private readonly object[] _previousValues;
 
         public FrmMain Form { get; }
         public List<string> StartMessages { get; }
@@ -56,7 +59,7 @@ namespace CashbookUtilities2.Tests
         {
             using (RegistryKey key = Registry.CurrentUser.CreateSubKey(ProgramKey))
             {
-                _previousLocation = key.GetValue("CustomDatabaseLocation");
+                _previousValues = KeptValues.Select(name => key.GetValue(name)).ToArray();
                 key.SetValue("CustomDatabaseLocation", databaseFileName);
             }
             Form = new FrmMain();
@@ -75,8 +78,9 @@ namespace CashbookUtilities2.Tests
             ModalForms.Answer(Form.Close);
             Form.Dispose();
             using (RegistryKey key = Registry.CurrentUser.CreateSubKey(ProgramKey))
-                if (_previousLocation == null) key.DeleteValue("CustomDatabaseLocation", false);
-                else key.SetValue("CustomDatabaseLocation", _previousLocation);
+                for (int i = 0; i < KeptValues.Length; i++)
+                    if (_previousValues[i] == null) key.DeleteValue(KeptValues[i], false);
+                    else key.SetValue(KeptValues[i], _previousValues[i]);
             RegistryHelperFunctions.RegistryKey = _testKey;
         }
     }

@@ -15,7 +15,14 @@ namespace CashbookUtilities2.Tests
         {
             var company = new Company(1, db) { CompanyName = "Demo Company", DatabasePath = PastelTests.MakePastelDataFolder(), TransferGlAccountNumber = "9990000", MaxLinesInBatch = 100 };
             company.Save();
-            var bankAccount = new BankAccount(company) { BankSeq = 1, AccountName = "Cheque", AccountNumber = "62000", GLAccountNumber = "8410000", FileNameSegment = "FNB" };
+            return AddBankAccount(company, "8410000", transactions);
+        }
+
+        /// <summary>An FNB bank account of the company on the GL account, holding the given (description, amount) transactions, unsent.</summary>
+        internal static BankAccount AddBankAccount(Company company, string glAccountNumber, params (string description, double amount)[] transactions)
+        {
+            TOLEDBDatabaseConnection db = company.AccessDatabaseConnection;
+            var bankAccount = new BankAccount(company) { BankSeq = 1, AccountName = "Cheque", AccountNumber = "62000", GLAccountNumber = glAccountNumber, FileNameSegment = "FNB" };
             bankAccount.Save();
             var date = new DateTime(2025, 3, 10);
             foreach ((string description, double amount) in transactions)
