@@ -233,5 +233,33 @@ namespace CashbookUtilities2.Tests
             Assert.Equal(new[] { "3050000", "1000000" }, rules.AsEnumerable().Select(r => (string)r["MapAccountCode"]));
             Assert.All(rules.AsEnumerable(), r => Assert.NotEqual(Guid.Empty, (Guid)r["CompanyGuid"]));
         }
+    
+
+        [Fact]
+        public void AnEvolutionStatementOffersTheBranchAccountsAndAppliesRules()
+        {
+            using (var evolution = new EvolutionTests())
+            {
+                var company = evolution.NewCompany(_db);
+                company.Save();
+                AddBankAccount(company, "8500", ("BANK CHARGES MARCH", -20), ("SALE 42", 300));
+                AddRule("G", "BANK CHARGES", "3050");
+                using (MainWindow window = OpenStatement(_db))
+                {
+                    var grid = window.Field<GridView>("gvStatement");
+                    grid.FocusedRowHandle = 1;
+                    grid.SetFocusedRowCellValue("GDC", "G");
+                    var accountList = (GridLookUpEdit)OpenEditor(grid, "AccountNumber");
+                    Assert.Equal(new[] { "2000", "3050", "8400", "8500" }, ((DataTable)accountList.Properties.DataSource).AsEnumerable().Select(r => r[0].ToString()).OrderBy(a => a));
+                    accountList.EditValue = "2000";
+                    grid.FocusedRowHandle = 0;
+
+                    window.Click("mniApplyAutoAllocations");
+                }
+            }
+            DataRow[] rows = Transactions(_db).AsEnumerable().ToArray();
+            Assert.Equal(("G", "3050"), ((string)rows[0]["GDC"], (string)rows[0]["AccountNumber"]));
+            Assert.Equal(("G", "2000"), ((string)rows[1]["GDC"], (string)rows[1]["AccountNumber"]));
+        }
     }
 }
