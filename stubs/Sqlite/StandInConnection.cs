@@ -1,5 +1,5 @@
 // Shared by the stand-ins for Microsoft Jet OLE DB (stubs/Jet) and Microsoft SQL Server (stubs/SqlServer) over SQLite:
-// the connection to the SQLite file that the stand-in's connection string names.
+// the connection to the SQLite file that the stand-in's connection string names, and its transaction.
 using System.Data.Common;
 using Mono.Data.Sqlite;
 
@@ -41,12 +41,26 @@ namespace System.Data.SqliteStandIn
 
         public override DataTable GetSchema(string collectionName) => Engine.GetSchema(collectionName);
         public override void ChangeDatabase(string databaseName) => throw new NotSupportedException();
-        protected override DbTransaction BeginDbTransaction(IsolationLevel isolationLevel) => Engine.BeginTransaction(isolationLevel);
+        protected override DbTransaction BeginDbTransaction(IsolationLevel isolationLevel) => new StandInTransaction(this, Engine.BeginTransaction(isolationLevel));
 
         protected override void Dispose(bool disposing)
         {
             if (disposing) Close();
             base.Dispose(disposing);
         }
+    }
+
+    // A transaction whose Connection is the stand-in's connection, as the program casts it back.
+    internal sealed class StandInTransaction : DbTransaction
+    {
+        private readonly StandInConnection _connection;
+        private readonly DbTransaction _engine;
+
+        internal StandInTransaction(StandInConnection connection, DbTransaction engine) { _connection = connection; _engine = engine; }
+
+        protected override DbConnection DbConnection => _connection;
+        public override IsolationLevel IsolationLevel => _engine.IsolationLevel;
+        public override void Commit() => _engine.Commit();
+        public override void Rollback() => _engine.Rollback();
     }
 }

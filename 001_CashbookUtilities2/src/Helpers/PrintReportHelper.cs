@@ -16,17 +16,29 @@ public static class PrintReportHelper
             "Company: " + company.CompanyName,
             bankAccount.PrintText(),
             "",
-            $"{"Date",-10} {"Reference",-15} {"Description",-36} {"GDC",-3} {"Account",-12} {"Tax",3} {"Tax Amount",12} {"Amount",12}"
+            $"{"Date",-10} {"Reference",-15} {"Description",-36} {"GDC",-3} {"Account",-10} {"Tax",3} {"Tax Amount",11} {"Amount",11}"
         };
         for (int i = 0; i < gvStatement.RowCount; i++)
         {
             DataRow row = gvStatement.GetDataRow(i);
-            lines.Add($"{row["TrnDate"],-10:dd/MM/yyyy} {row["Reference"],-15} {row["Description"],-36} {row["GDC"],-3} {row["AccountNumber"],-12} " +
-                      $"{row["TaxType"],3} {row["TaxAmount"],12:0.00} {row["Amount"],12:0.00}");
+            lines.Add($"{row["TrnDate"],-10:dd/MM/yyyy} {row["Reference"],-15} {row["Description"],-36} {row["GDC"],-3} {row["AccountNumber"],-10} " +
+                      $"{row["TaxType"],3} {row["TaxAmount"],11:0.00} {row["Amount"],11:0.00}");
         }
 
-        var printText = new TPrintText { LinesToPrint = lines.ToArray(), DocumentTitle = "Statement Transactions" };
-        printText.PrintFont = new System.Drawing.Font(System.Drawing.FontFamily.GenericMonospace, 8);
-        printText.Print("Statement Transactions");
+        try
+        {
+            var printText = new LandscapePrintText { LinesToPrint = lines.ToArray(), DocumentTitle = "Statement Transactions" };
+            printText.PrintFont = new System.Drawing.Font(System.Drawing.FontFamily.GenericMonospace, 8);
+            printText.Print("Statement Transactions");
+        }
+        catch (System.Drawing.Printing.InvalidPrinterException exception)
+        {
+            System.Windows.Forms.MessageBox.Show(exception.Message, "Print", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
+        }
+    }
+
+    private sealed class LandscapePrintText : TPrintText
+    {
+        public LandscapePrintText() => _PrintDocument.DefaultPageSettings.Landscape = true;
     }
 }

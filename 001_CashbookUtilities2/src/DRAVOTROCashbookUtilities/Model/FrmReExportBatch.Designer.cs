@@ -28,10 +28,12 @@ namespace CashbookUtilities2.Forms
         /// </summary>
         private void InitializeComponent()
         {
+            components = new System.ComponentModel.Container();
             System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(FrmReExportBatch));
             label10 = new DevExpress.XtraEditors.LabelControl();
             lueBatch = new DevExpress.XtraEditors.GridLookUpEdit();
             gridView1 = new DevExpress.XtraGrid.Views.Grid.GridView();
+            gridView2 = new DevExpress.XtraGrid.Views.Grid.GridView();
             repositoryItemCheckEdit1 = new DevExpress.XtraEditors.Repository.RepositoryItemCheckEdit();
             errorProvider1 = new System.Windows.Forms.ErrorProvider(components);
             btnViewTemplate = new DevExpress.XtraEditors.SimpleButton();
@@ -190,13 +192,13 @@ namespace CashbookUtilities2.Forms
             // dGridViewReExport
             // 
             dGridViewReExport.Location = new System.Drawing.Point(9, 68);
-            dGridViewReExport.MainView = gridView1;
+            dGridViewReExport.MainView = gridView2;
             dGridViewReExport.Margin = new System.Windows.Forms.Padding(3, 4, 3, 4);
             dGridViewReExport.Name = "dGridViewReExport";
             dGridViewReExport.ShowOnlyPredefinedDetails = true;
             dGridViewReExport.Size = new System.Drawing.Size(912, 485);
             dGridViewReExport.TabIndex = 20;
-            dGridViewReExport.ViewCollection.AddRange(new DevExpress.XtraGrid.Views.Base.BaseView[] { gridView1 });
+            dGridViewReExport.ViewCollection.AddRange(new DevExpress.XtraGrid.Views.Base.BaseView[] { gridView2 });
             // 
             // dataColumn1
             // 
@@ -234,6 +236,7 @@ namespace CashbookUtilities2.Forms
         private DevExpress.XtraEditors.LabelControl label10;
         private DevExpress.XtraEditors.GridLookUpEdit lueBatch;
         private DevExpress.XtraGrid.Views.Grid.GridView gridView1;
+        private DevExpress.XtraGrid.Views.Grid.GridView gridView2;
         private DevExpress.XtraEditors.Repository.RepositoryItemCheckEdit repositoryItemCheckEdit1;
         private System.Windows.Forms.ErrorProvider errorProvider1;
         private DevExpress.XtraEditors.SimpleButton btnViewTemplate;

@@ -1,6 +1,5 @@
 using System.Data;
 using System.Drawing;
-using System.Reflection;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Columns;
 
@@ -22,6 +21,6 @@ namespace TelneMex
 
 	public static class Helpers
 	{
-		public static Icon GetIcon() => Icon.ExtractAssociatedIcon(Assembly.GetEntryAssembly().Location);
+		public static Icon GetIcon() => Icon.ExtractAssociatedIcon(System.Windows.Forms.Application.ExecutablePath);
 	}
 }

@@ -339,7 +339,7 @@ namespace CashbookUtilities2.AccountingSystem
       if (dlgCSVExportLocation.ShowDialog() != DialogResult.OK)
         return fileName;
 
-      fileName = dlgCSVExportLocation.SelectedPath + "\\" + initialFileName;
+      fileName = System.IO.Path.Combine(dlgCSVExportLocation.SelectedPath, initialFileName);
 
       RegistryHelperFunctions.SetRegistryStringValue(ACurrentBankAccount.BankAccountSeq + "_dlgExportSaveInitialDirectory",
         System.IO.Path.GetDirectoryName(fileName));

@@ -285,6 +285,7 @@ namespace CashbookUtilities2.AccountingSystem
             if (!isReExport)
             {
                 _BankAccount.NextReference = _nextReference;
+                _BankAccount.Save();
             }
         }
 
