@@ -62,31 +62,9 @@ namespace CashbookUtilities2.Tests
             return database;
         }
 
+        /// <summary>An Evolution company as one linked while the program was activated stays in its database; the program runs in DEMO mode.</summary>
         internal Company NewCompany(TOLEDBDatabaseConnection db) => new Company(AccountingSystemType.astPastelEvolution, db)
             { CompanyGuid = Guid.NewGuid(), CompanyName = "Test", ServerName = Server, DatabaseName = MakeEvolutionDatabase(), UserName = UserName, UserPassword = Password };
-
-        [Fact]
-        public void LinkCompanySavesTheServerDatabaseAndChosenCashbook()
-        {
-            var db = TestDatabase.Create();
-            string database = MakeEvolutionDatabase();
-            DataRow card;
-            using (var window = new MainWindow(db.DBConnection.DataSource))
-                card = PastelTests.LinkCompany(window, AccountingSystemType.astPastelEvolution, find =>
-                {
-                    find("edtServerName").Text = Server;
-                    find("edtDatabaseName").Text = database;
-                    find("edtUserName").Text = UserName;
-                    find("edtPassword").Text = Password;
-                });
-
-            var saved = new Company(AccountingSystemType.astPastelEvolution, db) { CompanyGuid = (Guid)card["CompanyGuid"] };
-            saved.Load();
-            Assert.Equal("Evolution Test Company", saved.CompanyName);
-            Assert.Equal(new[] { Server, database, UserName, Password }, new[] { saved.ServerName, saved.DatabaseName, saved.UserName, saved.UserPassword });
-            DataTable bankAccounts = db.GetDataTable($"select * from tblBankAccount where CompanyGuid={db.SQLFormatGUID(saved.CompanyGuid)}");
-            Assert.Equal("8400", bankAccounts.Rows.Cast<DataRow>().Single()["GLAccountNumber"]);
-        }
 
         [Fact]
         public void EditCompanySavesWhatTheFormHolds()

@@ -46,32 +46,6 @@ namespace CashbookUtilities2.Tests
             return folder;
         }
 
-        /// <summary>File > Link Company, answering the wizard as the user does: system, location, the first cashbook on bank 1, link, close.</summary>
-        internal static DataRow LinkCompany(MainWindow window, byte accountingSystemId, Action<Func<string, Control>> enterLocation)
-        {
-            window.Click("mniLinkCompany", form =>
-            {
-                if (!(form is frmCompanySetup wizard))
-                {
-                    ModalForms.Default(form);
-                    return;
-                }
-                Control Find(string name) => wizard.Controls.Find(name, true).Single();
-                ((LookUpEdit)Find("edtAccountingSystemID")).EditValue = accountingSystemId;
-                var next = (Button)Find("btnNext");
-                next.PerformClick();
-                enterLocation(Find);
-                next.PerformClick();
-                DataRow cashbook = ((DataTable)((GridControl)Find("grdCashbooks")).DataSource).Rows[0];
-                cashbook["BankSeq"] = 1;
-                cashbook["AddCashbook"] = true;
-                next.PerformClick();
-                next.PerformClick();
-                ((Button)Find("btnCancel")).PerformClick();
-            });
-            return window.Field<dsCompany>("dsMain").tblCompany.Rows.Cast<DataRow>().Last();
-        }
-
         /// <summary>Answers a lookup dialog by choosing the given row; other forms get the default answer.</summary>
         internal static Action<Form> ChooseRow(int row, List<string> codesShown = null) => form =>
         {
@@ -94,44 +68,30 @@ namespace CashbookUtilities2.Tests
             new Company(1, db) { CompanyGuid = Guid.NewGuid(), CompanyName = "Test", DatabasePath = MakePastelDataFolder() };
 
         [Fact]
-        public void LinkCompanySavesTheCompanyAndItsChosenCashbook()
+        public void LinkCompanyInDemoModeWithoutASerialNumberOffersNoAccountingSystem()
         {
             var db = TestDatabase.Create();
-            string dataFolder = MakePastelDataFolder();
-            DataRow card;
+            int systemsOffered = -1;
+            bool nextEnabled = true;
+            List<string> messages;
             using (var window = new MainWindow(db.DBConnection.DataSource))
-                card = LinkCompany(window, 1, find => find("edtPervasiveSQLDataFolder").Text = dataFolder);
-
-            Assert.Equal("Demo Company (Pty) Ltd", card["CompanyName"]);
-            DataTable saved = db.GetDataTable($"select * from tblCompany where CompanyGuid={db.SQLFormatGUID((Guid)card["CompanyGuid"])}");
-            Assert.Equal(dataFolder, saved.Rows[0]["DatabasePath"]);
-            Assert.Equal("9990000", saved.Rows[0]["TransferGLAccountNumber"]);
-            DataRow bankAccount = db.GetDataTable($"select * from tblBankAccount where CompanyGuid={db.SQLFormatGUID((Guid)card["CompanyGuid"])}").Rows.Cast<DataRow>().Single();
-            Assert.Equal("8410000", bankAccount["GLAccountNumber"]);
-            Assert.Equal("8410/000 Bank Account FNB", bankAccount["AccountName"]);
-            Assert.Equal(1, Convert.ToInt32(bankAccount["BankSeq"]));
-        }
-
-        [Fact]
-        public void DemoModeOffersEveryAccountingSystemAndActivationOnlyItsModules()
-        {
-            var db = TestDatabase.Create();
-            RegistryHelperFunctions.SetRegistryStringValue("actSerialNumber", "1-ABCDEFGHIJ");
-            try
-            {
-                foreach (bool activated in new[] { false, true })
-                    using (var form = new frmCompanySetup { IsActivated = activated, AccessDatabaseConnection = db })
+                messages = window.Click("mniLinkCompany", form =>
+                {
+                    if (!(form is frmCompanySetup wizard))
                     {
-                        form.Show();
-                        var systems = (BindingSource)((LookUpEdit)form.Controls.Find("edtAccountingSystemID", true)[0]).Properties.DataSource;
-                        var ids = systems.Cast<DataRowView>().Select(r => Convert.ToInt32(r["AccountingSystemID"])).OrderBy(i => i);
-                        Assert.Equal(activated ? new[] { 1, 3 } : new[] { 1, 2, 3, 4, 30 }, ids);
+                        ModalForms.Default(form);
+                        return;
                     }
-            }
-            finally
-            {
-                RegistryHelperFunctions.SetRegistryStringValue("actSerialNumber", "");
-            }
+                    Control Find(string name) => wizard.Controls.Find(name, true).Single();
+                    systemsOffered = ((BindingSource)((LookUpEdit)Find("edtAccountingSystemID")).Properties.DataSource).Count;
+                    nextEnabled = Find("btnNext").Enabled;
+                    ((Button)Find("btnCancel")).PerformClick();
+                });
+
+            Assert.Contains(messages, m => m.StartsWith("Your Serial Number  does not allow for access to any Accounting Systems."));
+            Assert.Equal(0, systemsOffered);
+            Assert.False(nextEnabled);
+            Assert.Equal(0, db.RecordCount("tblCompany", ""));
         }
 
         [Fact]

@@ -755,7 +755,7 @@ namespace CashbookUtilities2.Forms
 
       // Check if we have access to BTWrapper
       DataRow accountingSystemRow;
-      if (IsActivated && !evrezaActivation.ModuleActivated((byte)1, evrezaActivation.SerialNumber))
+      if (!evrezaActivation.ModuleActivated((byte)1, evrezaActivation.SerialNumber))
       {
         accountingSystemRow = dsCompanySetup.tblAccountingSystem.FindByAccountingSystemID(3);
         accountingSystemRow.Delete();
@@ -764,7 +764,7 @@ namespace CashbookUtilities2.Forms
       }
 
       // Check if we have access to BtLib2
-      if (IsActivated && (!evrezaActivation.ModuleActivated((byte)4, evrezaActivation.SerialNumber) || !evrezaActivation.ModuleActivated((byte)2, evrezaActivation.SerialNumber)))
+      if (!evrezaActivation.ModuleActivated((byte)4, evrezaActivation.SerialNumber) || !evrezaActivation.ModuleActivated((byte)2, evrezaActivation.SerialNumber))
       {
         accountingSystemRow = dsCompanySetup.tblAccountingSystem.FindByAccountingSystemID(4);
         accountingSystemRow.Delete();
@@ -773,7 +773,7 @@ namespace CashbookUtilities2.Forms
       }
 
       // Check if we have access to Evolution BtLib
-      if (IsActivated && !evrezaActivation.ModuleActivated((byte)8, evrezaActivation.SerialNumber))
+      if (!evrezaActivation.ModuleActivated((byte)8, evrezaActivation.SerialNumber))
       {
         accountingSystemRow = dsCompanySetup.tblAccountingSystem.FindByAccountingSystemID(30);
         accountingSystemRow.Delete();
