@@ -4,8 +4,11 @@ using System.Data;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
+using CashbookUtilities2.Forms;
 using CashbookUtilities2.ImportLogic;
 using CashbookUtilities2.Model;
+using landanix.Database;
 using Xunit;
 
 namespace CashbookUtilities2.Tests
@@ -21,18 +24,21 @@ namespace CashbookUtilities2.Tests
             return bankAccount;
         }
 
-        // Runs an import the way FrmImportBankStatement does.
-        private static BankStatementImport Import(BankAccount bankAccount, string content, Action<BankStatementImport> configure = null)
+        private static string StatementFile(string content)
         {
             string fileName = Path.Combine(TestDatabase.NewFolder(), "statement.csv");
             File.WriteAllText(fileName, content);
-            BankStatementImport import = Bank.GetBankStatementImport((Bank.BankType)bankAccount.BankSeq, fileName);
+            return fileName;
+        }
+
+        // Runs the bank's importer on a CSV statement, configured by the test.
+        private static BankStatementImport Import(BankAccount bankAccount, string content, Action<BankStatementImport> configure = null)
+        {
+            BankStatementImport import = Bank.GetBankStatementImport((Bank.BankType)bankAccount.BankSeq, StatementFile(content));
             import.BankAccount = bankAccount;
             import.DatabaseConnection = bankAccount.AccessDatabaseConnection;
             configure?.Invoke(import);
-            import.OFXImport = !import.CustomImport && bankAccount.BankStatementLayout == Bank.cOFXLayout;
-            if (import.OFXImport) import.ImportOFX();
-            else import.Import();
+            import.Import();
             import.ProcessStatement();
             return import;
         }
@@ -62,10 +68,45 @@ namespace CashbookUtilities2.Tests
                 new[] { "2024-05-01|-100|CARD PURCHASE", "2024-05-02|2500|CREDIT TRANSFER" } },
             new object[] { Bank.BankType.btMercantile, 2, "Date,Description,Debit,Credit,Balance\n2024/05/10,SERVICE FEE,45.00,,955.00\n2024/05/11,DEPOSIT,,200.00,1155.00\n",
                 new[] { "2024-05-10|-45|SERVICE FEE", "2024-05-11|200|DEPOSIT" } },
-            new object[] { Bank.BankType.btNedbank, 1, "OFXHEADER:100\n<OFX>\n<BANKTRANLIST>\n<STMTTRN>\n<TRNTYPE>DEBIT\n<DTPOSTED>20240610120000\n<TRNAMT>-75.25\n" +
-                "<NAME>FUEL\n<MEMO>FUEL STATION 123\n</STMTTRN>\n<STMTTRN>\n<TRNTYPE>CREDIT\n<DTPOSTED>20240611\n<TRNAMT>300.00\n<NAME>REFUND\n</STMTTRN>\n</BANKTRANLIST>\n</OFX>\n",
-                new[] { "2024-06-10|-75.25|FUEL STATION 123", "2024-06-11|300|REFUND" } },
         };
+
+        // Statement > Import Statement, layout 1: Microsoft Money (OFX) for Nedbank; for a Generic bank account, which has no
+        // layout of its own, the custom layout.
+        [Theory]
+        [InlineData(Bank.BankType.btNedbank, false, "OFXHEADER:100\n<OFX>\n<BANKTRANLIST>\n<STMTTRN>\n<TRNTYPE>DEBIT\n<DTPOSTED>20240610120000\n<TRNAMT>-75.25\n" +
+            "<NAME>FUEL\n<MEMO>FUEL STATION 123\n</STMTTRN>\n<STMTTRN>\n<TRNTYPE>CREDIT\n<DTPOSTED>20240611\n<TRNAMT>300.00\n<NAME>REFUND\n</STMTTRN>\n</BANKTRANLIST>\n</OFX>\n")]
+        [InlineData(Bank.BankType.btGeneric, true, "Date,Description,Amount\n2024/06/10,FUEL STATION 123,-75.25\n2024/06/11,REFUND,300.00\n")]
+        public void ImportStatementFromTheMainWindowLandsInTheStatementGrid(Bank.BankType bank, bool customLayout, string content)
+        {
+            TOLEDBDatabaseConnection db = TestDatabase.Create();
+            BankAccount bankAccount = MainWindowTests.PastelBankAccount(db);
+            bankAccount.BankSeq = (int)bank;
+            bankAccount.BankStatementLayout = 1;
+            bankAccount.Save();
+            string fileName = StatementFile(content);
+
+            using (MainWindow window = MainWindowTests.OpenStatement(db))
+            {
+                var messages = new List<string>();
+                window.Click("mniImportBankStatement", form =>
+                {
+                    if (!(form is FrmImportBankStatement importForm))
+                    {
+                        ModalForms.Default(form);
+                        return;
+                    }
+                    Control Find(string name) => importForm.Controls.Find(name, true).Single();
+                    Find("edtStatementFileName").Text = fileName;
+                    ((CheckBox)Find("chkCustomImport")).Checked = customLayout;
+                    messages.AddRange(ModalForms.Answer(((Button)Find("btnImport")).PerformClick));
+                    importForm.DialogResult = DialogResult.Cancel;
+                });
+
+                Assert.Contains("Import complete.", messages);
+                Assert.Equal(2, window.Field<dsCompany>("dsMain").tblTransaction.Rows.Count);
+            }
+            Assert.Equal(new[] { "2024-06-10|-75.25|FUEL STATION 123", "2024-06-11|300|REFUND" }, Transactions(bankAccount));
+        }
 
         [Theory]
         [MemberData(nameof(Statements))]

@@ -36,7 +36,7 @@ namespace CashbookUtilities2 {
             get { return _ChequePaymentSearchString; }
         }
         
-        public enum BankType {btFNB=1,btABSA=2,btNedbank=3, btStandardBank=4, btInvestect=5, btMercantile=6, btNetcash=7};
+        public enum BankType {btFNB=1,btABSA=2,btNedbank=3, btStandardBank=4, btInvestect=5, btMercantile=6, btNetcash=7, btCapitec=8, btBoE=9, btGeneric=10};
         public const byte cOFXLayout = 1;
         public enum TFNBLayoutType { ltOFX=1, ltNormal=2, ltCreditCard=3, ltEMailed=4 };
         public enum TABSALayoutType { ltOFX=1, ltNormalStarSeparated=2, ltNormalCommaSeparated=3, ltDebitOrderCtlFile=4};
@@ -69,6 +69,11 @@ namespace CashbookUtilities2 {
                     break;
                 case Bank.BankType.btNetcash:
                     r=new TNetcashStatementImport(AFileName);
+                    break;
+                case Bank.BankType.btCapitec:
+                case Bank.BankType.btBoE:
+                case Bank.BankType.btGeneric:
+                    r=new TCustomLayoutStatementImport(AFileName);
                     break;
                 default:
                     r = null;
