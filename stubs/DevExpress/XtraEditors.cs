@@ -145,6 +145,7 @@ namespace DevExpress.XtraEditors
             Box.TextChanged += (s, e) => { if (!syncing) OnBoxText(); };
             Box.KeyDown += (s, e) => OnKeyDown(e);
             Box.KeyPress += (s, e) => OnKeyPress(e);
+            Box.Validating += (s, e) => base.OnValidating(e);
             PropertiesChanged();
         }
 
@@ -188,6 +189,9 @@ namespace DevExpress.XtraEditors
         }
 
         protected override void OnGotFocus(EventArgs e) { base.OnGotFocus(e); Box.Focus(); }
+
+        // Raised by Box (above): Mono keeps the focus and drops the click only when the focused control's own Validating cancels.
+        protected override void OnValidating(CancelEventArgs e) { }
 
         sealed class EditBox : TextBox
         {

@@ -166,6 +166,44 @@ namespace CashbookUtilities2.Tests
         }
 
         [Fact]
+        public void ReExportBatchWithNoBatchChosenShowsTheFormsErrorAndDropsTheClick()
+        {
+            TOLEDBDatabaseConnection db = TestDatabase.Create();
+            BankAccount bankAccount = MainWindowTests.PastelBankAccount(db, ("SENT", 1));
+            db.ExecuteQuery($"insert into tblBatch (FileName, BankAccountSeq, DateCreated) values (\"CB_FNB\", {bankAccount.BankAccountSeq}, {db.FmtSQLServerDateDMY(DateTime.Now, true)})");
+            Exception thrown = null;
+            string error = null;
+
+            using (MainWindow window = MainWindowTests.OpenStatement(db))
+            {
+                var messages = window.Click("mniReExportBatch", form =>
+                {
+                    if (!(form is Forms.FrmReExportBatch)) ModalForms.Default(form);
+                    else form.BeginInvoke((Action)(() =>
+                    {
+                        // A mouse click on Re-Export Batch while the focus is in the batch lookup, as Mono delivers it.
+                        const System.Reflection.BindingFlags hidden = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+                        var button = form.Controls.Find("btnViewTemplate", true).Single();
+                        var wndProc = typeof(System.Windows.Forms.Control).GetMethod("WndProc", hidden);
+                        try
+                        {
+                            foreach (int message in new[] { 0x201, 0x202 }) // WM_LBUTTONDOWN, WM_LBUTTONUP at (10, 10)
+                                wndProc.Invoke(button, new object[] { System.Windows.Forms.Message.Create(button.Handle, message, (IntPtr)(message == 0x201 ? 1 : 0), (IntPtr)(10 << 16 | 10)) });
+                        }
+                        catch (System.Reflection.TargetInvocationException e) { thrown = e.InnerException; }
+                        var errors = (System.Windows.Forms.ErrorProvider)form.GetType().GetField("errorProvider1", hidden).GetValue(form);
+                        error = errors.GetError(form.Controls.Find("lueBatch", true).Single());
+                        form.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+                    }));
+                });
+                Assert.DoesNotContain(messages, m => m.Contains("re-exported"));
+            }
+
+            Assert.Null(thrown);
+            Assert.Equal("Please select a valid batch to re-export.", error);
+        }
+
+        [Fact]
         public void DeleteImportedBatchDeletesOnlyItsUnsentTransactions()
         {
             TOLEDBDatabaseConnection db = TestDatabase.Create();

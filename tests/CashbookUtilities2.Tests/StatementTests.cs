@@ -33,11 +33,12 @@ namespace CashbookUtilities2.Tests
             return Descendants(view.GridControl).OfType<BaseEdit>().Last();
         }
 
-        /// <summary>Leaves the editor: its Validating runs; returns whether it let the user go.</summary>
+        /// <summary>Leaves the editor: its Validating runs, raised by its text box as the focus leaves it; returns whether it let the user go.</summary>
         private static bool Leave(BaseEdit editor, out System.Collections.Generic.List<string> messages)
         {
             var e = new CancelEventArgs();
-            messages = ModalForms.Answer(() => typeof(BaseEdit).GetMethod("OnValidating", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(editor, new object[] { e }));
+            TextBox box = Descendants(editor).OfType<TextBox>().Single();
+            messages = ModalForms.Answer(() => typeof(Control).GetMethod("OnValidating", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box, new object[] { e }));
             return !e.Cancel;
         }
 
