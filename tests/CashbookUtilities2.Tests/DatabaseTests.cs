@@ -14,16 +14,6 @@ namespace CashbookUtilities2.Tests
         private readonly TOLEDBDatabaseConnection _db = TestDatabase.Create();
 
         [Fact]
-        public void TheUpgradedTemplateHoldsEveryBank()
-        {
-            DataTable banks = _db.GetDataTable("select BankSeq, BankName from tblBank order by BankSeq");
-
-            Assert.Equal(new[] { "FNB", "ABSA", "Nedbank", "Standard Bank", "Investec", "Mercantile", "Netcash", "Capitec", "BoE", "Generic" },
-                banks.AsEnumerable().Select(r => (string)r["BankName"]));
-            Assert.Equal("Netcash", new Bank(_db) { BankSeq = (int)Bank.BankType.btNetcash }.BankName);
-        }
-
-        [Fact]
         public void ACompanyAndItsBankAccountAreSavedAndLoadedBack()
         {
             var company = new Company(30, _db) { CompanyName = "Evolution Co", ServerName = @"SRV\SQL", DatabaseName = "EvoDb", UserName = "sa", UserPassword = "secret", UserId = 7, MaxLinesInBatch = 500 };

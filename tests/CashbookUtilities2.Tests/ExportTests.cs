@@ -2,6 +2,8 @@ using System;
 using System.Data;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using CashbookUtilities2.Model;
 using CashbookUtilities2.Tools;
 using landanix.Database;
@@ -182,18 +184,18 @@ namespace CashbookUtilities2.Tests
                     else form.BeginInvoke((Action)(() =>
                     {
                         // A mouse click on Re-Export Batch while the focus is in the batch lookup, as Mono delivers it.
-                        const System.Reflection.BindingFlags hidden = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+                        const BindingFlags hidden = BindingFlags.NonPublic | BindingFlags.Instance;
                         var button = form.Controls.Find("btnViewTemplate", true).Single();
-                        var wndProc = typeof(System.Windows.Forms.Control).GetMethod("WndProc", hidden);
+                        var wndProc = typeof(Control).GetMethod("WndProc", hidden);
                         try
                         {
                             foreach (int message in new[] { 0x201, 0x202 }) // WM_LBUTTONDOWN, WM_LBUTTONUP at (10, 10)
-                                wndProc.Invoke(button, new object[] { System.Windows.Forms.Message.Create(button.Handle, message, (IntPtr)(message == 0x201 ? 1 : 0), (IntPtr)(10 << 16 | 10)) });
+                                wndProc.Invoke(button, new object[] { Message.Create(button.Handle, message, (IntPtr)(message == 0x201 ? 1 : 0), (IntPtr)(10 << 16 | 10)) });
                         }
-                        catch (System.Reflection.TargetInvocationException e) { thrown = e.InnerException; }
-                        var errors = (System.Windows.Forms.ErrorProvider)form.GetType().GetField("errorProvider1", hidden).GetValue(form);
+                        catch (TargetInvocationException e) { thrown = e.InnerException; }
+                        var errors = (ErrorProvider)form.GetType().GetField("errorProvider1", hidden).GetValue(form);
                         error = errors.GetError(form.Controls.Find("lueBatch", true).Single());
-                        form.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+                        form.DialogResult = DialogResult.Cancel;
                     }));
                 });
                 Assert.DoesNotContain(messages, m => m.Contains("re-exported"));
@@ -220,8 +222,8 @@ namespace CashbookUtilities2.Tests
                     if (!(form is frmDeleteImportedBatch)) ModalForms.Default(form);
                     else form.BeginInvoke((Action)(() =>
                     {
-                        form.Controls.Find("edtBatchNumber", true).Cast<System.Windows.Forms.ComboBox>().Single().SelectedIndex = 0;
-                        form.Controls.Find("btnDelete", true).Cast<System.Windows.Forms.Button>().Single().PerformClick();
+                        form.Controls.Find("edtBatchNumber", true).Cast<ComboBox>().Single().SelectedIndex = 0;
+                        form.Controls.Find("btnDelete", true).Cast<Button>().Single().PerformClick();
                     }));
                 });
 
@@ -240,10 +242,10 @@ namespace CashbookUtilities2.Tests
                 Assert.Equal(new[] { "UNSENT" }, Shown());
                 window.Click("mniShowSentToAccountingSystem");
                 Assert.Equal(new[] { "SENT" }, Shown());
-                Assert.True(window.Field<System.Windows.Forms.ToolStripButton>("tsbShowSentToAccountingSystem").Checked);
+                Assert.True(window.Field<ToolStripButton>("tsbShowSentToAccountingSystem").Checked);
                 window.Click("tsbShowSentToAccountingSystem");
                 Assert.Equal(new[] { "UNSENT" }, Shown());
-                Assert.False(window.Field<System.Windows.Forms.ToolStripMenuItem>("mniShowSentToAccountingSystem").Checked);
+                Assert.False(window.Field<ToolStripMenuItem>("mniShowSentToAccountingSystem").Checked);
             }
         }
 

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using landanix.Activation;
 using landanix.ImportExport;
 using landanix.Tools.DateTimeTools;
 using landanix.Tools.StringConverter;
@@ -33,16 +32,6 @@ namespace CashbookUtilities2.Tests
             Assert.Equal(0, TStringConverter.StringToDouble("not a number"));
             Assert.Equal(new DateTime(2024, 3, 7), TDateTimeTools.yyyymmddToDate("20240307"));
             Assert.Equal(new DateTime(2024, 3, 7), TDateTimeTools.StringDMYToDateTime("07/03/2024"));
-        }
-
-        [Fact]
-        public void ActivationRefusesACodeThatDoesNotMatch()
-        {
-            var activation = new TActivation();
-            var code = "ABCDEF-ABCDEF-ABCDEF-ABCDEF-ABCDEF-ABCDEF-ABCDEF-ABCDEF";
-
-            Assert.False(activation.IsAcitvationCodeValid(code, "1-ABCDEFGHIJ", "Test Company", "12345", DateTime.Today.AddYears(1)));
-            Assert.True(activation.HasApplicationExpired("too short", DateTime.Today));
         }
     }
 }

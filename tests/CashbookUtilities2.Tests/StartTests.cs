@@ -1,5 +1,7 @@
 using System;
+using System.Data;
 using System.IO;
+using System.Linq;
 using CashbookUtilities2.Interfaces;
 using CashbookUtilities2.Tools;
 using landanix.Database;
@@ -41,6 +43,9 @@ namespace CashbookUtilities2.Tests
 
             Assert.Equal(46, connection.GetDBVersion());
             Assert.Equal(5, connection.RecordCount("tblAccountingSystem", ""));
+            Assert.Equal(new[] { "FNB", "ABSA", "Nedbank", "Standard Bank", "Investec", "Mercantile", "Netcash", "Capitec", "BoE", "Generic" },
+                connection.GetDataTable("select BankName from tblBank order by BankSeq").AsEnumerable().Select(r => (string)r["BankName"]));
+            Assert.Equal("Netcash", new Bank(connection) { BankSeq = (int)Bank.BankType.btNetcash }.BankName);
         }
 
         [Fact]
