@@ -83,13 +83,12 @@ namespace CashbookUtilities2.Tests
                         ModalForms.Default(form);
                         return;
                     }
-                    Control Find(string name) => edit.Controls.Find(name, true).Single();
-                    agentShown = Find("edtUserId").Text;
-                    Find("edtCompanyName").Text = "Renamed Company";
-                    ((SpinEdit)Find("edtMaxLinesInBatch")).Value = 250;
-                    ((LookUpEdit)Find("edtZeroRatedTaxType")).EditValue = 1;
-                    ((CheckBox)Find("chkHideBlockedAccountsInLookup")).Checked = true;
-                    ((Button)Find("btnOK")).PerformClick();
+                    agentShown = ModalForms.Find<Control>(edit, "edtUserId").Text;
+                    ModalForms.Find<Control>(edit, "edtCompanyName").Text = "Renamed Company";
+                    ModalForms.Find<SpinEdit>(edit, "edtMaxLinesInBatch").Value = 250;
+                    ModalForms.Find<LookUpEdit>(edit, "edtZeroRatedTaxType").EditValue = 1;
+                    ModalForms.Find<CheckBox>(edit, "chkHideBlockedAccountsInLookup").Checked = true;
+                    ModalForms.Find<Button>(edit, "btnOK").PerformClick();
                 });
 
             Assert.Equal("Administrator", agentShown);

@@ -151,9 +151,9 @@ namespace CashbookUtilities2.Tests
                         if (!(form is Forms.FrmReExportBatch)) ModalForms.Default(form);
                         else form.BeginInvoke((Action)(() =>
                         {
-                            form.Controls.Find("lueBatch", true).Cast<DevExpress.XtraEditors.GridLookUpEdit>().Single().EditValue = "1";
+                            ModalForms.Find<DevExpress.XtraEditors.GridLookUpEdit>(form, "lueBatch").EditValue = "1";
                             form.ValidateChildren();
-                            form.Controls.Find("btnViewTemplate", true).Cast<DevExpress.XtraEditors.SimpleButton>().Single().PerformClick();
+                            ModalForms.Find<DevExpress.XtraEditors.SimpleButton>(form, "btnViewTemplate").PerformClick();
                             form.Close();
                         }));
                     });
@@ -185,7 +185,7 @@ namespace CashbookUtilities2.Tests
                     {
                         // A mouse click on Re-Export Batch while the focus is in the batch lookup, as Mono delivers it.
                         const BindingFlags hidden = BindingFlags.NonPublic | BindingFlags.Instance;
-                        var button = form.Controls.Find("btnViewTemplate", true).Single();
+                        var button = ModalForms.Find<Control>(form, "btnViewTemplate");
                         var wndProc = typeof(Control).GetMethod("WndProc", hidden);
                         try
                         {
@@ -194,7 +194,7 @@ namespace CashbookUtilities2.Tests
                         }
                         catch (TargetInvocationException e) { thrown = e.InnerException; }
                         var errors = (ErrorProvider)form.GetType().GetField("errorProvider1", hidden).GetValue(form);
-                        error = errors.GetError(form.Controls.Find("lueBatch", true).Single());
+                        error = errors.GetError(ModalForms.Find<Control>(form, "lueBatch"));
                         form.DialogResult = DialogResult.Cancel;
                     }));
                 });
@@ -222,8 +222,8 @@ namespace CashbookUtilities2.Tests
                     if (!(form is frmDeleteImportedBatch)) ModalForms.Default(form);
                     else form.BeginInvoke((Action)(() =>
                     {
-                        form.Controls.Find("edtBatchNumber", true).Cast<ComboBox>().Single().SelectedIndex = 0;
-                        form.Controls.Find("btnDelete", true).Cast<Button>().Single().PerformClick();
+                        ModalForms.Find<ComboBox>(form, "edtBatchNumber").SelectedIndex = 0;
+                        ModalForms.Find<Button>(form, "btnDelete").PerformClick();
                     }));
                 });
 

@@ -95,10 +95,9 @@ namespace CashbookUtilities2.Tests
                         ModalForms.Default(form);
                         return;
                     }
-                    Control Find(string name) => importForm.Controls.Find(name, true).Single();
-                    Find("edtStatementFileName").Text = fileName;
-                    ((CheckBox)Find("chkCustomImport")).Checked = customLayout;
-                    messages.AddRange(ModalForms.Answer(((Button)Find("btnImport")).PerformClick));
+                    ModalForms.Find<TextBox>(importForm, "edtStatementFileName").Text = fileName;
+                    ModalForms.Find<CheckBox>(importForm, "chkCustomImport").Checked = customLayout;
+                    messages.AddRange(ModalForms.Answer(ModalForms.Find<Button>(importForm, "btnImport").PerformClick));
                     importForm.DialogResult = DialogResult.Cancel;
                 });
 

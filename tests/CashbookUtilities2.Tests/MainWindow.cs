@@ -15,6 +15,9 @@ namespace CashbookUtilities2.Tests
         public static string TextOf(Form form) =>
             form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(form) as string ?? form.Text;
 
+        /// <summary>The form's control of that name, wherever it sits in the form.</summary>
+        public static T Find<T>(Control form, string name) where T : Control => (T)form.Controls.Find(name, true).Single();
+
         /// <summary>The default answer: Yes to a message box, else OK.</summary>
         public static void Default(Form form) => form.DialogResult = form.GetType().Name == "MessageBoxForm" ? DialogResult.Yes : DialogResult.OK;
 

@@ -82,10 +82,9 @@ namespace CashbookUtilities2.Tests
                         ModalForms.Default(form);
                         return;
                     }
-                    Control Find(string name) => wizard.Controls.Find(name, true).Single();
-                    systemsOffered = ((BindingSource)((LookUpEdit)Find("edtAccountingSystemID")).Properties.DataSource).Count;
-                    nextEnabled = Find("btnNext").Enabled;
-                    ((Button)Find("btnCancel")).PerformClick();
+                    systemsOffered = ((BindingSource)ModalForms.Find<LookUpEdit>(wizard, "edtAccountingSystemID").Properties.DataSource).Count;
+                    nextEnabled = ModalForms.Find<Button>(wizard, "btnNext").Enabled;
+                    ModalForms.Find<Button>(wizard, "btnCancel").PerformClick();
                 });
 
             Assert.Contains(messages, m => m.StartsWith("Your Serial Number  does not allow for access to any Accounting Systems."));

@@ -11,6 +11,7 @@ using DevExpress.XtraGrid.Views.Grid;
 using landanix.Database;
 using Xunit;
 using static CashbookUtilities2.Tests.MainWindowTests;
+using static CashbookUtilities2.Tests.ModalForms;
 
 namespace CashbookUtilities2.Tests
 {
@@ -22,7 +23,6 @@ namespace CashbookUtilities2.Tests
         private static System.Collections.Generic.IEnumerable<Control> Descendants(Control control) =>
             control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c)));
 
-        private static T Find<T>(Control form, string name) where T : Control => (T)form.Controls.Find(name, true).Single();
 
         /// <summary>Opens the in-cell editor of the focused row's column, as a click on the cell does.</summary>
         private static BaseEdit OpenEditor(GridView view, string fieldName)
