@@ -440,7 +440,7 @@ namespace CashbookUtilities2
             cvBankAccount.AddNewRow();
             cvBankAccount.UpdateCurrentRow();
             CurrentBankAccount = null;
-            DataRow row = dsMain.tblBankAccount.Rows[cvBankAccount.FocusedRowHandle];
+            DataRow row = cvBankAccount.GetDataRow(cvBankAccount.FocusedRowHandle);
             row["AccountName"] = "New Bank Account";
             TBankAccount newBankAccount = CurrentBankAccount;
         }
@@ -484,12 +484,13 @@ namespace CashbookUtilities2
             if (!ConfirmAction("Delete Company. Are you sure?")) return;
 
             int[] selectedRows = cvCompany.GetSelectedRows();
-            for (int i = 0; i < cvCompany.SelectedRowsCount; i++)
+            Array.Sort(selectedRows);
+            for (int i = selectedRows.Length - 1; i >= 0; i--)
             {
                 var accessDbConnection = GetAccessDBConnection();
 
                 accessDbConnection.ExecuteQueryFmt("delete from tblBankAccount where CompanyGuid={0}",
-                    accessDbConnection.SQLFormatGUID(dsMain.tblCompany.Rows[selectedRows[i]]["CompanyGuid"].ToString()));
+                    accessDbConnection.SQLFormatGUID(cvCompany.GetDataRow(selectedRows[i])["CompanyGuid"].ToString()));
 
                 cvCompany.DeleteRow(selectedRows[i]);
             }
@@ -717,6 +718,13 @@ namespace CashbookUtilities2
 
         private void tcMain_SelectedPageChanged(object sender, TabPageChangedEventArgs e)
         {
+            if (!IsCompanySelected())
+            {
+                tcMain.SelectedTabPageIndex = 0;
+                tcMain.ContextMenuStrip = null;
+                EnableDisableBars();
+                return;
+            }
             if (!CurrentCompany().AccountingSystem.TestDatabaseConnection()) 
             { 
                 MessageBox.Show("Unable to connect to the database. Please verify that the database information is correct.", "Error");
