@@ -955,6 +955,7 @@ namespace CashbookUtilities2.Forms
       DataTable c = _Company.AccountingSystem.GetCashbooks();
       if (c.Rows.Count == 0)
       {
+        grdCashbooks.DataSource = null;
         MessageBox.Show("There are no Cashbooks in the selected Database. Please verify that the database location information is correct.");
         return;
       }
