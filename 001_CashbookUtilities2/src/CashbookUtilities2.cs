@@ -85,14 +85,15 @@ namespace CashbookUtilities2.AccountingSystem
 
         public override int GetGlAccountBranchId(string glAccountNumber)
         {
-            if (BranchIdCache.ContainsKey(glAccountNumber))
-                return BranchIdCache[glAccountNumber];
+            var cacheKey = Company.ServerName + "|" + Company.DatabaseName + "|" + glAccountNumber;
+            if (BranchIdCache.ContainsKey(cacheKey))
+                return BranchIdCache[cacheKey];
 
             CreateAccountingApplication();
 
             var result = AccountingApplication.EvolutionDatabaseConnection.GetFieldFromTableAsInt("Accounts", "Accounts_iBranchID",
                 "where Master_Sub_Account = " + AccountingApplication.EvolutionDatabaseConnection.SQLFormatString(glAccountNumber));
-            BranchIdCache.Add(glAccountNumber, result);
+            BranchIdCache.Add(cacheKey, result);
             return result;
         }
 
