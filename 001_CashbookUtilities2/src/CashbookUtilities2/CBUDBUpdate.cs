@@ -473,9 +473,11 @@ namespace CashbookUtilities2
         {
             AAccessDatabaseConnection.ExecuteQuery("alter table tblBankAccount  add column GLAccountNumber2 varchar(41);");
             AAccessDatabaseConnection.ExecuteQuery("update tblBankAccount  set GLAccountNumber2=GLAccountNumber;");
+            if (AAccessDatabaseConnection.LastExceptionMessage.Length > 0) return -1;
             AAccessDatabaseConnection.ExecuteQuery("alter table tblBankAccount  drop column GLAccountNumber;");
             AAccessDatabaseConnection.ExecuteQuery("alter table tblBankAccount  add column GLAccountNumber varchar(41);");
             AAccessDatabaseConnection.ExecuteQuery("update tblBankAccount  set GLAccountNumber=GLAccountNumber2;");
+            if (AAccessDatabaseConnection.LastExceptionMessage.Length > 0) return -1;
             AAccessDatabaseConnection.ExecuteQuery("alter table tblBankAccount  drop column GLAccountNumber2;");
 
             if (AAccessDatabaseConnection.LastExceptionMessage.Length > 0) return -1;
@@ -489,9 +491,11 @@ namespace CashbookUtilities2
         {
             AAccessDatabaseConnection.ExecuteQuery("alter table tblTransaction  add column AccountNumber2 varchar(41);");
             AAccessDatabaseConnection.ExecuteQuery("update tblTransaction  set AccountNumber2=AccountNumber;");
+            if (AAccessDatabaseConnection.LastExceptionMessage.Length > 0) return -1;
             AAccessDatabaseConnection.ExecuteQuery("alter table tblTransaction  drop column AccountNumber;");
             AAccessDatabaseConnection.ExecuteQuery("alter table tblTransaction  add column AccountNumber varchar(41);");
             AAccessDatabaseConnection.ExecuteQuery("update tblTransaction  set AccountNumber=AccountNumber2;");
+            if (AAccessDatabaseConnection.LastExceptionMessage.Length > 0) return -1;
             AAccessDatabaseConnection.ExecuteQuery("alter table tblTransaction  drop column AccountNumber2;");
 
             if (AAccessDatabaseConnection.LastExceptionMessage.Length > 0) return -1;
@@ -505,23 +509,29 @@ namespace CashbookUtilities2
         {
             AAccessDatabaseConnection.ExecuteQuery("alter table tblTransaction  add column Reference2 varchar(20);");
             AAccessDatabaseConnection.ExecuteQuery("update tblTransaction  set Reference2=Reference;");
+            if (AAccessDatabaseConnection.LastExceptionMessage.Length > 0) return -1;
             AAccessDatabaseConnection.ExecuteQuery("alter table tblTransaction  drop column Reference;");
             AAccessDatabaseConnection.ExecuteQuery("alter table tblTransaction  add column Reference varchar(20);");
             AAccessDatabaseConnection.ExecuteQuery("update tblTransaction  set Reference=Reference2;");
+            if (AAccessDatabaseConnection.LastExceptionMessage.Length > 0) return -1;
             AAccessDatabaseConnection.ExecuteQuery("alter table tblTransaction  drop column Reference2;");
 
             AAccessDatabaseConnection.ExecuteQuery("alter table tblTransaction  add column CostCode2 varchar(20);");
             AAccessDatabaseConnection.ExecuteQuery("update tblTransaction  set CostCode2=CostCode;");
+            if (AAccessDatabaseConnection.LastExceptionMessage.Length > 0) return -1;
             AAccessDatabaseConnection.ExecuteQuery("alter table tblTransaction  drop column CostCode;");
             AAccessDatabaseConnection.ExecuteQuery("alter table tblTransaction  add column CostCode varchar(20);");
             AAccessDatabaseConnection.ExecuteQuery("update tblTransaction  set CostCode=CostCode2;");
+            if (AAccessDatabaseConnection.LastExceptionMessage.Length > 0) return -1;
             AAccessDatabaseConnection.ExecuteQuery("alter table tblTransaction  drop column CostCode2;");
 
             AAccessDatabaseConnection.ExecuteQuery("alter table tblTransaction  add column SentToPastel2 TinyInt;");
             AAccessDatabaseConnection.ExecuteQuery("update tblTransaction  set SentToPastel2=SentToPastel;");
+            if (AAccessDatabaseConnection.LastExceptionMessage.Length > 0) return -1;
             AAccessDatabaseConnection.ExecuteQuery("alter table tblTransaction  drop column SentToPastel;");
             AAccessDatabaseConnection.ExecuteQuery("alter table tblTransaction  add column SentToAccountingSystem TinyInt;");
             AAccessDatabaseConnection.ExecuteQuery("update tblTransaction  set SentToAccountingSystem=SentToPastel2;");
+            if (AAccessDatabaseConnection.LastExceptionMessage.Length > 0) return -1;
             AAccessDatabaseConnection.ExecuteQuery("alter table tblTransaction  drop column SentToPastel2;");
 
 
@@ -560,16 +570,20 @@ namespace CashbookUtilities2
         {
             AAccessDatabaseConnection.ExecuteQuery("alter table tblCompany  add column TransferGLAccountNumber2 varchar(41);");
             AAccessDatabaseConnection.ExecuteQuery("update tblCompany  set TransferGLAccountNumber2=TransferGLAccountNumber;");
+            if (AAccessDatabaseConnection.LastExceptionMessage.Length > 0) return -1;
             AAccessDatabaseConnection.ExecuteQuery("alter table tblCompany  drop column TransferGLAccountNumber;");
             AAccessDatabaseConnection.ExecuteQuery("alter table tblCompany  add column TransferGLAccountNumber varchar(41);");
             AAccessDatabaseConnection.ExecuteQuery("update tblCompany  set TransferGLAccountNumber=TransferGLAccountNumber2;");
+            if (AAccessDatabaseConnection.LastExceptionMessage.Length > 0) return -1;
             AAccessDatabaseConnection.ExecuteQuery("alter table tblCompany  drop column TransferGLAccountNumber2;");
 
             AAccessDatabaseConnection.ExecuteQuery("alter table tblAutoAllocation  add column MapAccountCode2 varchar(41);");
             AAccessDatabaseConnection.ExecuteQuery("update tblAutoAllocation  set MapAccountCode2=MapAccountCode;");
+            if (AAccessDatabaseConnection.LastExceptionMessage.Length > 0) return -1;
             AAccessDatabaseConnection.ExecuteQuery("alter table tblAutoAllocation  drop column MapAccountCode;");
             AAccessDatabaseConnection.ExecuteQuery("alter table tblAutoAllocation  add column MapAccountCode varchar(41);");
             AAccessDatabaseConnection.ExecuteQuery("update tblAutoAllocation  set MapAccountCode=MapAccountCode2;");
+            if (AAccessDatabaseConnection.LastExceptionMessage.Length > 0) return -1;
             AAccessDatabaseConnection.ExecuteQuery("alter table tblAutoAllocation  drop column MapAccountCode2;");
 
 
