@@ -244,13 +244,13 @@ namespace CashbookUtilities2
 
         private void mniHoldUnHoldSelected_Click(object sender, EventArgs e)
         {
-            var selectedRows = gvStatement.GetSelectedRows();
+            var selectedRows = gvStatement.GetSelectedRows().Select(h => (DataRowView)gvStatement.GetRow(h)).ToList();
             var filterEnabled = gvStatement.ActiveFilterEnabled;
             gvStatement.ActiveFilterEnabled = false;
 
             foreach (var selectedRow in selectedRows)
             {
-                var rowView = (DataRowView)gvStatement.GetRow(selectedRow);
+                var rowView = selectedRow;
                 if (rowView != null)
                     rowView.Row["Hold"] = !landanix.Tools.StringConverter.TStringConverter.StringToBool(rowView.Row["Hold"].ToString());
             }
