@@ -421,6 +421,7 @@ namespace CashbookUtilities2 {
         dsCompany.tblAutoAllocationEditorRow NewRow = (dsCompany.tblAutoAllocationEditorRow)this.dsCompany.tblAutoAllocationEditor.NewRow();
         this.dsCompany.tblAutoAllocationEditor.AddtblAutoAllocationEditorRow(NewRow);
       } else {
+        this.edtMapTypeGDC.EditValue = this.dsCompany.tblAutoAllocationEditor.Rows[0]["MapTypeGDC"].ToString();
         this.edtDescription.EditValue = this.dsCompany.tblAutoAllocationEditor.Rows[0]["DescriptionText"];
         this.edtReplaceWithText.EditValue = this.dsCompany.tblAutoAllocationEditor.Rows[0]["ReplaceWithText"];
         this.edtMapAccountCode.EditValue = this.dsCompany.tblAutoAllocationEditor.Rows[0]["MapAccountCode"];
