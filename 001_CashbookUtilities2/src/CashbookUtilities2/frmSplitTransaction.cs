@@ -312,8 +312,7 @@ namespace CashbookUtilities2
             tblTransactionTableAdapter.Update(dsCompany.tblTransaction);
 
             _OriginalTransaction["IsSplit"] = true;
-            _OriginalTransaction.SetModified();
-            _OriginalTransaction.AcceptChanges();
+            tblTransactionTableAdapter.Update(_OriginalTransaction);
 
             DialogResult = DialogResult.OK;
         }
