@@ -158,7 +158,7 @@ namespace CashbookUtilities2
 			this.cvBankAccount.AddNewRow();
 			this.cvBankAccount.UpdateCurrentRow();
 			this.CurrentBankAccount = null;
-			var newRow = this.dsMain.tblBankAccount.Rows[this.cvBankAccount.FocusedRowHandle];
+			var newRow = this.cvBankAccount.GetDataRow(this.cvBankAccount.FocusedRowHandle);
 			newRow["AccountName"] = "New Bank Account";
 			var x = this.CurrentBankAccount;
 		}
