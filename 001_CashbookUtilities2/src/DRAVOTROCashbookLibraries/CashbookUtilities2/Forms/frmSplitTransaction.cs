@@ -298,7 +298,8 @@ namespace CashbookUtilities2.Forms
                 dr["Description2"] = dr["Description"];
             tblTransactionTableAdapter.Update(dsCompany.tblTransaction);
             OriginalTransaction["IsSplit"] = true;
-            OriginalTransaction.SetModified();
+            if (OriginalTransaction.RowState == DataRowState.Unchanged)
+                OriginalTransaction.SetModified();
             OriginalTransaction.AcceptChanges();
             DialogResult = DialogResult.OK;
         }
