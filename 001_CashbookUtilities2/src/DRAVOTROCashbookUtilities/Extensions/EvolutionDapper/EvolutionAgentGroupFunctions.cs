@@ -30,6 +30,8 @@ namespace CashbookUtilities2.Extensions.EvolutionDapper
             EvolutionAgentGroupMembership[] memberships)
         {
             int[] groupIds = memberships.Select(a => a.GroupId).ToArray();
+            if (groupIds.Length == 0)
+                return new EvolutionAgentGroup[0];
 
             IFieldPredicate IdPredicate = Predicates.Field<EvolutionAgentGroup>(f => f.GroupId, Operator.Eq, groupIds);
 
