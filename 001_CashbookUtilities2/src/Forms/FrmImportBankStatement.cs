@@ -246,14 +246,19 @@ namespace CashbookUtilities2.Forms
 
         private void ImportStatement()
         {
-            var importFileName = ExtractZip(edtStatementFileName.Text);
-            wr($"Start Import for {@"Bank details"}\r\nFile: {importFileName}");
-            var bankStatementImport = ConfigureBankStatementImport(importFileName);
             try
             {
+                var importFileName = ExtractZip(edtStatementFileName.Text);
+                wr($"Start Import for {@"Bank details"}\r\nFile: {importFileName}");
+                var bankStatementImport = ConfigureBankStatementImport(importFileName);
                 btnImport.Enabled = false;
                 ImportStatementFromFile(bankStatementImport);
                 ProcessImportedStatement(bankStatementImport);
+            }
+            catch (Exception exception)
+            {
+                wr(@"Import Error: " + exception.Message);
+                MessageBox.Show(exception.Message, @"Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
             finally
             {
