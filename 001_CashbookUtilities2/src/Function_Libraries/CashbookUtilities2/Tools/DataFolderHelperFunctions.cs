@@ -82,7 +82,7 @@ public static class DataFolderHelperFunctions
     {
         if (!Directory.Exists(path)) return false;
 
-        string testFileName = Path.Combine(GetDirectoryName(path), "write-test.txt");
+        string testFileName = Path.Combine(path, "write-test.txt");
         try
         {
             File.WriteAllText(testFileName, "test");
@@ -97,8 +97,6 @@ public static class DataFolderHelperFunctions
             if (File.Exists(testFileName)) File.Delete(testFileName);
         }
     }
-
-    private static string GetDirectoryName(string path) => Path.GetDirectoryName(path);
 
     public static string CombineWithApplicationRootPath(string thisPath) => Path.Combine(ApplicationBaseFolder, thisPath);
 }
