@@ -226,6 +226,7 @@ namespace DevExpress.XtraGrid.Views.Base
         }
 
         public DataRow GetDataRow(int rowHandle) => (GetRow(rowHandle) as DataRowView)?.Row;
+        public int GetRowHandle(int visibleIndex) => visibleIndex;
         public object GetFocusedRow() => GetRow(focused);
         public object GetFocusedRowCellValue(string fieldName) => CellValue(focused, fieldName);
         public object GetFocusedRowCellValue(GridColumn column) => CellValue(focused, column?.FieldName);

@@ -20,7 +20,8 @@ public static class PrintReportHelper
         };
         for (int i = 0; i < gvStatement.RowCount; i++)
         {
-            DataRow row = gvStatement.GetDataRow(i);
+            DataRow row = gvStatement.GetDataRow(gvStatement.GetRowHandle(i));
+            if (row == null) continue;
             lines.Add($"{row["TrnDate"],-10:dd/MM/yyyy} {row["Reference"],-15} {row["Description"],-36} {row["GDC"],-3} {row["AccountNumber"],-10} " +
                       $"{row["TaxType"],3} {row["TaxAmount"],11:0.00} {row["Amount"],11:0.00}");
         }
