@@ -60,17 +60,18 @@ namespace CashbookUtilities2
             do
             {
                 int LDescIndex = 1;
+                int LExtraCols = Math.Max(0, FTextData[CurrentRecord].Length - NumberOfColumns);
                 TStatementTransaction LTransaction = new TStatementTransaction();
 
                 //Trn Date
                 LTransaction.TrnDate = TransactionImportDate;
-                LTransaction.Amount = TStringConverter.StringToDouble(FTextData[CurrentRecord][6].ToString().Replace(",", ""));
+                LTransaction.Amount = TStringConverter.StringToDouble(FTextData[CurrentRecord][6 + LExtraCols].ToString().Replace(",", ""));
                 LTransaction.Description = FTextData[CurrentRecord][LDescIndex];
 
                 if (UseReferenceAsCustomerCode)
                 {
                     LTransaction.GDC = TGDC.GDCToGDCChar(TGDC.GDC.Customer).ToString();
-                    LTransaction.AccountNumber = FTextData[CurrentRecord][2];
+                    LTransaction.AccountNumber = FTextData[CurrentRecord][2 + LExtraCols];
                 }
 
                 if (FTextData[CurrentRecord].Length > NumberOfColumns)
