@@ -115,12 +115,12 @@ namespace CashbookUtilities2
 		private void mniHoldUnHoldSelected_Click(object sender, EventArgs e)
 		{
 			DataRowView DataRow;
-			int[] RowSelected = gvStatement.GetSelectedRows();
+			DataRowView[] RowSelected = Array.ConvertAll(gvStatement.GetSelectedRows(), i => (DataRowView)gvStatement.GetRow(i));
 			bool CurrentFilter = gvStatement.ActiveFilterEnabled;
 			gvStatement.ActiveFilterEnabled = false;
-			foreach (int i in RowSelected)
+			foreach (DataRowView SelectedRow in RowSelected)
 			{
-				DataRow = (DataRowView)gvStatement.GetRow(i);
+				DataRow = SelectedRow;
 				if (DataRow == null)
 					continue;
 				DataRow.Row["Hold"] = !TStringConverter.StringToBool(DataRow.Row["Hold"].ToString());
@@ -204,6 +204,8 @@ namespace CashbookUtilities2
 			for (int i = 0; i < RowSelected.Length; i++)
 			{
 				CurrentRow = gvStatement.GetDataRow(RowSelected[i]);
+				if (CurrentRow == null)
+					continue;
 				if (AllocateSelectedRows.GDC.Length > 0)
 					CurrentRow["GDC"] = AllocateSelectedRows.GDC;
 				if (AllocateSelectedRows.Description.Length > 0)
