@@ -21,8 +21,9 @@ namespace CashbookUtilities2
         private void DeleteSelectedCompanies()
         {
             var selectedCompanies = cvCompany.GetSelectedRows();
+            System.Array.Sort(selectedCompanies);
 
-            for (var i = 0; i < cvCompany.SelectedRowsCount; i++)
+            for (var i = selectedCompanies.Length - 1; i >= 0; i--)
             {
                 DeleteBankAcounts(i, selectedCompanies);
                 DeleteCompany(i, selectedCompanies);
@@ -36,7 +37,7 @@ namespace CashbookUtilities2
             myConnection.ExecuteQueryFmt("delete from tblBankAccount where CompanyGuid={0}",
                                          myConnection.
                                              SQLFormatGUID(
-                                                 dsMain.tblCompany.Rows[selectedCompanies[i]][
+                                                 cvCompany.GetDataRow(selectedCompanies[i])[
                                                      "CompanyGuid"].
                                                      ToString()));
         }
