@@ -75,11 +75,12 @@ namespace EvbeVia
             String lSQL = "select Master_Sub_Account, Description, Account_Type from Accounts " +
                 " where Account_Type = 'Bank' and" +
                 " (AccountLevel = 0 or AccountLevel = 2) and ActiveAccount = 1 ";
-            if (_GLQuery.Query.Rows.Count == 0)
+            landanix.Database.TSQLQuery lBankQuery = new landanix.Database.TSQLQuery("GLLookup", _PastelEvolutionApplication.EvolutionDatabaseConnection);
+            if (lBankQuery.Query.Rows.Count == 0)
             {
-                _GLQuery.OpenQuery(lSQL);
+                lBankQuery.OpenQuery(lSQL);
             }
-            sr.Utility2.Forms.frmSearchDialog lSearchDlg = new sr.Utility2.Forms.frmSearchDialog("GL Account Code", _GLQuery, lSQL);
+            sr.Utility2.Forms.frmSearchDialog lSearchDlg = new sr.Utility2.Forms.frmSearchDialog("GL Account Code", lBankQuery, lSQL);
             lSearchDlg.LayoutFileName = ALayoutFileName;
             lSearchDlg.Columns = new sr.Utility2.Forms.frmSearchDialog.ColumnInfo[3];
             lSearchDlg.Columns[0].ColumnName = "Code";
