@@ -32,6 +32,8 @@ namespace EvbeVia
 
 		private int _generalLedgerLastBranchId;
 
+		private string _generalLedgerLastAccountType;
+
 		private int _supplierLastBranchId;
 
 		private TSQLQuery _supplierQuery;
@@ -88,11 +90,12 @@ namespace EvbeVia
 			
 			var sql = GetLookupGLAccountCodeSQL(pastelEvolutionAccountType, branchId);
 
-			if (branchId == _generalLedgerLastBranchId && _generalLedgerAccountQuery.Query.Rows.Count > 0)
+			if (branchId == _generalLedgerLastBranchId && pastelEvolutionAccountType == _generalLedgerLastAccountType && _generalLedgerAccountQuery.Query.Rows.Count > 0)
 				return;
 			
 			_generalLedgerAccountQuery.OpenQuery(sql);
 			_generalLedgerLastBranchId = branchId;
+			_generalLedgerLastAccountType = pastelEvolutionAccountType;
 		}
 
 		#endregion
