@@ -123,14 +123,20 @@ namespace TelneMex
         public int LastPeriodNumber => NumberOfPeriodsThis - (ThirteenthPeriodProcessing ? 1 : 0);
 
 
-        public int FiscalYear => FiscalPeriodsThis[LastPeriodNumber].DateEnd.Year;
+        public int FiscalYear => FiscalPeriodsThis[LastPeriodNumber - 1].DateEnd.Year;
+
+
+        private static int PeriodIndex(int APeriod)
+        {
+            return (APeriod > 100 ? APeriod - 100 : APeriod) - 1;
+        }
 
 
         public DateTime GetDateEndOfPeriod(int APeriod)
         {
             if (!IsValidThisYearPeriod(APeriod))
                 return DateTime.MinValue;
-            return FiscalPeriodsThis[APeriod].DateEnd;
+            return FiscalPeriodsThis[PeriodIndex(APeriod)].DateEnd;
         }
 
 
@@ -138,7 +144,7 @@ namespace TelneMex
         {
             if (!IsValidThisYearPeriod(APeriod))
                 return DateTime.MinValue;
-            return FiscalPeriodsThis[APeriod].DateStart;
+            return FiscalPeriodsThis[PeriodIndex(APeriod)].DateStart;
         }
 
 
@@ -149,7 +155,7 @@ namespace TelneMex
 
             if (!IsValidThisYearPeriod(APeriod))
                 return DateTime.MinValue;
-            workDate = FiscalPeriodsThis[APeriod].DateStart;
+            workDate = FiscalPeriodsThis[PeriodIndex(APeriod)].DateStart;
             daysInMonth = DateTime.DaysInMonth(workDate.Year, workDate.Month);
             if (ADay > daysInMonth)
                 ADay = daysInMonth;
