@@ -142,7 +142,7 @@ namespace TelneMex
         }
 
 
-        public int TaxTypeToComboBoxIndex(int taxType) => (taxType + 1);
+        public int TaxTypeToComboBoxIndex(int taxType) => taxType;
 
 
         public int RateToTaxType(float taxRate) => TaxPercentages.Where(lTaxPercentage => Math.Abs(lTaxPercentage.TAXPercentage - taxRate) < 0.01).Select(lTaxPercentage => lTaxPercentage.TaxType).FirstOrDefault();
