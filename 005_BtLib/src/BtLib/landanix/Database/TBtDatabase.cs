@@ -210,7 +210,7 @@ namespace landanix.Database
             catch (BtLib.Exception e)
             {
                 _LastErrorCode = e.ErrorCode.ToString();
-                return false;
+                return null;
             }
             finally
             {
@@ -456,7 +456,7 @@ namespace landanix.Database
 
                 // This statement executes the Query.
                 short result = btRecord.Write(Operation.Insert);
-                return true;
+                return result == 0;
             }
             // We should only get exceptions for things like the file is not open!
             catch (BtLib.Exception e)
@@ -508,7 +508,7 @@ namespace landanix.Database
                         btRecord[AFieldNames[i]] = AFieldValues[i];
                     // This statement executes the Query.
                     short result = btRecord.Write(Operation.Update);
-                    return true;
+                    return result == 0;
                 }
                 return false;
             }
