@@ -80,7 +80,7 @@ namespace landanix.Database
                 extended.SearchCond = "";
                 extended.Index = "";
                 // Set SearchCondition
-                if (_SearchCondition.Length > 0)
+                if (!string.IsNullOrEmpty(_SearchCondition))
                     extended.SearchCond = _SearchCondition;
                 extended.MaxRecords = 20;
                 extended.ClearField();
@@ -210,6 +210,8 @@ namespace landanix.Database
         public byte FieldAsPastelBool(int ARowNumber, string AColumnName)
         {
             string value = base.Query.Rows[ARowNumber][AColumnName].ToString();
+            if (value.Length == 0)
+                return 0;
             return System.Convert.ToByte(value[0]);
         }
 
@@ -329,6 +331,8 @@ namespace landanix.Database
             if (ARow == null)
                 throw new System.Exception("ARow may not be null.");
 
+            if (ARow[AColumnName] is DBNull)
+                return false;
             return (bool)ARow[AColumnName];
         }
 
