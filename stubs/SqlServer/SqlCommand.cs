@@ -1,7 +1,8 @@
 // Stand-in for Microsoft SQL Server (the SqlClient provider) over SQLite: the command, its parameters and the data adapter.
 // It turns the T-SQL the program sends into SQLite SQL: ISNULL -> ifnull, [dbo]. dropped, SET DATEFORMAT accepted (dates are
 // ISO text), SCOPE_IDENTITY() -> the id of the last INSERT of the same command (NULL in a command without one, as in a
-// separate batch on SQL Server). Parameters bind by name, given with or without '@'. The declared column types give the
+// separate batch on SQL Server), @@IDENTITY -> the id of the connection's last INSERT, a decimal as on SQL Server.
+// Parameters bind by name, given with or without '@'. The declared column types give the
 // .NET types: bit -> bool, int -> Int32, float -> double, datetime -> DateTime; INTEGER PRIMARY KEY is the identity column.
 using System.Data.Common;
 using System.Data.SqliteStandIn;
@@ -12,7 +13,7 @@ namespace System.Data.SqlClient
 {
     public sealed class SqlCommand : StandInCommand<SqlConnection, StandInParameterCollection<SqlParameter>>
     {
-        private static readonly Regex TSql = new Regex(@"'(?:[^']|'')*'|\binsert\s|\bisnull\s*\(|\bscope_identity\s*\(\s*\)|\[dbo\]\.|\bdbo\.|\bset\s+dateformat\s+\w+", Options);
+        private static readonly Regex TSql = new Regex(@"'(?:[^']|'')*'|\binsert\s|\bisnull\s*\(|\bscope_identity\s*\(\s*\)|@@identity\b|\[dbo\]\.|\bdbo\.|\bset\s+dateformat\s+\w+", Options);
 
         public SqlCommand(string cmdText, SqlConnection connection) { CommandText = cmdText; Connection = connection; }
 
@@ -26,17 +27,20 @@ namespace System.Data.SqlClient
 
         protected override string ToSqlite(string tsql, SqliteConnection engine)
         {
-            bool inserted = false;
+            bool inserted = false, identity = false;
             string sql = TSql.Replace(tsql, m =>
             {
                 string token = m.Value.ToLowerInvariant();
                 if (token.StartsWith("'")) return m.Value;
                 if (token.StartsWith("insert")) inserted = true;
+                if (token.StartsWith("@@identity")) identity = true;
                 return token.StartsWith("insert") ? m.Value
                     : token.StartsWith("isnull") ? "ifnull("
                     : token.StartsWith("scope_identity") ? (inserted ? "last_insert_rowid()" : "null")
+                    : token.StartsWith("@@identity") ? "last_insert_rowid()"
                     : "";
             }).Trim();
+            if (identity) sql = "types [decimal]; " + sql;
             return sql.TrimEnd(';').Trim().Length == 0 ? "select null where 0" : sql;
         }
     }

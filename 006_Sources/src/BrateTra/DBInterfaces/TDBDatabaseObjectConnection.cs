@@ -321,7 +321,7 @@ namespace landanix.Database
          }
          else
          {
-            object lLastIdentity = GetColumnValue("select SCOPE_IDENTITY() as LastIdentity","LastIdentity");
+            object lLastIdentity = GetColumnValue("select @@IDENTITY as LastIdentity","LastIdentity");
             SCOPE_IDENTITY = lLastIdentity is System.DBNull?0:TMath.DecimalToInt((decimal)(lLastIdentity??0));
          }
       }
@@ -475,11 +475,11 @@ namespace landanix.Database
          switch(DBDatabaseType)
          {
             case TDatabaseType.DatabaseType.dbt_MSSQL:
-               return '\''+(includeTime?String.Format("{0:yyyy-MM-dd HH:mm:ss}",dateTime):String.Format("{0:yyyy-MM-dd}",dateTime))+'\'';
+               return '\''+(includeTime?String.Format("{0:yyyyMMdd HH:mm:ss}",dateTime):String.Format("{0:yyyyMMdd}",dateTime))+'\'';
             case TDatabaseType.DatabaseType.dbt_Access:
                return '#'+(includeTime?String.Format("{0:yyyy-MM-dd HH:mm:ss}",dateTime):String.Format("{0:yyyy-MM-dd}",dateTime))+'#';
             case TDatabaseType.DatabaseType.dbt_Pervasive:
-               return "{d '" + (includeTime?String.Format("{0:yyyy-MM-dd HH:mm:ss}",dateTime):String.Format("{0:yyyy-MM-dd}",dateTime))+"'}";
+               return (includeTime?"{ts '":"{d '") + (includeTime?String.Format("{0:yyyy-MM-dd HH:mm:ss}",dateTime):String.Format("{0:yyyy-MM-dd}",dateTime))+"'}";
             default:
                return '\''+(includeTime?String.Format("{0:yyyy-MM-dd HH:mm:ss}",dateTime):String.Format("{0:yyyy-MM-dd}",dateTime))+'\'';
          }
