@@ -38,7 +38,11 @@ namespace landanix.Database
         /// </summary>
         public static string FormatConnectionString(string ADSN, string AUserName, string APassword)
         {
-            return "dsn=" + ADSN + ";UID=" + AUserName + ";PWD=" + APassword + ";";
+            OdbcConnectionStringBuilder builder = new OdbcConnectionStringBuilder();
+            builder["dsn"] = ADSN;
+            builder["UID"] = AUserName;
+            builder["PWD"] = APassword;
+            return builder.ConnectionString;
         }
         /// <summary>
         /// This method created a DBQuery to use to search against the database indicated by the DBConnection parameter
