@@ -79,9 +79,12 @@ namespace landanix.Database
         /// </summary>
         public static string FormatConnectionString(string ADatabaseName, string AServerName, string AUserName, string AUserPassword)
         {
+            SqlConnectionStringBuilder credentials = new SqlConnectionStringBuilder();
+            credentials.UserID = AUserName ?? string.Empty;
+            credentials.Password = AUserPassword ?? string.Empty;
             return "Data Source=" + AServerName + ";Initial Catalog=" + ADatabaseName
                 + ";Application Name=" + _ApplicationName
-                + ";Persist Security Info=True;User ID=" + AUserName + ";Password=" + AUserPassword;
+                + ";Persist Security Info=True;" + credentials.ConnectionString;
         }
         /// <summary>
         /// This method returns a string properly formatted as a connection string for this type of connection
