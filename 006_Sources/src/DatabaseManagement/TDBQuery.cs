@@ -309,7 +309,7 @@ namespace landanix.Database
                     return (Boolean)(Query.Rows[ARowNumber][AColumnName]);
             }
             else
-                return (Boolean)(DataReader[AColumnName]);
+                return DataReader[AColumnName] is DBNull ? false : (Boolean)(DataReader[AColumnName]);
         }
 
         /// <summary>
@@ -322,7 +322,7 @@ namespace landanix.Database
         {
             if (ARow == null)
                 throw new Exception("ARow may not be null.");
-            return (Boolean)(ARow[AColumnName]);
+            return ARow[AColumnName] is DBNull ? false : (Boolean)(ARow[AColumnName]);
         }
 
         /// <summary>
