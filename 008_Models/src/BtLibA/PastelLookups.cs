@@ -224,13 +224,12 @@ namespace landanix.BtLibA.Pastel
 
         public int LookupUserID(int ADefaultValue, ref string AUserName, string ALayoutFileName)
         {
-            if (null == _ARQuery)
-                _ARQuery = new landanix.Database.TBtQuery(PastelDatabaseConnection.PastelDatabaseConnection.DatabaseConnection);
+            landanix.Database.TBtQuery UserQuery = new landanix.Database.TBtQuery(PastelDatabaseConnection.PastelDatabaseConnection.DatabaseConnection);
 
-            _ARQuery.Open("AccountUser", " @ID <= 99 ", new string[] { "ID", "Description" });
+            UserQuery.Open("AccountUser", " @ID <= 99 ", new string[] { "ID", "Description" });
 
             landanix.Utility2.Forms.frmSearchDialog SearchDialog = new landanix.Utility2.Forms.frmSearchDialog("Users",
-                                                                                                               _ARQuery, "");
+                                                                                                               UserQuery, "");
             SearchDialog.LayoutFileName = ALayoutFileName;
             SearchDialog.Columns = new landanix.Utility2.Forms.frmSearchDialog.ColumnInfo[2];
             SearchDialog.Columns[0].ColumnName = "User ID";
