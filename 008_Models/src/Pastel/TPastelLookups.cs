@@ -189,12 +189,11 @@ namespace landanix.BtLibA.Pastel
 
 		public int LookupUserID(int ADefaultValue, ref string AUserName, string ALayoutFileName)
 		{
-			if (_ARQuery == null)
-				_ARQuery = new TBtQuery(_PastelApplication.PastelDatabaseConnection.DatabaseConnection);
+			TBtQuery userQuery = new TBtQuery(_PastelApplication.PastelDatabaseConnection.DatabaseConnection);
 
-			_ARQuery.Open("AccountUser", " @ID <= 99 ", new string[]{"ID", "Description"});
+			userQuery.Open("AccountUser", " @ID <= 99 ", new string[]{"ID", "Description"});
 
-			frmSearchDialog frmSearchDialog = new frmSearchDialog("Users", _ARQuery, "");
+			frmSearchDialog frmSearchDialog = new frmSearchDialog("Users", userQuery, "");
 			frmSearchDialog.LayoutFileName = ALayoutFileName;
 			frmSearchDialog.Columns = new frmSearchDialog.ColumnInfo[2];
 
