@@ -185,7 +185,7 @@ namespace landanix.Tools.DateTimeTools
 
         public static double TimeSpanToDouble(TimeSpan timeSpan)
         {
-            return timeSpan.Hours + timeSpan.Minutes / 60.0;
+            return timeSpan.Days * 24 + timeSpan.Hours + timeSpan.Minutes / 60.0;
         }
 
 }
