@@ -76,7 +76,7 @@ namespace landanix.Tools.appConfig
             else
                 config.AppSettings.Settings[ASettingName].Value = ASettingValue;
             config.Save(ConfigurationSaveMode.Modified);
-            ConfigurationManager.AppSettings[ASettingName] = ASettingValue;
+            ConfigurationManager.RefreshSection("appSettings");
         }
 
         public static void SaveSetting(string ASettingName, bool ASettingValue)
