@@ -79,6 +79,12 @@ namespace landanix.ImportExport
 						}
 						else if (lSkip && lineIn[j] == '"')
 						{
+							if (j == lineIn.Length - 1)
+							{
+								lSkip = false;
+								lineIn = lineIn.Remove(j, 1);
+								continue;
+							}
 
 							// Check for closing the quote. i.e. ","
 							for (int k = j + 1; k < lineIn.Length; k++)
@@ -152,7 +158,7 @@ namespace landanix.ImportExport
 					TheWriter.WriteLine(FTextData[i][0]);
 
 					if (MaxRowsInFile > 0)
-						if (lCounter++ > MaxRowsInFile)
+						if (++lCounter >= MaxRowsInFile)
 						{
 							lCounter = 0;
 							TheWriter.Flush();
