@@ -81,6 +81,8 @@ namespace landanix.PrintDocument
 			}
 
 			ev.HasMorePages = _CurrentPrintLine < LinesToPrint.Length;
+			if (!ev.HasMorePages)
+				_CurrentPrintLine = 0;
 		}
 	}//class TPrintText
 }//namespace
