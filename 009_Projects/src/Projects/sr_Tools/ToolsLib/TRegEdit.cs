@@ -61,7 +61,7 @@ namespace landanix.Tools.RegEdit
 
 		public static RegistryKey AddKey(RegistryKey ARegistryKey, string ASubKey, string AKeyName)
 		{
-			RegistryKey subKey = ARegistryKey.OpenSubKey(ASubKey);
+			RegistryKey subKey = ARegistryKey.OpenSubKey(ASubKey, true);
 			try
 			{
 				if (subKey != null)
