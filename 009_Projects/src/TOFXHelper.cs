@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using System.IO;
+using System.Globalization;
 
 using sr;
 using sr.Data;
@@ -135,7 +136,7 @@ public class ImportOFX
       parts = ALine.Split('>');
       if (parts.Length < 2)
         return 0;
-      return TStringConverter.StringToDouble(parts[1]);
+      return double.Parse(parts[1].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture);
     }
     catch (Exception)
     {
