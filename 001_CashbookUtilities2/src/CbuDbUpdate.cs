@@ -760,9 +760,13 @@ namespace CashbookUtilities2
         {
             accessDatabaseConnection.ExecuteQuery("alter table tblBankAccount  add column GLAccountNumber2 varchar(41);");
             accessDatabaseConnection.ExecuteQuery("update tblBankAccount  set GLAccountNumber2=GLAccountNumber;");
+            if (accessDatabaseConnection.LastExceptionMessage.Length > 0)
+                return -1;
             accessDatabaseConnection.ExecuteQuery("alter table tblBankAccount  drop column GLAccountNumber;");
             accessDatabaseConnection.ExecuteQuery("alter table tblBankAccount  add column GLAccountNumber varchar(41);");
             accessDatabaseConnection.ExecuteQuery("update tblBankAccount  set GLAccountNumber=GLAccountNumber2;");
+            if (accessDatabaseConnection.LastExceptionMessage.Length > 0)
+                return -1;
             accessDatabaseConnection.ExecuteQuery("alter table tblBankAccount  drop column GLAccountNumber2;");
 
             if (accessDatabaseConnection.LastExceptionMessage.Length > 0)
@@ -779,9 +783,13 @@ namespace CashbookUtilities2
         {
             accessDatabaseConnection.ExecuteQuery("alter table tblTransaction  add column AccountNumber2 varchar(41);");
             accessDatabaseConnection.ExecuteQuery("update tblTransaction  set AccountNumber2=AccountNumber;");
+            if (accessDatabaseConnection.LastExceptionMessage.Length > 0)
+                return -1;
             accessDatabaseConnection.ExecuteQuery("alter table tblTransaction  drop column AccountNumber;");
             accessDatabaseConnection.ExecuteQuery("alter table tblTransaction  add column AccountNumber varchar(41);");
             accessDatabaseConnection.ExecuteQuery("update tblTransaction  set AccountNumber=AccountNumber2;");
+            if (accessDatabaseConnection.LastExceptionMessage.Length > 0)
+                return -1;
             accessDatabaseConnection.ExecuteQuery("alter table tblTransaction  drop column AccountNumber2;");
 
             if (accessDatabaseConnection.LastExceptionMessage.Length > 0)
@@ -798,23 +806,35 @@ namespace CashbookUtilities2
         {
             accessDatabaseConnection.ExecuteQuery("alter table tblTransaction  add column Reference2 varchar(20);");
             accessDatabaseConnection.ExecuteQuery("update tblTransaction  set Reference2=Reference;");
+            if (accessDatabaseConnection.LastExceptionMessage.Length > 0)
+                return -1;
             accessDatabaseConnection.ExecuteQuery("alter table tblTransaction  drop column Reference;");
             accessDatabaseConnection.ExecuteQuery("alter table tblTransaction  add column Reference varchar(20);");
             accessDatabaseConnection.ExecuteQuery("update tblTransaction  set Reference=Reference2;");
+            if (accessDatabaseConnection.LastExceptionMessage.Length > 0)
+                return -1;
             accessDatabaseConnection.ExecuteQuery("alter table tblTransaction  drop column Reference2;");
 
             accessDatabaseConnection.ExecuteQuery("alter table tblTransaction  add column CostCode2 varchar(20);");
             accessDatabaseConnection.ExecuteQuery("update tblTransaction  set CostCode2=CostCode;");
+            if (accessDatabaseConnection.LastExceptionMessage.Length > 0)
+                return -1;
             accessDatabaseConnection.ExecuteQuery("alter table tblTransaction  drop column CostCode;");
             accessDatabaseConnection.ExecuteQuery("alter table tblTransaction  add column CostCode varchar(20);");
             accessDatabaseConnection.ExecuteQuery("update tblTransaction  set CostCode=CostCode2;");
+            if (accessDatabaseConnection.LastExceptionMessage.Length > 0)
+                return -1;
             accessDatabaseConnection.ExecuteQuery("alter table tblTransaction  drop column CostCode2;");
 
             accessDatabaseConnection.ExecuteQuery("alter table tblTransaction  add column SentToPastel2 TinyInt;");
             accessDatabaseConnection.ExecuteQuery("update tblTransaction  set SentToPastel2=SentToPastel;");
+            if (accessDatabaseConnection.LastExceptionMessage.Length > 0)
+                return -1;
             accessDatabaseConnection.ExecuteQuery("alter table tblTransaction  drop column SentToPastel;");
             accessDatabaseConnection.ExecuteQuery("alter table tblTransaction  add column SentToAccountingSystem TinyInt;");
             accessDatabaseConnection.ExecuteQuery("update tblTransaction  set SentToAccountingSystem=SentToPastel2;");
+            if (accessDatabaseConnection.LastExceptionMessage.Length > 0)
+                return -1;
             accessDatabaseConnection.ExecuteQuery("alter table tblTransaction  drop column SentToPastel2;");
 
             if (accessDatabaseConnection.LastExceptionMessage.Length > 0)
@@ -859,16 +879,24 @@ namespace CashbookUtilities2
         {
             accessDatabaseConnection.ExecuteQuery("alter table tblCompany  add column TransferGLAccountNumber2 varchar(41);");
             accessDatabaseConnection.ExecuteQuery("update tblCompany  set TransferGLAccountNumber2=TransferGLAccountNumber;");
+            if (accessDatabaseConnection.LastExceptionMessage.Length > 0)
+                return -1;
             accessDatabaseConnection.ExecuteQuery("alter table tblCompany  drop column TransferGLAccountNumber;");
             accessDatabaseConnection.ExecuteQuery("alter table tblCompany  add column TransferGLAccountNumber varchar(41);");
             accessDatabaseConnection.ExecuteQuery("update tblCompany  set TransferGLAccountNumber=TransferGLAccountNumber2;");
+            if (accessDatabaseConnection.LastExceptionMessage.Length > 0)
+                return -1;
             accessDatabaseConnection.ExecuteQuery("alter table tblCompany  drop column TransferGLAccountNumber2;");
 
             accessDatabaseConnection.ExecuteQuery("alter table tblAutoAllocation  add column MapAccountCode2 varchar(41);");
             accessDatabaseConnection.ExecuteQuery("update tblAutoAllocation  set MapAccountCode2=MapAccountCode;");
+            if (accessDatabaseConnection.LastExceptionMessage.Length > 0)
+                return -1;
             accessDatabaseConnection.ExecuteQuery("alter table tblAutoAllocation  drop column MapAccountCode;");
             accessDatabaseConnection.ExecuteQuery("alter table tblAutoAllocation  add column MapAccountCode varchar(41);");
             accessDatabaseConnection.ExecuteQuery("update tblAutoAllocation  set MapAccountCode=MapAccountCode2;");
+            if (accessDatabaseConnection.LastExceptionMessage.Length > 0)
+                return -1;
             accessDatabaseConnection.ExecuteQuery("alter table tblAutoAllocation  drop column MapAccountCode2;");
 
             if (accessDatabaseConnection.LastExceptionMessage.Length > 0)
