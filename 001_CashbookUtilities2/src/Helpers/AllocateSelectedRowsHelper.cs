@@ -25,6 +25,7 @@ public static class AllocateSelectedRowsHelper
         foreach (int rowHandle in rowSelected)
         {
             DataRow currentRow = gvStatement.GetDataRow(rowHandle);
+            if (currentRow == null) continue;
             if (allocateSelectedRows.GDC.Length > 0) currentRow["GDC"] = allocateSelectedRows.GDC;
             if (allocateSelectedRows.Description.Length > 0) currentRow["Description"] = allocateSelectedRows.Description;
             if (allocateSelectedRows.AccountNumber.Length > 0) currentRow["AccountNumber"] = allocateSelectedRows.AccountNumber;
