@@ -32,10 +32,12 @@ namespace landanix.Database
 
         public static String FormatConnectionString(String ADatabaseName, String AServerName, String AUserName, String AUserPassword)
         {
+            SqlConnectionStringBuilder credentials = new SqlConnectionStringBuilder();
+            credentials.UserID = AUserName ?? string.Empty;
+            credentials.Password = AUserPassword ?? string.Empty;
             return "Data Source=" + AServerName + ";Initial Catalog=" + ADatabaseName + 
                 ";Application Name=" + _ApplicationName + 
-                ";Persist Security Info=True" +
-                ";User ID=" + AUserName + ";Password=" + AUserPassword;
+                ";Persist Security Info=True;" + credentials.ConnectionString;
         }
 
         public static string FormatConnectionString(string ADatabaseName, string AServerName)
