@@ -23,7 +23,11 @@ namespace landanix.Database
 
         public static String FormatConnectionString(String dsn, String userName, String password)
         {
-            return "dsn=" + dsn + ";UID=" + userName + ";PWD=" + password + ";";
+            OdbcConnectionStringBuilder builder = new OdbcConnectionStringBuilder();
+            builder["dsn"] = dsn;
+            builder["UID"] = userName;
+            builder["PWD"] = password;
+            return builder.ConnectionString;
         }
         public override TDBQuery CreateDBQuery(string queryName, TDBDatabaseConnection databaseConnection)
         {
