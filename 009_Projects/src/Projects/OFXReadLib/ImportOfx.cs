@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Globalization;
 using System.Windows.Forms;
 using landanix.Tools.StringConverter;
 using landanix.Tools.DateTimeTools;
@@ -148,7 +149,7 @@ namespace OFXRead
             if (lsArray.Length < 2)
                return 0;
 
-            return TStringConverter.StringToDouble(lsArray[1]);
+            return double.Parse(lsArray[1].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture);
 
          }
          catch (Exception)
