@@ -52,6 +52,8 @@ namespace CashbookUtilities2.Tests
         {
             new object[] { Bank.BankType.btFNB, 2, "Account,62000000000\nDate,Amount,Balance,Description\n2024/01/15,1500.00,11500.00,DEPOSIT CLIENT\n2024/01/16,-250.50,11249.50,POS PURCHASE, SHOP A\n",
                 new[] { "2024-01-15|1500|DEPOSIT CLIENT", "2024-01-16|-250.5|POS PURCHASE, SHOP A" } },
+            new object[] { Bank.BankType.btFNB, 2, "Date,Amount,Balance,Description\n2024/01/16,-250.50,11249.50,\"POS PURCHASE, SHOP A\"\n2024/01/17,80.00,11329.50,DEPOSIT\n",
+                new[] { "2024-01-16|-250.5|POS PURCHASE, SHOP A", "2024-01-17|80|DEPOSIT" } },
             new object[] { Bank.BankType.btFNB, 4, "3,'Staatnommer','Van','Tot'\n3,'12',01 Dec 2023,31 Jan 2024\n5,'Nommer','Datum','B1','B2','B3','Bedrag','Saldo','Koste'\n" +
                 "5,1,'15 Dec',PAYMENT ,FROM ,ABC,1 000.00,2000.00,0\n5,2,'05 Jan',DEBIT ,ORDER ,XYZ,-50.00,1950.00,0\n",
                 new[] { "2023-12-15|1000|PAYMENT FROM ABC", "2024-01-05|-50|DEBIT ORDER XYZ" } },
@@ -83,8 +85,31 @@ namespace CashbookUtilities2.Tests
             bankAccount.BankSeq = (int)bank;
             bankAccount.BankStatementLayout = 1;
             bankAccount.Save();
-            string fileName = StatementFile(content);
 
+            List<string> messages = ImportFromTheMainWindow(db, StatementFile(content), customLayout, out int rowsInGrid);
+
+            Assert.Contains("Import complete.", messages);
+            Assert.Equal(2, rowsInGrid);
+            Assert.Equal(new[] { "2024-06-10|-75.25|FUEL STATION 123", "2024-06-11|300|REFUND" }, Transactions(bankAccount));
+        }
+
+        [Fact]
+        public void ADamagedZipFileIsReportedAndNothingIsImported()
+        {
+            TOLEDBDatabaseConnection db = TestDatabase.Create();
+            BankAccount bankAccount = MainWindowTests.PastelBankAccount(db);
+            string fileName = Path.Combine(TestDatabase.NewFolder(), "statement.zip");
+            File.WriteAllText(fileName, "not a zip file");
+
+            List<string> messages = ImportFromTheMainWindow(db, fileName, true, out _);
+
+            Assert.Equal(new[] { "Cannot read that as a ZipFile" }, messages);
+            Assert.Empty(Transactions(bankAccount));
+        }
+
+        // Statement > Import Statement with the file name typed, the Import button pressed; returns the messages shown.
+        private static List<string> ImportFromTheMainWindow(TOLEDBDatabaseConnection db, string fileName, bool customLayout, out int rowsInGrid)
+        {
             using (MainWindow window = MainWindowTests.OpenStatement(db))
             {
                 var messages = new List<string>();
@@ -100,11 +125,9 @@ namespace CashbookUtilities2.Tests
                     messages.AddRange(ModalForms.Answer(ModalForms.Find<Button>(importForm, "btnImport").PerformClick));
                     importForm.DialogResult = DialogResult.Cancel;
                 });
-
-                Assert.Contains("Import complete.", messages);
-                Assert.Equal(2, window.Field<dsCompany>("dsMain").tblTransaction.Rows.Count);
+                rowsInGrid = window.Field<dsCompany>("dsMain").tblTransaction.Rows.Count;
+                return messages;
             }
-            Assert.Equal(new[] { "2024-06-10|-75.25|FUEL STATION 123", "2024-06-11|300|REFUND" }, Transactions(bankAccount));
         }
 
         [Theory]
