@@ -58,28 +58,28 @@ namespace EvbeVia
 		{
 			ConfigureGlLookupQuery(pastelEvolutionAccountType, branchId);
 
-			var shooser = new frmSearchDialog("GL Account Code", _generalLedgerAccountQuery, GetLookupGLAccountCodeSQL(pastelEvolutionAccountType, branchId))
+			var chooser = new frmSearchDialog("GL Account Code", _generalLedgerAccountQuery, GetLookupGLAccountCodeSQL(pastelEvolutionAccountType, branchId))
 			{
 				LayoutFileName = layoutFileName,
 				Columns = new frmSearchDialog.ColumnInfo[3]
 			};
 
-			shooser.Columns[0].ColumnName = "Code";
-			shooser.Columns[0].IsKeyField = true;
-			shooser.Columns[0].IsVisible = true;
+			chooser.Columns[0].ColumnName = "Code";
+			chooser.Columns[0].IsKeyField = true;
+			chooser.Columns[0].IsVisible = true;
 
-			shooser.Columns[1].ColumnName = "Description";
-			shooser.Columns[1].IsKeyField = false;
-			shooser.Columns[1].IsVisible = true;
+			chooser.Columns[1].ColumnName = "Description";
+			chooser.Columns[1].IsKeyField = false;
+			chooser.Columns[1].IsVisible = true;
 
-			shooser.Columns[2].ColumnName = "Account Type";
-			shooser.Columns[2].IsKeyField = false;
-			shooser.Columns[2].IsVisible = true;
+			chooser.Columns[2].ColumnName = "Account Type";
+			chooser.Columns[2].IsKeyField = false;
+			chooser.Columns[2].IsVisible = true;
 
-			if (shooser.ShowDialog() == DialogResult.Cancel) return defaultValue;
+			if (chooser.ShowDialog() == DialogResult.Cancel) return defaultValue;
 
-			var accCode = shooser.ResultAsString;
-			accDescription = shooser.GetResultRowValue("Description");
+			var accCode = chooser.ResultAsString;
+			accDescription = chooser.GetResultRowValue("Description");
 			return accCode;
 		}
 
@@ -115,23 +115,23 @@ namespace EvbeVia
 				_cashbookBatchLastBranchId = branchId;
 			}
 
-			var shooser = new frmSearchDialog("Cashbook", _cashbookQuery, sql)
+			var chooser = new frmSearchDialog("Cashbook", _cashbookQuery, sql)
 			{
 				LayoutFileName = layoutFileName,
 				Columns = new frmSearchDialog.ColumnInfo[2]
 			};
 
-			shooser.Columns[0].ColumnName = "Code";
-			shooser.Columns[0].IsKeyField = true;
-			shooser.Columns[0].IsVisible = true;
+			chooser.Columns[0].ColumnName = "Code";
+			chooser.Columns[0].IsKeyField = true;
+			chooser.Columns[0].IsVisible = true;
 
-			shooser.Columns[1].ColumnName = "Description";
-			shooser.Columns[1].IsKeyField = false;
-			shooser.Columns[1].IsVisible = true;
+			chooser.Columns[1].ColumnName = "Description";
+			chooser.Columns[1].IsKeyField = false;
+			chooser.Columns[1].IsVisible = true;
 
-			if (shooser.ShowDialog() == DialogResult.Cancel) return defaultValue;
+			if (chooser.ShowDialog() == DialogResult.Cancel) return defaultValue;
 
-			return shooser.ResultAsString;
+			return chooser.ResultAsString;
 		}
 
 		#endregion
@@ -167,28 +167,28 @@ namespace EvbeVia
 			var sql = GetLookupBankAccountCodeSQL();
 			bankAccountQuery.OpenQuery(sql);
 
-			var shooser = new frmSearchDialog("GL Account Code", bankAccountQuery, sql)
+			var chooser = new frmSearchDialog("GL Account Code", bankAccountQuery, sql)
 			{
 				LayoutFileName = ALayoutFileName,
 				Columns = new frmSearchDialog.ColumnInfo[3]
 			};
 
-			shooser.Columns[0].ColumnName = "Code";
-			shooser.Columns[0].IsKeyField = true;
-			shooser.Columns[0].IsVisible = true;
+			chooser.Columns[0].ColumnName = "Code";
+			chooser.Columns[0].IsKeyField = true;
+			chooser.Columns[0].IsVisible = true;
 
-			shooser.Columns[1].ColumnName = "Description";
-			shooser.Columns[1].IsKeyField = false;
-			shooser.Columns[1].IsVisible = true;
+			chooser.Columns[1].ColumnName = "Description";
+			chooser.Columns[1].IsKeyField = false;
+			chooser.Columns[1].IsVisible = true;
 
-			shooser.Columns[2].ColumnName = "Account Type";
-			shooser.Columns[2].IsKeyField = false;
-			shooser.Columns[2].IsVisible = true;
+			chooser.Columns[2].ColumnName = "Account Type";
+			chooser.Columns[2].IsKeyField = false;
+			chooser.Columns[2].IsVisible = true;
 
-			if (shooser.ShowDialog() == DialogResult.Cancel) return ADefaultValue;
+			if (chooser.ShowDialog() == DialogResult.Cancel) return ADefaultValue;
 
-			var accCode = shooser.ResultAsString;
-			AAccDescription = shooser.GetResultRowValue("Description");
+			var accCode = chooser.ResultAsString;
+			AAccDescription = chooser.GetResultRowValue("Description");
 			return accCode;
 		}
 
@@ -212,23 +212,23 @@ namespace EvbeVia
 		public string LookupCustomerAccountCode(string defaultValue, string layoutFileName, int branchId)
 		{
 			ConfigureCustomerLookupQuery(branchId);
-			var shooser = new frmSearchDialog("Customer Account Code", _customerQuery, GetCustomerLookupSql(branchId))
+			var chooser = new frmSearchDialog("Customer Account Code", _customerQuery, GetCustomerLookupSql(branchId))
 			{
 				LayoutFileName = layoutFileName,
 				Columns = new frmSearchDialog.ColumnInfo[2]
 			};
 
-			shooser.Columns[0].ColumnName = "Account";
-			shooser.Columns[0].IsKeyField = true;
-			shooser.Columns[0].IsVisible = true;
+			chooser.Columns[0].ColumnName = "Account";
+			chooser.Columns[0].IsKeyField = true;
+			chooser.Columns[0].IsVisible = true;
 
-			shooser.Columns[1].ColumnName = "AccName";
-			shooser.Columns[1].IsKeyField = false;
-			shooser.Columns[1].IsVisible = true;
+			chooser.Columns[1].ColumnName = "AccName";
+			chooser.Columns[1].IsKeyField = false;
+			chooser.Columns[1].IsVisible = true;
 
-			if (shooser.ShowDialog() == DialogResult.Cancel) return defaultValue;
+			if (chooser.ShowDialog() == DialogResult.Cancel) return defaultValue;
 
-			return shooser.ResultAsString;
+			return chooser.ResultAsString;
 		}
 
 		public TSQLQuery GetCustomerLookupQuery(int branchId)
@@ -275,25 +275,25 @@ namespace EvbeVia
 				
 				_customerQuery.OpenQuery("select idAgents, cDisplayName from _rtblAgents where bAgentActive = 1");
 			
-			var shooser = new frmSearchDialog("Agents", _customerQuery, "select idAgents, cDisplayName from _rtblAgents where bAgentActive = 1")
+			var chooser = new frmSearchDialog("Agents", _customerQuery, "select idAgents, cDisplayName from _rtblAgents where bAgentActive = 1")
 			{
 				LayoutFileName = ALayoutFileName,
 				Columns = new frmSearchDialog.ColumnInfo[2]
 			};
 
-			shooser.Columns[0].ColumnName = "Agent";
-			shooser.Columns[0].IsKeyField = true;
-			shooser.Columns[0].IsVisible = false;
+			chooser.Columns[0].ColumnName = "Agent";
+			chooser.Columns[0].IsKeyField = true;
+			chooser.Columns[0].IsVisible = false;
 
-			shooser.Columns[1].ColumnName = "Agent Name";
-			shooser.Columns[1].IsKeyField = false;
-			shooser.Columns[1].IsVisible = true;
+			chooser.Columns[1].ColumnName = "Agent Name";
+			chooser.Columns[1].IsKeyField = false;
+			chooser.Columns[1].IsVisible = true;
 
 			try
 			{
-				if (shooser.ShowDialog() == DialogResult.Cancel) return ADefaultValue;
-				AUserName = shooser.GetResultRowValue("cDisplayName");
-				return shooser.ResultAsInteger;
+				if (chooser.ShowDialog() == DialogResult.Cancel) return ADefaultValue;
+				AUserName = chooser.GetResultRowValue("cDisplayName");
+				return chooser.ResultAsInteger;
 			}
 			finally
 			{
@@ -304,23 +304,23 @@ namespace EvbeVia
 		public string LookupSupplierAccountCode(string ADefaultValue, string ALayoutFileName, int branchId )
 		{
 			ConfigureSupplierLookupQuery(branchId);
-			var shooser = new frmSearchDialog("Supplier Account Code", _supplierQuery, GetSupplierLookupSql(branchId))
+			var chooser = new frmSearchDialog("Supplier Account Code", _supplierQuery, GetSupplierLookupSql(branchId))
 			{
 				LayoutFileName = ALayoutFileName,
 				Columns = new frmSearchDialog.ColumnInfo[2]
 			};
 
-			shooser.Columns[0].ColumnName = "Account";
-			shooser.Columns[0].IsKeyField = true;
-			shooser.Columns[0].IsVisible = true;
+			chooser.Columns[0].ColumnName = "Account";
+			chooser.Columns[0].IsKeyField = true;
+			chooser.Columns[0].IsVisible = true;
 
-			shooser.Columns[1].ColumnName = "AccName";
-			shooser.Columns[1].IsKeyField = false;
-			shooser.Columns[1].IsVisible = true;
+			chooser.Columns[1].ColumnName = "AccName";
+			chooser.Columns[1].IsKeyField = false;
+			chooser.Columns[1].IsVisible = true;
 
-			if (shooser.ShowDialog() == DialogResult.Cancel) return ADefaultValue;
+			if (chooser.ShowDialog() == DialogResult.Cancel) return ADefaultValue;
 
-			return shooser.ResultAsString;
+			return chooser.ResultAsString;
 		}
 
 		private void ConfigureSupplierLookupQuery(int branchId)

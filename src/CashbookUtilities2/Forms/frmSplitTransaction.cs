@@ -107,14 +107,14 @@ namespace CashbookUtilities2.Forms
             if (edtGDC.DataSource == null) TGDC.LoadItemLookUpEdit(edtGDC);
             if (edtTaxType.DataSource == null) BankAccount.Company.AccountingSystem.TaxTable.LoadItemLookUpEdit(edtTaxType);
 
-            gvStatement.Columns["Period"].Visible = (AccountingSystemId != 30);
-            edtDescription.MaxLength = (AccountingSystemId != 30) ? 36 : 35;
-            edtReference.MaxLength = (AccountingSystemId != 30) ? 8 : 15;
+            gvStatement.Columns["Period"].Visible = (AccountingSystemId != AccountingSystem.AccountingSystemType.astPastelEvolution);
+            edtDescription.MaxLength = (AccountingSystemId != AccountingSystem.AccountingSystemType.astPastelEvolution) ? 36 : 35;
+            edtReference.MaxLength = (AccountingSystemId != AccountingSystem.AccountingSystemType.astPastelEvolution) ? 8 : 15;
 
             if (edtCostCode.DataSource == null)
             {
                 BankAccount.Company.AccountingSystem.LoadCostCodes(edtCostCode, BranchId);
-                gvStatement.Columns["CostCode"].Caption = (AccountingSystemId != 30) ? "Cost Code" : "Project";
+                gvStatement.Columns["CostCode"].Caption = (AccountingSystemId != AccountingSystem.AccountingSystemType.astPastelEvolution) ? "Cost Code" : "Project";
             }
 
             if (edtTransactionType.DataSource == null) StatementTransactions.Config_colTransactionType(edtTransactionType);
@@ -146,7 +146,7 @@ namespace CashbookUtilities2.Forms
 
         private void edtAccountNumber_ButtonClick(object sender, DevExpress.XtraEditors.Controls.ButtonPressedEventArgs e)
         {
-            String s, ss;
+            String description, accountNumber;
             String GDC = gvSplitTransaction.GetFocusedRowCellValue("GDC").ToString();
             if (GDC.Length == 0)
             {  // prompt user to supply default GDC
@@ -162,46 +162,46 @@ namespace CashbookUtilities2.Forms
             }
             else
             { // Invoke Account Code picklist
-                s = "";
+                description = "";
                 var acctNumberColumn = gvSplitTransaction.Columns["AccountNumber"];
-                ss = LookupAccountCode(GDC,
+                accountNumber = LookupAccountCode(GDC,
                                        gvSplitTransaction.GetFocusedRowCellValue(acctNumberColumn).ToString(),
-                                       ref s,
+                                       ref description,
                                        BranchId);
-                gvSplitTransaction.SetFocusedRowCellValue(acctNumberColumn, ss);
-                SetDefaultTaxType(ss);
+                gvSplitTransaction.SetFocusedRowCellValue(acctNumberColumn, accountNumber);
+                SetDefaultTaxType(accountNumber);
             }
         }
 
         private void edtAccountNumber_Validating(object sender, CancelEventArgs e)
         {
-            var ss = (TextEdit)sender;
-            String s = ss.EditValue.ToString();
-            if (s.Length == 0)
+            var accountNumberEdit = (TextEdit)sender;
+            String accountNumber = accountNumberEdit.EditValue.ToString();
+            if (accountNumber.Length == 0)
                 return; // blank is ok! will use the default
 
             String GDC = gvSplitTransaction.GetFocusedRowCellValue("GDC").ToString();
             bool IsValid = false;
             if (GDC == "G")
             {
-                if (s.Length < BankAccount.Company.AccountingSystem.MaxGlAccountNumberLength)
+                if (accountNumber.Length < BankAccount.Company.AccountingSystem.MaxGlAccountNumberLength)
                 {
-                    s = BankAccount.Company.AccountingSystem.AutoCompleteGlAccountNumber(s);
-                    gvSplitTransaction.SetFocusedRowCellValue(gvSplitTransaction.Columns["AccountNumber"], s);
+                    accountNumber = BankAccount.Company.AccountingSystem.AutoCompleteGlAccountNumber(accountNumber);
+                    gvSplitTransaction.SetFocusedRowCellValue(gvSplitTransaction.Columns["AccountNumber"], accountNumber);
                 }
-                IsValid = BankAccount.Company.AccountingSystem.IsValidGlAccountNumber(s, BranchId);
-                if (IsValid) SetDefaultTaxType(s);
+                IsValid = BankAccount.Company.AccountingSystem.IsValidGlAccountNumber(accountNumber, BranchId);
+                if (IsValid) SetDefaultTaxType(accountNumber);
             }
             else
                 if (GDC == "D")
-                IsValid = BankAccount.Company.AccountingSystem.IsValidArAccountNumber(s, BranchId);
+                IsValid = BankAccount.Company.AccountingSystem.IsValidArAccountNumber(accountNumber, BranchId);
             else
                     if (GDC == "C")
-                IsValid = BankAccount.Company.AccountingSystem.IsValidApAccountNumber(s, BranchId);
+                IsValid = BankAccount.Company.AccountingSystem.IsValidApAccountNumber(accountNumber, BranchId);
             else
                         if (GDC == "T")
             { // the account MUST equal the transfer account number
-                if (ss.Text.CompareTo(BankAccount.Company.TransferGlAccountNumber) == 0)
+                if (accountNumberEdit.Text.CompareTo(BankAccount.Company.TransferGlAccountNumber) == 0)
                     return; // accept the control entry
                 else
                 {
@@ -284,12 +284,12 @@ namespace CashbookUtilities2.Forms
 
         private void edtAmount_Validating(object sender, System.ComponentModel.CancelEventArgs e)
         {
-            float nn = ((SpinEdit)sender).EditValue.ToString().StringToFloat();
+            float amount = ((SpinEdit)sender).EditValue.ToString().StringToFloat();
             var taxTypeColumn = gvSplitTransaction.Columns["TaxType"];
-            String t = gvSplitTransaction.GetFocusedRowCellValue(taxTypeColumn).ToString();
-            if (t.Length == 0)
+            String taxType = gvSplitTransaction.GetFocusedRowCellValue(taxTypeColumn).ToString();
+            if (taxType.Length == 0)
                 return; // if no tax type is selected, can't calc tax
-            CalculateTaxAmount((int)(byte)gvSplitTransaction.GetFocusedRowCellValue(taxTypeColumn), nn);
+            CalculateTaxAmount((int)(byte)gvSplitTransaction.GetFocusedRowCellValue(taxTypeColumn), amount);
         }
 
         private void btnSave_Click(object sender, EventArgs e)
