@@ -160,7 +160,7 @@ namespace CashbookUtilities2
 			this.CurrentBankAccount = null;
 			var newRow = this.cvBankAccount.GetDataRow(this.cvBankAccount.FocusedRowHandle);
 			newRow["AccountName"] = "New Bank Account";
-			var x = this.CurrentBankAccount;
+			_ = this.CurrentBankAccount;
 		}
 
 		private void mniDatabaseLocation_Click(object sender, EventArgs e)
@@ -524,14 +524,14 @@ namespace CashbookUtilities2
 			if (this.edtTaxType.DataSource is null)
 				AccountingSystem.TaxTable.LoadItemLookUpEdit(this.edtTaxType);
 
-			this.gvStatement.Columns["Period"].Visible = (AccountingSystemId != 30);
+			this.gvStatement.Columns["Period"].Visible = (AccountingSystemId != AccountingSystemType.astPastelEvolution);
 			this.edtDescription.MaxLength = AccountingSystemType.MaxDescriptionLength(AccountingSystemId);
 			this.edtReference.MaxLength = AccountingSystemType.MaxReferenceLength(AccountingSystemId);
 
 			if (this.edtCostCode.DataSource is null)
 			{
 				this.AccountingSystem.LoadCostCodes(this.edtCostCode, this.CurrentBankAccountBranchId);
-				this.gvStatement.Columns["CostCode"].Caption = AccountingSystemId == 30 ? "Project" : "Cost Code";
+				this.gvStatement.Columns["CostCode"].Caption = AccountingSystemId == AccountingSystemType.astPastelEvolution ? "Project" : "Cost Code";
 			}
 
 			if (this.edtTransactionType.DataSource is null)

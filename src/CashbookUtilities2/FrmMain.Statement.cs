@@ -248,9 +248,8 @@ namespace CashbookUtilities2
             var filterEnabled = gvStatement.ActiveFilterEnabled;
             gvStatement.ActiveFilterEnabled = false;
 
-            foreach (var selectedRow in selectedRows)
+            foreach (var rowView in selectedRows)
             {
-                var rowView = selectedRow;
                 if (rowView != null)
                     rowView.Row["Hold"] = !landanix.Tools.StringConverter.TStringConverter.StringToBool(rowView.Row["Hold"].ToString());
             }

@@ -25,17 +25,17 @@ namespace CashbookUtilities2.AccountingSystem
       return _accountingApplication.PastelDatabaseConnection;
     }
 
-    bool IsPastelPartner(int accountingSystemId) => accountingSystemId == 1 || accountingSystemId == 3;
+    bool IsPastelPartner(int accountingSystemId) => accountingSystemId == AccountingSystemType.astPastelPartner9 || accountingSystemId == AccountingSystemType.astPastelPartner8;
 
     TPastelVersion PastelVersion(int AAccountingSystemID)
     {
       switch (Company.AccountingSystemId)
       {
-        case 1:
-        case 2:
+        case AccountingSystemType.astPastelPartner9:
+        case AccountingSystemType.astPastelXpress9:
           return TPastelVersion.v9;
-        case 3:
-        case 4:
+        case AccountingSystemType.astPastelPartner8:
+        case AccountingSystemType.astPastelXpress8:
           return TPastelVersion.v8;
         default:
           return TPastelVersion.vNone;

@@ -38,7 +38,7 @@ namespace CashbookUtilities2.Forms
             ConfigureReferencePrefixControls();
             BindControlsToModel();
             Text = @"Import bank statement - " + BankAccount.Bank.BankName;
-            if (BankAccount.Company.AccountingSystemId == 30)
+            if (BankAccount.Company.AccountingSystemId == AccountingSystem.AccountingSystemType.astPastelEvolution)
             {
                 edtReceiptsReferencePrefix.MaxLength = 10;
                 edtPaymentReferencePrefix.MaxLength = 10;
