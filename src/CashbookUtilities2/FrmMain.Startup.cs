@@ -373,8 +373,7 @@ namespace CashbookUtilities2
 		{
 			get
 			{
-				var xDataRowView = (DataRowView)gvStatement.GetRow(gvStatement.FocusedRowHandle);
-				return xDataRowView.Row;
+				return ((DataRowView)gvStatement.GetRow(gvStatement.FocusedRowHandle)).Row;
 			}
 		}
 

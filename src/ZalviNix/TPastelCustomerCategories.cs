@@ -20,8 +20,7 @@ namespace ZalviNix
     public DataTable CustomerCategoriesAsDataTable()
     {
       TBtQuery Query = new TBtQuery(_PastelDatabaseConnection.DatabaseConnection);
-      DataTable Result = Query.Open("CustomerCategories", "");
-      return Result;
+      return Query.Open("CustomerCategories", "");
     }
   }
 }

@@ -49,8 +49,7 @@ namespace CashbookUtilities2.AccountingSystem
             CreateAccountingApplication();
             var query = new TSQLQuery("Cashbooks", AccountingApplication.EvolutionDatabaseConnection);
             query.OpenQuery(GetListCashbooksSQL());
-            var result = CreateCashbooksDataTable(query.Query, "Master_Sub_Account", "Description");
-            return result;
+            return CreateCashbooksDataTable(query.Query, "Master_Sub_Account", "Description");
         }
 
         private string GetListCashbooksSQL()
@@ -139,22 +138,19 @@ namespace CashbookUtilities2.AccountingSystem
         public override string LookupBankAccountCode(string defaultValue, ref string accDescription, string layoutFileName)
         {
             CreateAccountingApplication();
-            var result = AccountingApplication.PastelEvolutionLookups.LookupBankAccountCode(defaultValue, ref accDescription, "evo" + layoutFileName);
-            return result;
+            return AccountingApplication.PastelEvolutionLookups.LookupBankAccountCode(defaultValue, ref accDescription, "evo" + layoutFileName);
         }
 
         public override string LookupCashbookCode(string defaultValue, string layoutFileName, int branchId)
         {
             CreateAccountingApplication();
-            var result = AccountingApplication.PastelEvolutionLookups.LookupCashbookCode(defaultValue, "evo" + layoutFileName, branchId);
-            return result;
+            return AccountingApplication.PastelEvolutionLookups.LookupCashbookCode(defaultValue, "evo" + layoutFileName, branchId);
         }
 
         public override string LookupGlAccountCode(string defaultValue, ref string accDescription, string layoutFileName, int branchId)
         {
             CreateAccountingApplication();
-            var result = AccountingApplication.PastelEvolutionLookups.LookupGLAccountCode(defaultValue, ref accDescription, "evo" + layoutFileName, branchId);
-            return result;
+            return AccountingApplication.PastelEvolutionLookups.LookupGLAccountCode(defaultValue, ref accDescription, "evo" + layoutFileName, branchId);
         }
 
         public override string GetGlAccountDescription(string glAccountNumber)

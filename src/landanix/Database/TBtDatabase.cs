@@ -259,8 +259,7 @@ namespace landanix.Database
                 if (Qry.Query.Rows.Count == 0)
                     return null;
 
-                object RetValue = Qry.Query.Rows[0][AColumnName];
-                return RetValue;
+                return Qry.Query.Rows[0][AColumnName];
             }
             finally
             {

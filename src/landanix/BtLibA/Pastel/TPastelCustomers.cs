@@ -9,8 +9,7 @@ public static class TPastelCustomers
 public static DataTable LoadCustomers(TBtDatabase ADatabase,bool AExcludeBlocked)
 {
 	TBtQuery Q = new TBtQuery(ADatabase);
-	DataTable Result = Q.Open("CustomerMaster", !AExcludeBlocked ? "" : " @Blocked = 0 ");
-	return Result;
+	return Q.Open("CustomerMaster", !AExcludeBlocked ? "" : " @Blocked = 0 ");
 }
 }
 }
