@@ -17,8 +17,6 @@ namespace landanix.Database {
                                         SqlDbDatabaseConnection ASqlDBDatabaseConnection) {
             TSQLQuery LSQLQry = new TSQLQuery("qry" + AComboColumn.Name, ASqlDBDatabaseConnection);
             LSQLQry.OpenQuery("select " + AValueMember + ", " + ADisplayMember + " from " + ATableName + " order by " + ADisplayMember);
-            if (!LSQLQry.Query.Columns.Contains(AValueMember))
-                LSQLQry.Query.Columns.Add(LSQLQry.Query.Columns[AValueMember].ColumnName, LSQLQry.Query.Columns[AValueMember].DataType);
             ConfigureCombo(AComboColumn, ADisplayMember, AValueMember, LSQLQry.Query);
             return LSQLQry;
         }
@@ -33,8 +31,6 @@ namespace landanix.Database {
                                         TOLEDBDatabaseConnection AOLEDBDatabaseConnection) {
             TOLEDBQuery LOLEDBQry = new TOLEDBQuery("qry" + AComboColumn.Name, AOLEDBDatabaseConnection);
             LOLEDBQry.OpenQuery("select " + AValueMember + ", " + ADisplayMember + " from " + ATableName + " order by " + ADisplayMember);
-            if (!LOLEDBQry.Query.Columns.Contains(AValueMember))
-                LOLEDBQry.Query.Columns.Add(LOLEDBQry.Query.Columns[AValueMember].ColumnName, LOLEDBQry.Query.Columns[AValueMember].DataType);
             ConfigureCombo(AComboColumn, ADisplayMember, AValueMember, LOLEDBQry.Query);
             return LOLEDBQry;
         }
