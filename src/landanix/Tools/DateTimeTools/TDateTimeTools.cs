@@ -164,7 +164,7 @@ namespace landanix.Tools.DateTimeTools
             years = (int) Math.Truncate(result);
             months = (int) Math.Truncate((result - years)*12);
 
-            return years + (double) months/10;
+            return years + (double) months/100;
         }
 
 
