@@ -82,6 +82,7 @@ namespace landanix.BtLibA.Pastel
 				_GLQuery = new TBtQuery(_PastelApplication.PastelDatabaseConnection.DatabaseConnection);
 
 			_GLQuery.QueryName = "LedgerMaster";
+			string LLastSearchCondition = _GLQuery.SearchCondition;
 			_GLQuery.SearchCondition = TStringHandling.Format("@{0} = 0 {1}",
 				_PastelApplication.PastelDatabaseConnection.PastelFieldNames.GL_NumberSubAccs(), 
 				((int)AFinancialCategory == 0 ? "" : " & @" + _PastelApplication.PastelDatabaseConnection.PastelFieldNames.GL_FinancialCategory() + " = " + ((int)AFinancialCategory).ToString()));
@@ -90,7 +91,7 @@ namespace landanix.BtLibA.Pastel
 			_GLQuery.FieldNames.Add(_PastelApplication.PastelDatabaseConnection.PastelFieldNames.GL_AccountNumber());
 			_GLQuery.FieldNames.Add(_PastelApplication.PastelDatabaseConnection.PastelFieldNames.GL_AccDesc());
 
-			if (_GLQuery.Query.Rows.Count == 0)
+			if (_GLQuery.Query.Rows.Count == 0 || LLastSearchCondition != _GLQuery.SearchCondition)
 				_GLQuery.Open();
 				
 			frmSearchDialog frmSearchDialog = new frmSearchDialog("GL Account Code", _GLQuery, "");
