@@ -28,10 +28,10 @@ namespace CashbookUtilities2 {
             btnExport.Enabled=false;
             try {
                 BankAccount.Company.AccountingSystem.ExportTransactions(BankAccount, (int)edtBatchNumber.EditValue);
-            } finally {
-                btnExport.Enabled=true;
                 MessageBox.Show("Re-export complete.");
                 this.Close();
+            } finally {
+                btnExport.Enabled=true;
             }
         }
         
